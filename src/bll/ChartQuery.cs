@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ralmevik.mes.dal;
+
+namespace ralmevik.mes.bll
+{
+    public class ChartQuery
+    {
+        public List<BaInternalAndSNCodeEx> LoadByConditions(Filter filter, string loginid)
+        {
+            DateTime startdate;
+            string startDate = "";
+            DateTime enddate;
+            string endDate = "";
+            string InternalCode = "";
+            string SNCode = "";
+            if (filter == null)
+            {
+                startdate = System.DateTime.Now;
+                enddate = System.DateTime.Now;
+            }
+            else
+            {
+                startdate = Convert.ToDateTime(filter.Get("StartDate"));
+                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+            }
+            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
+            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
+            InternalCode = filter.Get("InternalCode").DropNullAndEmpty();
+            SNCode = filter.Get("SNCode").DropNullAndEmpty();
+            var list = new BaInternalAndSNCodeEx().LoadByConditions(startDate, endDate, InternalCode, SNCode);
+            return list == null ? null : list.ToList();
+        }
+
+        public List<BaExSNAndInternalEx> BaExSNAndInternalEx_Query(Filter filter, string loginid)
+        {
+            DateTime startdate;
+            string startDate = "";
+            DateTime enddate;
+            string endDate = "";
+            string InternalCode = "";
+            string SNCode = "";
+            if (filter == null)
+            {
+                startdate = System.DateTime.Now;
+                enddate = System.DateTime.Now;
+            }
+            else
+            {
+                startdate = Convert.ToDateTime(filter.Get("StartDate"));
+                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+            }
+            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
+            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
+            InternalCode = filter.Get("InternalCode").DropNullAndEmpty();
+            SNCode = filter.Get("SNCode").DropNullAndEmpty();
+            var list = new BaExSNAndInternalEx().LoadByConditions(startDate, endDate, InternalCode, SNCode);
+            return list == null ? null : list.ToList();
+        }
+        public List<OpProductWeightEx> OpProductWeightEx_LoadAll(Filter filter, string loginid)
+        {
+            DateTime startdate;
+            string startDate = "";
+            DateTime enddate;
+            string endDate = "";
+            string SNCode = "";
+            string linename = "";
+            BaAssemblyLineEx baLineEx = null;
+            string WorOrder = "";
+            if (filter == null)
+            {
+                startdate = System.DateTime.Now;
+                enddate = System.DateTime.Now;
+            }
+            else
+            {
+                startdate = Convert.ToDateTime(filter.Get("StartDate"));
+                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+            }
+            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
+            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
+            SNCode = filter.Get("SNCode").DropNullAndEmpty();
+            object line = filter.Get("AssembleLine");
+            if (line != null)
+            {
+                baLineEx = line as BaAssemblyLineEx;
+                linename = baLineEx.Name.DropNullAndEmpty();
+            }
+            WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
+            var list = new OpProductWeightEx().LoadByConditions(startDate, endDate, SNCode, linename,WorOrder);
+            return list == null ? null : list.ToList();
+        }
+
+        public List<QlCheckParEx> QlCheckParEx_LoadAll(Filter filter, string loginid)
+        {
+            DateTime startdate;
+            string startDate = "";
+            DateTime enddate;
+            string endDate = "";
+            string WorOrder = "";
+            string PalletCode = "";
+            BaAssemblyLineEx baLineEx = null;
+            string linename = "";
+            if (filter == null)
+            {
+                startdate = System.DateTime.Now;
+                enddate = System.DateTime.Now;
+            }
+            else
+            {
+                startdate = Convert.ToDateTime(filter.Get("StartDate"));
+                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+            }
+            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
+            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
+            WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
+            PalletCode = filter.Get("PalletCode").DropNullAndEmpty();
+            object line = filter.Get("AssembleLine");
+            if (line != null)
+            {
+                baLineEx = line as BaAssemblyLineEx;
+                linename = baLineEx.Name.DropNullAndEmpty();
+            }
+            var list = new QlCheckParEx().LoadByConditions(startDate, endDate, WorOrder, PalletCode,linename);
+            return list == null ? null : list.ToList();
+        }
+
+        public void DayCheck_SaveToDB(OpDayCheckMainEx dayMain, OpDayCheckDetailEx[] dayDetail)
+        {
+            if (dayMain == null) return;
+            if (dayMain.Added)
+            {
+                dayMain.Save();
+                int maxID = new OpDayCheckMainEx().GetMaxID();
+                new OpDayCheckDetailEx().SaveToDB(dayDetail, maxID);
+            }
+            else
+            {
+                dayMain.Save();
+                new OpDayCheckDetailEx().DeleteByMainID(dayMain.ID);
+                new OpDayCheckDetailEx().SaveToDB(dayDetail, dayMain.ID);          
+            }
+        }
+
+        public List<AtetestEx> AtetestEx_LoadAll(Filter filter, string loginid)
+        {
+            DateTime startdate;
+            string startDate = "";
+            DateTime enddate;
+            string endDate = "";
+            string WorOrder = "";
+            string PalletCode = "";
+            BaAssemblyLineEx baLineEx = null;
+            string linename = "";
+            if (filter == null)
+            {
+                startdate = System.DateTime.Now;
+                enddate = System.DateTime.Now;
+            }
+            else
+            {
+                startdate = Convert.ToDateTime(filter.Get("StartDate"));
+                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+            }
+            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
+            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
+            WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
+            PalletCode = filter.Get("InternalCode").DropNullAndEmpty();
+            object line = filter.Get("AssembleLine");
+            if (line != null)
+            {
+                baLineEx = line as BaAssemblyLineEx;
+                linename = baLineEx.Name.DropNullAndEmpty();
+            }
+            var list = new AtetestEx().LoadByInf(startDate, endDate, PalletCode, linename, WorOrder);
+            return list == null ? null : list.ToList();
+        }
+    }
+}

@@ -1,0 +1,713 @@
+using System.Linq;
+
+namespace ralmevik.mes.bll
+{
+    public class PlanManager2
+    {
+        /// <summary>
+        /// Results collect on the instance across calls, so a reused PlanManager2 returns earlier
+        /// lines as well.
+        /// </summary>
+        private System.Collections.Generic.List<ralmevik.mes.dal.plAssemblyExpectEx> assemblyExpectList = new System.Collections.Generic.List<ralmevik.mes.dal.plAssemblyExpectEx>();
+        private System.Collections.Generic.List<ralmevik.mes.dal.plAssemblyManHoursEx> plAssemblyManHoursList = new System.Collections.Generic.List<ralmevik.mes.dal.plAssemblyManHoursEx>();
+        /// <summary>
+        /// With no filter, the date is today and all lines are included. FilterItems[1] set to true
+        /// clears the date, and line ID 0 means no line was chosen.
+        /// </summary>
+        public ralmevik.mes.dal.plAssemblyExpectEx[] GetPlAssemblyExpectEx_LoadAll(ga.fv.Filter filter, string loginid)
+        {
+            ralmevik.mes.dal.BaAssemblyLineEx objAssembleLine = null;
+            string strDate = "";
+            object objlineObj = null;
+            int intlineID = 0;
+            if (filter == null)
+            {
+                strDate = System.DateTime.Now.ToString("yyyy-MM-dd");
+            }
+            else
+            {
+                if ((bool)filter.FilterItems[1].Value)
+                {
+                    strDate = "";
+                }
+                else
+                {
+                    System.DateTime dtm = System.Convert.ToDateTime(filter.Get("Date"));
+                    strDate = dtm.ToString("yyyy-MM-dd");
+                }
+                objlineObj = filter.Get("AssembleLine");
+            }
+            if (objlineObj != null)
+            {
+                objAssembleLine = objlineObj as ralmevik.mes.dal.BaAssemblyLineEx;
+                intlineID = objAssembleLine.ID;
+            }
+            ralmevik.mes.dal.plAssemblyExpectEx dalAssemblyExpect = new ralmevik.mes.dal.plAssemblyExpectEx();
+            ralmevik.mes.dal.plAssemblyExpectEx[] plAssemblyExpectEx = null;
+            plAssemblyExpectEx = dalAssemblyExpect.LoadAllData1(strDate, intlineID);
+            return plAssemblyExpectEx;
+        }
+
+        /// <summary>
+        /// Forecasts every line that has unfinished orders, one line at a time. A line starts from
+        /// its last recorded work time, or from now if it has none.
+        /// </summary>
+        public ralmevik.mes.dal.plAssemblyExpectEx[] AutoCalculateExpectWorkerTime()
+        {
+            ralmevik.mes.dal.plAssemblyPlanCopyEx dalPlAssemblyPlanEx = new ralmevik.mes.dal.plAssemblyPlanCopyEx();
+            ralmevik.mes.dal.plAssemblyPlanCopyEx[] plLineLastFinishTime = dalPlAssemblyPlanEx.LoadLineLastFinishTime();
+            ralmevik.mes.dal.plAssemblyPlanCopyEx[] plAssemblyPlanAll = dalPlAssemblyPlanEx.LoadLineNoFinishWorkeOrder();
+            if (plAssemblyPlanAll == null || plAssemblyPlanAll.Length <= 0)
+            {
+                return new ralmevik.mes.dal.plAssemblyExpectEx[0];
+            }
+            else
+            {
+                System.Collections.Generic.List<string> lineList = new System.Collections.Generic.List<string>();
+                foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx plan in plAssemblyPlanAll)
+                {
+                    // The ID is kept as a string so that each line is handled only once, even
+                    // though its orders appear many times.
+                    if (lineList.Contains(plan.AssemblyLineID.DropNullAndEmpty()) == false)
+                    {
+                        string lineLastFinishTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+                        if (plLineLastFinishTime != null && plLineLastFinishTime.Length > 0)
+                        {
+                            ralmevik.mes.dal.plAssemblyPlanCopyEx[] arrEx = plLineLastFinishTime.Where(item => item.AssemblyLineID == plan.AssemblyLineID).ToArrayEx();
+                            if (arrEx != null && arrEx.Length > 0)
+                            {
+                                lineLastFinishTime = arrEx[0].LastWorkTime;
+                            }
+                        }
+                        ralmevik.mes.dal.plAssemblyPlanCopyEx[] lineOrder = plAssemblyPlanAll.Where(item => item.AssemblyLineID == plan.AssemblyLineID).ToArrayEx();
+                        try
+                        {
+                            handleLineOrder(lineOrder, lineLastFinishTime);
+                        }
+                        catch (System.Exception ex)
+                        {
+                            throw ex;
+                        }
+                        lineList.Add(plan.AssemblyLineID.DropNullAndEmpty());
+                    }
+                }
+                return assemblyExpectList.ToArrayEx();
+            }
+        }
+
+        /// <summary>
+        /// Builds the working segments of the line's day and schedules the line's open orders back
+        /// to back. The first order starts at lineLastFinishTime, and each later order starts where
+        /// the previous one is expected to end. The results are appended to assemblyExpectList.
+        /// </summary>
+        private void handleLineOrder(ralmevik.mes.dal.plAssemblyPlanCopyEx[] assemblyPlan, string lineLastFinishTime)
+        {
+            // Every order in assemblyPlan belongs to one line, so the first order's line ID stands
+            // for all of them. The array must not be empty.
+            ralmevik.mes.dal.BoShiftsEx[] boShiftsEx = new ralmevik.mes.dal.BoShiftsEx().LoadBySql("select *  from boShifts where LineID=" + assemblyPlan[0].AssemblyLineID);
+            if (boShiftsEx == null || boShiftsEx.Length <= 0)
+            {
+                // A line with no shifts of its own uses three built-in shifts.
+                boShiftsEx = defaultShiftArg(assemblyPlan[0].AssemblyLineID);
+            }
+            int spanNewShiftID = 0; int spanOrderNum = 0; int spanOldShiftID = 0;
+            boShiftsEx = handleShiftSpanDay(boShiftsEx, out spanNewShiftID, out spanOrderNum, out spanOldShiftID);
+            ralmevik.mes.dal.BoShiftsRestTimeEx dalShiftRest = new ralmevik.mes.dal.BoShiftsRestTimeEx();
+            ralmevik.mes.dal.BoShiftsRestTimeEx[] boShiftsRestTime = dalShiftRest.LoadBySql("select a.*  from boShiftsRestTime a\r\ninner join boShifts b on b.ID=a.ShiftsID\r\nwhere b.LineID=" + assemblyPlan[0].AssemblyLineID + " \r\norder by a.ShiftsID,a.StartTime asc");
+            if (boShiftsRestTime != null && boShiftsRestTime.Length > 0)
+            {
+                boShiftsRestTime = handleShiftsRestSpanTime(boShiftsRestTime, spanOldShiftID, out int spanNewRestID);
+            }
+            // Each worktime entry is "start-end" within one day. Shift time minus its rests gives
+            // the entries, in shift order. For example, shift 08:30:00-12:30:00 with a rest
+            // 10:00:00-10:15:00 gives "08:30:00-10:00:00" and "10:15:00-12:30:00". Other code
+            // splits these on '-' and treats index 0 as the day's first start and the last entry
+            // as the day's last end.
+            System.Collections.Generic.List<string> worktime = new System.Collections.Generic.List<string>();
+            foreach (ralmevik.mes.dal.BoShiftsEx s in boShiftsEx)
+            {
+                string temp_endTime = "";
+                ralmevik.mes.dal.BoShiftsRestTimeEx[] sRest = null;
+                if (boShiftsRestTime != null && boShiftsRestTime.Length > 0)
+                {
+                    // A rest belongs to this shift when it lies fully inside the shift's start and
+                    // end times.
+                    ralmevik.mes.dal.BoShiftsRestTimeEx[] arrEx1 = boShiftsRestTime.Where(item => System.DateTime.ParseExact(item.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) >= System.DateTime.ParseExact(s.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
+                    sRest = arrEx1.Where(item => System.DateTime.ParseExact(item.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) <= System.DateTime.ParseExact(s.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
+                }
+                if (sRest != null && sRest.Length > 0)
+                {
+                    for (int i = 0; i < sRest.Length; i++)
+                    {
+                        if (temp_endTime == "")
+                            temp_endTime = s.StartTime;
+                        // This adds the stretch from the shift start up to the first rest. If the
+                        // rest begins exactly at the shift start, no empty segment is added.
+                        if (System.DateTime.ParseExact(temp_endTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) < System.DateTime.ParseExact(sRest[i].StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture))
+                        {
+                            worktime.Add(temp_endTime + "-" + sRest[i].StartTime);
+                            temp_endTime = sRest[i].StartTime;
+                        }
+                        if (i + 1 < sRest.Length)
+                        {
+                            worktime.Add(sRest[i].EndTime + "-" + sRest[i + 1].StartTime);
+                            temp_endTime = sRest[i + 1].StartTime;
+                        }
+                        else
+                        {
+                            worktime.Add(sRest[i].EndTime + "-" + s.EndTime);
+                            temp_endTime = s.EndTime;
+                        }
+                    }
+                }
+                else
+                    worktime.Add(s.StartTime + "-" + s.EndTime);
+            }
+
+            foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx ap in assemblyPlan)
+            {
+                // Without a standard time per unit the duration would be zero or negative, so
+                // scheduling stops for all lines.
+                if (ap.ManHours <= 0)
+                {
+                    throw new System.Exception("未维护产线[" + ap.AssemblyLineName + "]的产品[" + ap.MaterialName + "]的标准工时！");
+                }
+                ralmevik.mes.dal.plAssemblyExpectEx dalPlAssemblyExpect = new ralmevik.mes.dal.plAssemblyExpectEx();
+                dalPlAssemblyExpect.AssemblyLineID = ap.AssemblyLineID;
+                dalPlAssemblyExpect.AssemblyLineCode = ap.AssemblyLineCode;
+                dalPlAssemblyExpect.AssemblyLineName = ap.AssemblyLineName;
+                dalPlAssemblyExpect.ListNo = ap.ListNo;
+                dalPlAssemblyExpect.WorOrder = ap.WorOrder;
+                dalPlAssemblyExpect.MaterialID = ap.MaterialID;
+                dalPlAssemblyExpect.MaterialCode = ap.MaterialCode;
+                dalPlAssemblyExpect.MaterialName = ap.MaterialName;
+                dalPlAssemblyExpect.Quantity = ap.Quantity;
+                dalPlAssemblyExpect.OnlineQty = ap.OnlineQty;
+                dalPlAssemblyExpect.FinishQty = ap.FinishQty;
+                dalPlAssemblyExpect.StandardManHours = ap.ManHours;
+                dalPlAssemblyExpect.ExpectStartDate = GetExpectStartDateEx(lineLastFinishTime, worktime);
+                // The order's duration is Quantity times ManHours divided by 60. For example, 120
+                // units at 30 gives 60.
+                dalPlAssemblyExpect.ExpectEndDate = GetExpectEndDateEx(dalPlAssemblyExpect.ExpectStartDate, ((decimal)ap.Quantity * ap.ManHours) / 60, worktime);
+                dalPlAssemblyExpect.CustomerOrder = ap.CustomerOrder;
+                dalPlAssemblyExpect.DeliveryDate = ap.DeliveryDate;
+                dalPlAssemblyExpect.CustomerCode = ap.CustomerCode;
+                dalPlAssemblyExpect.CustomerName = ap.CustomerName;
+                dalPlAssemblyExpect.SendPlaceID = ap.SendPlaceID;
+                dalPlAssemblyExpect.SendPlaceCode = ap.SendPlaceCode;
+                dalPlAssemblyExpect.SendPlaceName = ap.SendPlaceName;
+                dalPlAssemblyExpect.AssemblyDate = ap.AssemblyDate;
+                assemblyExpectList.Add(dalPlAssemblyExpect);
+                // Chains the next order of this line to this order's expected end.
+                lineLastFinishTime = dalPlAssemblyExpect.ExpectEndDate;
+            }
+
+        }
+
+        /// <summary>
+        /// Walks the working segments day by day from the start time, using up the duration until
+        /// it reaches zero, and returns the moment it ran out. The duration is compared against
+        /// segment lengths taken as TotalMinutes, so it is consumed in minutes. For example, a 60
+        /// value that starts at 08:30 in segment "08:30:00-10:00:00" ends at 09:30:00. The loop
+        /// only stops once the duration reaches zero, so it needs at least one segment of positive
+        /// length.
+        /// </summary>
+        private string GetExpectEndDateEx(string expectStartDate, decimal workHour, System.Collections.Generic.List<string> worktime)
+        {
+            System.DateTime sdt = System.DateTime.Parse(expectStartDate); System.DateTime edt = System.DateTime.Parse(expectStartDate);
+            while (workHour > 0)
+            {
+                for (int i = 0; i < worktime.Count; i++)
+                {
+                    System.DateTime start = System.DateTime.Parse(edt.ToString("yyyy-MM-dd") + " " + worktime[i].Split('-')[0]);
+                    System.DateTime end = System.DateTime.Parse(edt.ToString("yyyy-MM-dd") + " " + worktime[i].Split('-')[1]);
+                    // The segment starts at or after the current point, so the whole segment is
+                    // available.
+                    if (sdt <= start)
+                    {
+                        System.TimeSpan ts = end - start;
+                        if (decimal.Parse(ts.TotalMinutes.ToString()) > workHour)
+                        {
+                            edt = start.AddMinutes(double.Parse(workHour.ToString()));
+                            workHour = 0;
+                            break;
+                        }
+                        else if (decimal.Parse(ts.TotalMinutes.ToString()) < workHour)
+                        {
+                            edt = end;
+                            workHour -= decimal.Parse(ts.TotalMinutes.ToString());
+                        }
+                        else if (decimal.Parse(ts.TotalMinutes.ToString()) == workHour)
+                        {
+                            edt = end;
+                            workHour = 0;
+                            break;
+                        }
+                    }
+                    else if (sdt < end)
+                    {
+                        System.TimeSpan ts = end - edt;
+                        if (decimal.Parse(ts.TotalMinutes.ToString()) > workHour)
+                        {
+                            edt = edt.AddMinutes(double.Parse(workHour.ToString()));
+                            workHour = 0;
+                            break;
+                        }
+                        else if (decimal.Parse(ts.TotalMinutes.ToString()) < workHour)
+                        {
+                            edt = end;
+                            workHour -= decimal.Parse(ts.TotalMinutes.ToString());
+                        }
+                        else if (decimal.Parse(ts.TotalMinutes.ToString()) == workHour)
+                        {
+                            edt = end;
+                            workHour = 0;
+                            break;
+                        }
+                    }
+                }
+                // The day's segments are used up. The next attempt starts at the first segment of
+                // the following day, skipping days that isWorkDay rejects.
+                if (workHour > 0)
+                {
+                    // The segment's date comes from edt, so edt has to land on the new day before
+                    // the for loop runs again.
+                    edt = System.DateTime.Parse(edt.AddDays(1).ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]);
+                    while (!isWorkDay(edt))
+                    {
+                        edt = edt.AddDays(1);
+                    }
+                }
+            }
+            return edt.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
+        /// <summary>
+        /// Saturday and Sunday are days off by default. A baWorkDayPlan row for the date overrides
+        /// that either way. Each call queries the database once.
+        /// </summary>
+        private bool isWorkDay(System.DateTime time)
+        {
+            bool b = true;
+            int i = (int)time.DayOfWeek;
+            string[] weekDict = new string[] { "星期天", "星期一", "星期二", "星期三", "星期四", "星期五", "星期六" };
+            if (weekDict[i] == "星期天" || weekDict[i] == "星期六")
+            {
+                b = false;
+            }
+            ralmevik.mes.dal.baWorkDayPlanCopyEx dalWorkDayCopy = new ralmevik.mes.dal.baWorkDayPlanCopyEx();
+            ralmevik.mes.dal.baWorkDayPlanCopyEx[] baWorkDayPlanCopyEx = dalWorkDayCopy.LoadBySql("select *  from baWorkDayPlan where Date='" + time.ToString("yyyy-MM-dd") + "'");
+            if (baWorkDayPlanCopyEx != null && baWorkDayPlanCopyEx.Length > 0)
+            {
+                b = baWorkDayPlanCopyEx[0].IsWork;
+            }
+            return b;
+        }
+
+
+        /// <summary>
+        /// Splits the first shift that crosses midnight (start later than end) into two. One part
+        /// runs from its start to 23:59:59, and a new shift runs from 00:00:00 to its original end.
+        /// Later overnight shifts are not split because of the break. The new shift takes the
+        /// smallest positive ID and OrderNum not already used in the array. spanOldShiftID reports
+        /// which shift was split, and stays 1 if none was.
+        /// </summary>
+        private ralmevik.mes.dal.BoShiftsEx[] handleShiftSpanDay(ralmevik.mes.dal.BoShiftsEx[] boShiftsEx, out int spanNewShiftID, out int spanOrderNum, out int spanOldShiftID)
+        {
+            /***
+             * 1.计算新增BoShift的ID，orderNUM,StartTime
+             * 2.循环遍历班次时间，跨天
+             * 3.加入list
+             * 返回原先list
+             * **/
+            spanNewShiftID = 1; spanOrderNum = 1; spanOldShiftID = 1;
+            int iSpanNewShiftID = spanNewShiftID;
+            int iSpanOrderNum = spanOrderNum;
+            // Finds the smallest ID from 1 upward that is not taken. For example, with IDs 1, 2
+            // and 4 it picks 3.
+            while (boShiftsEx.Where(item => item.ID == iSpanNewShiftID).ToArrayEx() != null && boShiftsEx.Where(item => item.ID == iSpanNewShiftID).ToArrayEx().Length > 0)
+            {
+                spanNewShiftID += 1; iSpanNewShiftID += 1;
+            }
+            while (boShiftsEx.Where(item => item.OrderNum == iSpanOrderNum).ToArrayEx() != null && boShiftsEx.Where(item => item.OrderNum == iSpanOrderNum).ToArrayEx().Length > 0)
+            {
+                spanOrderNum += 1; iSpanOrderNum += 1;
+            }
+            System.Collections.Generic.List<ralmevik.mes.dal.BoShiftsEx> boShiftsList = boShiftsEx.ToList();
+            foreach (ralmevik.mes.dal.BoShiftsEx s in boShiftsList)
+            {
+                System.DateTime time1 = System.DateTime.ParseExact(s.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                System.DateTime time2 = System.DateTime.ParseExact(s.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                if (time1 > time2)
+                {
+                    //跨天班次
+                    spanOldShiftID = s.ID;
+                    ralmevik.mes.dal.BoShiftsEx NewS = new ralmevik.mes.dal.BoShiftsEx();
+                    NewS.ID = spanNewShiftID;
+                    NewS.TS = System.DateTime.Now;
+                    NewS.LineID = s.LineID;
+                    NewS.OrderNum = spanOrderNum;
+                    NewS.Name = s.Name;
+                    NewS.StartTime = "00:00:00";
+                    NewS.EndTime = s.EndTime;
+                    NewS.IsForbidden = false;
+                    boShiftsList.Add(NewS);
+                    // Changing s here also changes the shift object that the caller's array holds.
+                    s.EndTime = "23:59:59";
+                    break;
+                }
+            }
+            // The times are zero-padded "HH:mm:ss", so ordering them as strings gives
+            // chronological order. The worktime segments rely on this ascending order.
+            boShiftsEx = boShiftsList.ToArray().OrderByEx(item => item.StartTime).ToArrayEx();
+            return boShiftsEx;
+        }
+
+        /// <summary>
+        /// Splits rest periods of the split shift that cross midnight. The part before midnight
+        /// ends at 23:59:59, and a new rest runs from 00:00:00 to the original end. Any later rests
+        /// of that shift are moved to the new ShiftsID. The new ID is the smallest positive rest ID
+        /// not already used.
+        /// </summary>
+        private ralmevik.mes.dal.BoShiftsRestTimeEx[] handleShiftsRestSpanTime(ralmevik.mes.dal.BoShiftsRestTimeEx[] boShiftsRestTime, int shiftID, out int spanNewRestID)
+        {
+            //班次时间里的跨天
+            spanNewRestID = 1;
+            int iSpanNewRestID = spanNewRestID;
+            while (boShiftsRestTime.Where(item => item.ID == iSpanNewRestID).ToArrayEx() != null && boShiftsRestTime.Where(item => item.ID == iSpanNewRestID).ToArrayEx().Length > 0)
+            {
+                spanNewRestID += 1; iSpanNewRestID += 1;
+            }
+            System.Collections.Generic.List<ralmevik.mes.dal.BoShiftsRestTimeEx> boShiftsRestTimeList = boShiftsRestTime.ToList();
+            bool isSpan = false;
+            ralmevik.mes.dal.BoShiftsRestTimeEx NewRest = null;
+            foreach (ralmevik.mes.dal.BoShiftsRestTimeEx b in boShiftsRestTimeList)
+            {
+                if (b.ShiftsID == shiftID)
+                {
+                    if (isSpan)
+                        b.ShiftsID = spanNewRestID;
+                    System.DateTime time1 = System.DateTime.ParseExact(b.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    System.DateTime time2 = System.DateTime.ParseExact(b.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    if (time1 > time2)
+                    {
+                        isSpan = true;
+                        NewRest = new ralmevik.mes.dal.BoShiftsRestTimeEx();
+                        NewRest.ID = spanNewRestID;
+                        NewRest.TS = System.DateTime.Now;
+                        NewRest.ShiftsID = spanNewRestID;
+                        NewRest.StartTime = "00:00:00";
+                        NewRest.EndTime = b.EndTime;
+                        b.EndTime = "23:59:59";
+                    }
+                }
+            }
+            if (NewRest != null)
+                boShiftsRestTimeList.Add(NewRest);
+            // These are sorted by StartTime only, not by shift. Rests are matched to shifts later
+            // by time window.
+            boShiftsRestTime = boShiftsRestTimeList.ToArray().OrderByEx(item => item.StartTime).ToArrayEx();
+            return boShiftsRestTime;
+        }
+
+        /// <summary>
+        /// Fallback shifts for a line: 08:30-12:30, 13:30-17:30 and 18:30-21:30, with no rests.
+        /// </summary>
+        private ralmevik.mes.dal.BoShiftsEx[] defaultShiftArg(int LineID)
+        {
+            System.Collections.Generic.List<ralmevik.mes.dal.BoShiftsEx> shiftList = new System.Collections.Generic.List<ralmevik.mes.dal.BoShiftsEx>();
+            ralmevik.mes.dal.BoShiftsEx s1 = new ralmevik.mes.dal.BoShiftsEx();
+            s1.ID = 1;
+            s1.TS = System.DateTime.Now;
+            s1.LineID = LineID;
+            s1.OrderNum = 1;
+            s1.Name = "1";
+            s1.StartTime = "08:30:00";
+            s1.EndTime = "12:30:00";
+            s1.IsForbidden = false;
+            shiftList.Add(s1);
+
+            ralmevik.mes.dal.BoShiftsEx s2 = new ralmevik.mes.dal.BoShiftsEx();
+            s2.ID = 2;
+            s2.TS = System.DateTime.Now;
+            s2.LineID = LineID;
+            s2.OrderNum = 2;
+            s2.Name = "2";
+            s2.StartTime = "13:30:00";
+            s2.EndTime = "17:30:00";
+            s2.IsForbidden = false;
+
+            shiftList.Add(s2);
+
+            ralmevik.mes.dal.BoShiftsEx s3 = new ralmevik.mes.dal.BoShiftsEx();
+            s3.ID = 3;
+            s3.TS = System.DateTime.Now;
+            s3.LineID = LineID;
+            s3.OrderNum = 3;
+            s3.Name = "3";
+            s3.StartTime = "18:30:00";
+            s3.EndTime = "21:30:00";
+            s3.IsForbidden = false;
+
+            shiftList.Add(s3);
+            return shiftList.ToArray();
+        }
+
+        /// <summary>
+        /// With no filter, only orders that both started and ended today are included.
+        /// FilterItems[3] set to true drops the date condition.
+        /// </summary>
+        public ralmevik.mes.dal.plAssemblyManHoursEx[] GetPlAssemblyManHours_LoadAll(ga.fv.Filter filter, string loginid)
+        {
+            ralmevik.mes.dal.BaAssemblyLineEx objAssembleLine = null;
+            string strDateSql = "";
+            string strWorOrder = "";
+            object objlineObj = null;
+            int intlineID = 0;
+
+            if (filter == null)
+            {
+                strDateSql = " RealStartDate>='" + System.DateTime.Now.ToString("yyyy-MM-dd") + "' and  RealEndDate<='" + System.DateTime.Now.ToString("yyyy-MM-dd") + "'";
+            }
+            else
+            {
+                if ((bool)filter.FilterItems[3].Value)
+                {
+                    strDateSql = "";
+                }
+                else
+                {
+                    strDateSql = " RealStartDate>='" + System.Convert.ToDateTime(filter.Get("RealStartDate")) + "' and RealEndDate<='" + System.Convert.ToDateTime(filter.Get("RealEndDate")) + "'";
+                }
+                objlineObj = filter.Get("AssembleLine");
+                strWorOrder = filter.Get("WorOrder").DropNullAndEmpty();
+            }
+            if (objlineObj != null)
+            {
+                objAssembleLine = objlineObj as ralmevik.mes.dal.BaAssemblyLineEx;
+                intlineID = objAssembleLine.ID;
+            }
+            ralmevik.mes.dal.plAssemblyManHoursEx dalAssemblyManHour = new ralmevik.mes.dal.plAssemblyManHoursEx();
+            ralmevik.mes.dal.plAssemblyManHoursEx[] plAssemblyManHoursEx = null;
+            plAssemblyManHoursEx = dalAssemblyManHour.LoadAllData(strWorOrder, strDateSql, intlineID);
+            return plAssemblyManHoursEx;
+        }
+
+
+        public ralmevik.mes.dal.plAssemblyManHoursEx[] AutoCalculateAssemblyManHours()
+        {
+            ralmevik.mes.dal.plAssemblyPlanCopyEx dalPlAssemblyPlanEx = new ralmevik.mes.dal.plAssemblyPlanCopyEx();
+            ralmevik.mes.dal.plAssemblyPlanCopyEx[] plIsFinishWorkOrder = dalPlAssemblyPlanEx.LoadLineIsFinishWorkeOrder();
+            if (plIsFinishWorkOrder == null || plIsFinishWorkOrder.Length < 0)
+            {
+                return new ralmevik.mes.dal.plAssemblyManHoursEx[0];
+            }
+            else
+            {
+                System.Collections.Generic.List<string> lineList = new System.Collections.Generic.List<string>();
+                foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx oPlan in plIsFinishWorkOrder)
+                {
+                    if (lineList.Contains(oPlan.AssemblyLineID.DropNullAndEmpty()) == false)
+                    {
+                        ralmevik.mes.dal.plAssemblyPlanCopyEx[] linePlan = plIsFinishWorkOrder.Where(item => item.AssemblyLineID == oPlan.AssemblyLineID).ToArrayEx();
+                        try
+                        {
+                            handleLineFinishPlan(linePlan);
+                        }
+                        catch (System.Exception ex)
+                        {
+                            throw ex;
+                        }
+                        lineList.Add(oPlan.AssemblyLineID.DropNullAndEmpty());
+                    }
+                }
+                return plAssemblyManHoursList.ToArrayEx();
+            }
+        }
+
+        /// <summary>
+        /// Same segment building as for forecasts, but it measures the working minutes that each
+        /// finished order actually used between its real start and end.
+        /// </summary>
+        private void handleLineFinishPlan(ralmevik.mes.dal.plAssemblyPlanCopyEx[] plAssemblyPlan)
+        {
+            ralmevik.mes.dal.BoShiftsEx[] boShiftsEx = new ralmevik.mes.dal.BoShiftsEx().LoadBySql("select *  from boShifts where LineID=" + plAssemblyPlan[0].AssemblyLineID);
+            if (boShiftsEx == null || boShiftsEx.Length <= 0)
+            {
+                boShiftsEx = defaultShiftArg(plAssemblyPlan[0].AssemblyLineID);
+            }
+
+            int spanNewShiftID = 0; int spanOrderNum = 0; int spanOldShiftID = 0;
+            boShiftsEx = handleShiftSpanDay(boShiftsEx, out spanNewShiftID, out spanOrderNum, out spanOldShiftID);
+            ralmevik.mes.dal.BoShiftsRestTimeEx dalShiftRest = new ralmevik.mes.dal.BoShiftsRestTimeEx();
+            ralmevik.mes.dal.BoShiftsRestTimeEx[] boShiftsRestTime = dalShiftRest.LoadBySql("select a.*  from boShiftsRestTime a\r\ninner join boShifts b on b.ID=a.ShiftsID\r\nwhere b.LineID=" + plAssemblyPlan[0].AssemblyLineID + " \r\norder by a.ShiftsID,a.StartTime asc");
+            if (boShiftsRestTime != null && boShiftsRestTime.Length > 0)
+            {
+                boShiftsRestTime = handleShiftsRestSpanTime(boShiftsRestTime, spanOldShiftID, out int spanNewRestID);
+            }
+            System.Collections.Generic.List<string> worktime = new System.Collections.Generic.List<string>();
+            foreach (ralmevik.mes.dal.BoShiftsEx s in boShiftsEx)
+            {
+                string temp_endTime = "";
+                ralmevik.mes.dal.BoShiftsRestTimeEx[] sRest = null;
+                if (boShiftsRestTime != null && boShiftsRestTime.Length > 0)
+                {
+                    ralmevik.mes.dal.BoShiftsRestTimeEx[] arrEx2 = boShiftsRestTime.Where(item => System.DateTime.ParseExact(item.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) >= System.DateTime.ParseExact(s.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
+                    sRest = arrEx2.Where(item => System.DateTime.ParseExact(item.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) <= System.DateTime.ParseExact(s.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
+                }
+                if (sRest != null && sRest.Length > 0)
+                {
+                    for (int i = 0; i < sRest.Length; i++)
+                    {
+                        if (temp_endTime == "")
+                            temp_endTime = s.StartTime;
+                        if (System.DateTime.ParseExact(temp_endTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) < System.DateTime.ParseExact(sRest[i].StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture))
+                        {
+                            worktime.Add(temp_endTime + "-" + sRest[i].StartTime);
+                            temp_endTime = sRest[i].StartTime;
+                        }
+                        if (i + 1 < sRest.Length)
+                        {
+                            worktime.Add(sRest[i].EndTime + "-" + sRest[i + 1].StartTime);
+                            temp_endTime = sRest[i + 1].StartTime;
+                        }
+                        else
+                        {
+                            worktime.Add(sRest[i].EndTime + "-" + s.EndTime);
+                            temp_endTime = s.EndTime;
+                        }
+                    }
+                }
+                else
+                    worktime.Add(s.StartTime + "-" + s.EndTime);
+            }
+
+            foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx p in plAssemblyPlan)
+            {
+                ralmevik.mes.dal.plAssemblyManHoursEx dalPlAssemblyManHours = new ralmevik.mes.dal.plAssemblyManHoursEx();
+                dalPlAssemblyManHours.AssemblyLineID = p.AssemblyLineID;
+                dalPlAssemblyManHours.AssemblyLineCode = p.AssemblyLineCode;
+                dalPlAssemblyManHours.AssemblyLineName = p.AssemblyLineName;
+                dalPlAssemblyManHours.ListNo = p.ListNo;
+                dalPlAssemblyManHours.WorOrder = p.WorOrder;
+                dalPlAssemblyManHours.MaterialID = p.MaterialID;
+                dalPlAssemblyManHours.MaterialCode = p.MaterialCode;
+                dalPlAssemblyManHours.MaterialName = p.MaterialName;
+                dalPlAssemblyManHours.Quantity = p.Quantity;
+                dalPlAssemblyManHours.OnlineQty = p.OnlineQty;
+                dalPlAssemblyManHours.FinishQty = p.FinishQty;
+                dalPlAssemblyManHours.StandardManHours = p.StandardManHours;
+                dalPlAssemblyManHours.RealStartDate = p.RealStartDate;
+                dalPlAssemblyManHours.RealEndDate = p.RealEndDate;
+                dalPlAssemblyManHours.RealWorkHours = getRealWorkHours(dalPlAssemblyManHours.RealStartDate, dalPlAssemblyManHours.RealEndDate, worktime);
+                // The time per unit divides by FinishQty when some units are finished, and by the
+                // planned Quantity otherwise.
+                dalPlAssemblyManHours.RealManHours = dalPlAssemblyManHours.FinishQty <= 0 ? ((dalPlAssemblyManHours.RealWorkHours * 60) / dalPlAssemblyManHours.Quantity) : ((dalPlAssemblyManHours.RealWorkHours * 60) / dalPlAssemblyManHours.FinishQty);
+                dalPlAssemblyManHours.CustomerOrder = p.CustomerOrder;
+                dalPlAssemblyManHours.DeliveryDate = p.DeliveryDate;
+                dalPlAssemblyManHours.CustomerCode = p.CustomerCode;
+                dalPlAssemblyManHours.CustomerName = p.CustomerName;
+                dalPlAssemblyManHours.SendPlaceID = p.SendPlaceID;
+                dalPlAssemblyManHours.SendPlaceCode = p.SendPlaceCode;
+                dalPlAssemblyManHours.SendPlaceName = p.SendPlaceName;
+                dalPlAssemblyManHours.AssemblyDate = p.AssemblyDate;
+                plAssemblyManHoursList.Add(dalPlAssemblyManHours);
+            }
+        }
+
+        /// <summary>
+        /// Adds up the minutes between startDate and endDate that fall inside working segments.
+        /// Gaps, rests and non-work days are not counted. The result is in minutes. For example, a
+        /// start at 09:00 and an end at 14:00 with the default shifts gives 210 plus 30, which is
+        /// 240.
+        /// </summary>
+        private decimal getRealWorkHours(string startDate, string endDate, System.Collections.Generic.List<string> worktime)
+        {
+            System.DateTime sdt = System.DateTime.Parse(startDate); System.DateTime edt = System.DateTime.Parse(endDate);
+            decimal decMinute = 0;//分钟数
+            bool isend = false;
+            while (!isend)
+            {
+                for (int i = 0; i < worktime.Count; i++)
+                {
+                    System.DateTime start = System.DateTime.Parse(sdt.ToString("yyyy-MM-dd") + " " + worktime[i].Split('-')[0]);
+                    System.DateTime end = System.DateTime.Parse(sdt.ToString("yyyy-MM-dd") + " " + worktime[i].Split('-')[1]);
+                    if (sdt >= edt)
+                    {
+                        isend = true;
+                        break;
+                    }
+                    else
+                    {
+                        if (end >= sdt)
+                        {
+                            if (end >= edt)
+                            {
+                                System.TimeSpan minuteSpan = edt - sdt;
+                                decMinute += decimal.Parse(minuteSpan.TotalMinutes.ToString());
+                                isend = true;
+                                break;
+                            }
+                            else if (end < edt)
+                            {
+                                System.TimeSpan minuteSpan = end - sdt;
+                                decMinute += decimal.Parse(minuteSpan.TotalMinutes.ToString());
+                                // Moves the cursor to the start of the next working segment,
+                                // skipping non-work days.
+                                sdt = System.DateTime.Parse(GetExpectStartDateEx(end.ToString("yyyy-MM-dd HH:mm:ss"), worktime));
+                            }
+                        }
+                    }
+                }
+            }
+            return decMinute;
+        }
+
+        /// <summary>
+        /// Moves a time to the next moment that can be worked. A time before the day's first
+        /// segment moves to that segment's start, and a time after the last end is clamped to that
+        /// end. Non-work days move to the next work day's first start. A time exactly at a
+        /// segment's end moves to the next segment's start, or to the next work day.
+        /// </summary>
+        private string GetExpectStartDateEx(string expectStartDate, System.Collections.Generic.List<string> worktime)
+        {
+            System.DateTime Date = System.DateTime.Parse(expectStartDate);
+            System.DateTime temp_Date = Date;
+            if (temp_Date < System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]))
+            {
+                Date = System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]);
+            }
+            else if (temp_Date > System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[worktime.Count - 1].Split('-')[1]))
+            {
+                Date = System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[worktime.Count - 1].Split('-')[1]);
+            }
+            while (!isWorkDay(Date))
+            {
+                // Resets to the first segment start each time, so the new day's start is not
+                // carried over from the clamped time.
+                Date = System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]).AddDays(1);
+            }
+            for (int i = 0; i < worktime.Count; i++)
+            {
+                if (Date == System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[i].Split('-')[1]))
+                {
+                    if (i + 1 < worktime.Count)
+                    {
+                        Date = System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[i + 1].Split('-')[0]);
+                    }
+                    else
+                    {
+                        Date = System.DateTime.Parse(Date.AddDays(1).ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]);
+                    }
+                    while (!isWorkDay(Date))
+                    {
+                        Date = Date.AddDays(1);
+                    }
+                }
+            }
+
+            return Date.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
+    }
+}

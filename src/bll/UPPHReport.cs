@@ -1,0 +1,577 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ralmevik.mes.bll
+{
+    public class UPPHReport
+    {
+        private int _ProcedureID;
+        protected string _ProcedureCode;
+        protected string _ProcedureName;
+        private int _LineID;
+        protected string _LineCode;
+        protected string _LineName;
+        protected string _MaterialCode;
+        protected string _MaterialName;
+        protected decimal _StandardCapacity;
+        protected string _Unit;
+        private int _PeopleNUm;
+        private double _StandUPPH;
+        private double _RealUPPH;
+        private int _InputQty;
+        private double _WorkHours;
+        protected string _StartDate;
+        protected string _EndDate;
+
+        public int ProcedureID
+        {
+            set { _ProcedureID = value; }
+            get { return _ProcedureID; }
+        }
+
+        public string ProcedureCode
+        {
+            set { _ProcedureCode = value; }
+            get { return _ProcedureCode; }
+        }
+
+        public string ProcedureName
+        {
+            set { _ProcedureName = value; }
+            get { return _ProcedureName; }
+        }
+
+        public int LineID
+        {
+            set { _LineID = value; }
+            get { return _LineID; }
+        }
+
+        public string LineCode
+        {
+            set { _LineCode = value; }
+            get { return _LineCode; }
+        }
+
+        public string LineName
+        {
+            set { _LineName = value; }
+            get { return _LineName; }
+        }
+
+        public string MaterialCode
+        {
+            set { _MaterialCode = value; }
+            get { return _MaterialCode; }
+        }
+
+        public string MaterialName
+        {
+            set { _MaterialName = value; }
+            get { return _MaterialName; }
+        }
+
+        public decimal StandardCapacity
+        {
+            set { _StandardCapacity = value; }
+            get { return _StandardCapacity; }
+        }
+
+        public string Unit
+        {
+            set { _Unit = value; }
+            get { return _Unit; }
+        }
+
+        public int PeopleNUm
+        {
+            set { _PeopleNUm = value; }
+            get { return _PeopleNUm; }
+        }
+
+        public double StandUPPH
+        {
+            set { _StandUPPH = value; }
+            get { return _StandUPPH; }
+        }
+
+        public double RealUPPH
+        {
+            set { _RealUPPH = value; }
+            get { return _RealUPPH; }
+        }
+
+        public int InputQty
+        {
+            set { _InputQty = value; }
+            get { return _InputQty; }
+        }
+
+        public double WorkHours
+        {
+            set { _WorkHours = value; }
+            get { return _WorkHours; }
+        }
+
+        public string StartDate
+        {
+            set { _StartDate = value; }
+            get { return _StartDate; }
+        }
+
+        public string EndDate
+        {
+            set { _EndDate = value; }
+            get { return _EndDate; }
+        }
+
+        /// <summary>
+        /// Produces one report row per group and procedure kept by GetAllShiftDetail. Each row
+        /// carries staffing, standard UPPH, net working hours, passed quantity and actual UPPH for
+        /// its clipped period.
+        /// </summary>
+        public UPPHReport[] UPPHReport_LoadByCondition(int lineID, string startdate, string enddate, int productid)
+        {
+            List<UPPHReport> arrUPPH = new List<UPPHReport>();
+            // Null is returned when nothing overlaps the range, so callers must handle null rather
+            // than an empty array.
+            dal.BaShiftDetailEx[] shiftDetailArr = GetAllShiftDetail(lineID, startdate, enddate, productid);
+            if (shiftDetailArr == null || shiftDetailArr.Length < 1)
+                return null;
+
+            // Rows are sorted by clipped start, then by routing order. Procedures missing from the
+            // routing get OrderNum 9999, so they land after the routed steps of the same start.
+            shiftDetailArr = shiftDetailArr.OrderBy(v => v.StartDate).ThenBy(v => v.OrderNum).ToArray();
+            foreach (dal.BaShiftDetailEx item in shiftDetailArr)
+            {
+                UPPHReport unit = new UPPHReport();
+                unit.ProcedureID = Convert.ToInt32(item.ProcedureID.DropNullAndEmpty());
+                unit.ProcedureCode = item.ProcedureCode;
+                unit.ProcedureName = item.ProcedureName;
+                unit.LineID = lineID;
+                unit.LineCode = item.LineCode;
+                unit.LineName = item.LineName;
+                unit.MaterialCode = item.MaterialCode;
+                unit.MaterialName = item.MaterialName;
+                unit.StandardCapacity = item.StandardCapacity;
+                unit.Unit = item.Unit;
+                unit.PeopleNUm = item.PeopleNUm;
+
+                double standUPPH = 0;
+                if(item.PeopleNUm > 0)
+                standUPPH = (Convert.ToDouble(Convert.ToDouble((float)item.StandardCapacity / item.PeopleNUm).ToString("0.00")));
+                unit.StandUPPH = standUPPH;
+
+                unit.StartDate = item.StartDate;
+                unit.EndDate = item.EndDate;
+
+                int totalSecond=CalCrestTimeWork(Convert.ToDateTime(item.StartDate), Convert.ToDateTime(item.EndDate), lineID);
+                // Seconds are converted to hours at 2 decimals. For example, 27000 s gives 7.50 h,
+                // and 100 s gives 0.03 h.
+                double hours = Convert.ToDouble(Convert.ToDouble(totalSecond / 3600f).ToString("0.00"));
+
+
+                unit.WorkHours = hours;
+                // The passed quantity is counted for this procedure and product only, within the
+                // row's clipped window.
+                int proucedureCount = new dal.OpPlanExecutDetailEx().GetProceducePassQty(lineID, Convert.ToInt32(item.ProcedureID.DropNullAndEmpty()), productid, item.StartDate, item.EndDate);
+                unit.InputQty = proucedureCount;
+
+                double realUPPH = 0;
+                // A zero-hour window leaves actual UPPH at 0 instead of dividing by zero.
+                if (hours > 0)
+                {
+                    // Actual UPPH is passed quantity per hour, then divided by people, with
+                    // rounding at each step. For example, 300 / 7.5 = 40.00, and with 4 people
+                    // 40.00 / 4 = 10.00.
+                    realUPPH =Convert.ToDouble(Convert.ToDouble(proucedureCount / (float)hours).ToString("0.00"));
+                    realUPPH = Convert.ToDouble(((float)realUPPH / item.PeopleNUm).ToString("0.00"));
+                }
+                unit.RealUPPH = realUPPH;
+
+                arrUPPH.Add(unit);
+            }
+
+            return arrUPPH.ToArray();
+        }
+
+        /// <summary>
+        /// Loads the staffing rows for the line and product, and keeps one row per group and
+        /// procedure. Each kept row gets its people count and routing capacity, and its period is
+        /// clipped to the requested window.
+        /// </summary>
+        public dal.BaShiftDetailEx[] GetAllShiftDetail(int lineID, string startdate, string enddate,int productid)
+        {
+            List<dal.BaShiftDetailEx> lst = new List<dal.BaShiftDetailEx>();
+            List<dal.BaShiftDetailEx> lstTemp = new List<dal.BaShiftDetailEx>();
+            dal.BaShiftDetailEx[] shiftDetailArr = new dal.BaShiftDetailEx().BaShiftDetail_LoadByCondition(lineID, startdate, enddate, productid);
+            if (shiftDetailArr == null || shiftDetailArr.Length < 1)
+                return null;
+
+            dal.BoRoutingProcedureEx[] unitPsList = new dal.BoRoutingProcedureEx().BoRoutingProcedureEx_LoadByProduct(productid);
+            dal.BaMaterialEx oMaterial = new dal.BaMaterialEx();
+            oMaterial.ID = productid;
+            // If the product does not exist, the material code and name stay at the defaults of a
+            // new BaMaterialEx.
+            if (oMaterial.Exist("ID"))
+            {
+                oMaterial.Load("ID");
+            }
+
+            for (int i = 0; i < shiftDetailArr.Length; i++)
+            {
+
+                // Only the first row for each GroupID/ProcedureID pair is kept, and later
+                // duplicates are dropped.
+                if (!IsExit(lstTemp, shiftDetailArr[i]))
+                {
+                    // The people count is the number of loaded rows for this procedure across all
+                    // groups, counted before de-duplication. So four staff rows for one procedure
+                    // give PeopleNUm 4.
+                    var items = shiftDetailArr.Where(t => t.ProcedureID == shiftDetailArr[i].ProcedureID);
+                    if (items.Count() > 0)
+                    {
+                        shiftDetailArr[i].PeopleNUm = items.Count();
+                        // If the product has no routing, the material, capacity, unit and order
+                        // fields keep whatever the loaded row already had.
+                        if (unitPsList != null && unitPsList.Length > 0)
+                        {
+                            var itemsps = unitPsList.Where(ub => ub.boProcedureID == shiftDetailArr[i].ProcedureID);
+                            if (itemsps.Count() > 0)
+                            {
+                                shiftDetailArr[i].MaterialCode = oMaterial.MaterialCode;
+                                shiftDetailArr[i].MaterialName = oMaterial.MaterialName;
+                                shiftDetailArr[i].StandardCapacity = itemsps.First().StandardCapacity;
+                                shiftDetailArr[i].Unit = itemsps.First().Unit;
+                                shiftDetailArr[i].OrderNum = itemsps.First().OrderNum;
+                            }
+                            else
+                            {
+                                shiftDetailArr[i].MaterialCode = oMaterial.MaterialCode;
+                                shiftDetailArr[i].MaterialName = oMaterial.MaterialName;
+                                shiftDetailArr[i].StandardCapacity = 0;
+                                shiftDetailArr[i].Unit = "";
+                                shiftDetailArr[i].OrderNum = 9999;
+                            }
+                        }
+                        lstTemp.Add(shiftDetailArr[i]);
+                    }
+                }
+            }
+
+            shiftDetailArr = lstTemp.ToArray();
+            // Each kept row's expected span is clipped to the requested startdate..enddate window.
+            // Rows that start after enddate, or that end before startdate, are dropped. For
+            // example, with a window of 1st..10th, a span of 5th..20th becomes 5th..10th.
+            for (int i = 0; i < shiftDetailArr.Length; i++)
+            {
+                dal.BaShiftDetailEx item = shiftDetailArr[i];
+                if (Convert.ToDateTime(item.ExpStartDate) <= Convert.ToDateTime(startdate) && Convert.ToDateTime(item.ExpEndDate) >= Convert.ToDateTime(startdate))
+                {
+                    if (Convert.ToDateTime(item.ExpEndDate) < Convert.ToDateTime(enddate))
+                    {
+                        item.StartDate = startdate;
+                        item.EndDate = item.ExpEndDate;
+                        lst.Add(item);
+                    }
+                    else if (Convert.ToDateTime(item.ExpEndDate) >= Convert.ToDateTime(enddate))
+                    {
+
+                        item.StartDate = startdate;
+                        item.EndDate = enddate;
+                        lst.Add(item);
+                    }
+
+                }
+                else if ((Convert.ToDateTime(item.ExpStartDate) > Convert.ToDateTime(startdate)) && (Convert.ToDateTime(item.ExpStartDate) <= Convert.ToDateTime(enddate)))
+                {
+                    if (Convert.ToDateTime(item.ExpEndDate) < Convert.ToDateTime(enddate))
+                    {
+                        item.StartDate = item.ExpStartDate;
+                        item.EndDate = item.ExpEndDate;
+                        lst.Add(item);
+                    }
+                    else if (Convert.ToDateTime(item.ExpEndDate) >= Convert.ToDateTime(enddate))
+                    {
+                        item.StartDate = item.ExpStartDate;
+                        item.EndDate = enddate;
+                        lst.Add(item);
+                    }
+
+                }
+            }
+            // Null, not an empty array, signals that no row overlaps the window.
+            if (lst == null || lst.Count() < 1)
+                return null;
+
+            return lst.ToArray();
+        }
+
+        /// <summary>
+        /// Two rows match when both GroupID and ProcedureID are equal. An empty or null list never
+        /// matches.
+        /// </summary>
+        public bool IsExit(List<dal.BaShiftDetailEx> lstShiftDetailTemp, dal.BaShiftDetailEx itemTemp)
+        {
+            if (lstShiftDetailTemp == null || lstShiftDetailTemp.Count < 1)
+                return false;
+
+            foreach (dal.BaShiftDetailEx item in lstShiftDetailTemp)
+            {
+                if (itemTemp.GroupID == item.GroupID && itemTemp.ProcedureID == item.ProcedureID)
+                    return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Returns the working seconds between dtStart and dtEnd, using the line's interval list
+        /// and the work-day calendar. Each bArr entry is treated as a working span (EndTime minus
+        /// StartTime). Each span is built on a single date, so a span that crosses midnight would
+        /// yield a negative duration.
+        /// </summary>
+        private int CalCrestTimeWork(DateTime dtStart, DateTime dtEnd,  int iLine)
+        {
+
+            dal.BaWorkDayPlanEx[] wArr = (new dal.BaWorkDayPlanEx()).BaWorkDayPlanEx_LoadAll();
+
+            // Only the date parts are compared, so the times of day do not affect the day count.
+            TimeSpan ts = (new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day)) - (new DateTime(dtStart.Year, dtStart.Month, dtStart.Day));
+            dal.BoShiftsRestTimeEx[] bArr = (new dal.BoShiftsRestTimeEx()).BoShiftsRestTimeEx_LoadByLineId(iLine);
+
+            
+            // This is the number of whole days strictly between the start day and the end day. For
+            // example, the 1st to the 3rd gives a TotalDays of 2, so tempNum is 1, covering only
+            // the 2nd. Adjacent days give 0.
+            int tempNum = (int)(ts.TotalDays - 1);
+            if (tempNum <= 0) { tempNum = 0; }
+            // This branch covers a start and end on the same calendar day. Each interval from bArr
+            // is placed on that day, then ClsWorkTime clips them to the dtStart..dtEnd window.
+            if (tempNum == 0 && dtStart.Day==dtEnd.Day)//在1天之类，其实没有第一天，和最后一天
+            {
+                ClsWorkTime clsWork = new ClsWorkTime();
+                for (int i = 0; i < bArr.Length; i++)
+                {
+                    // StartTime and EndTime are parsed at fixed positions as "HH:mm:ss". Any other
+                    // layout throws or misreads.
+                    DateTime dt1 = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
+                    DateTime dt2 = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+                    clsWork.AddWorkTimePart(dt1, dt2);
+                }
+                clsWork.AddStartAndEndTime(dtStart, dtEnd);
+                return clsWork.CalcWorkTime();
+            }
+            else
+            {
+
+                DateTime dtFir = dtStart;
+                int result = StartCalcWork(bArr, dtStart);
+                // Only the days in between are checked against the work-day calendar. The first
+                // day and the last day are always counted through StartCalcWork and EndCalcWork,
+                // whatever the calendar says.
+                for (int i = 0; i < tempNum; i++)
+                {
+                    DateTime dtNext = dtFir.AddDays(i + 1);
+                    if (IsWork(wArr, dtNext))
+                    {
+                        result += DayRestWork(bArr, dtStart);
+                    }
+                }
+                result += EndCalcWork(bArr, dtEnd);
+
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// Working seconds on the last day up to dt1. Earlier intervals count in full, and the
+        /// interval containing dt1 counts up to dt1. The loop stops at the first interval that
+        /// starts at or after dt1. This also relies on chronological order and on a non-empty bArr.
+        /// </summary>
+        private int EndCalcWork(dal.BoShiftsRestTimeEx[] bArr, DateTime dt1)
+        {
+            int result = 0;
+            DateTime WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[0].StartTime.Substring(0, 2)), int.Parse(bArr[0].StartTime.Substring(3, 2)), int.Parse(bArr[0].StartTime.Substring(6, 2)));
+            DateTime WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[0].EndTime.Substring(0, 2)), int.Parse(bArr[0].EndTime.Substring(3, 2)), int.Parse(bArr[0].EndTime.Substring(6, 2)));
+            for (int i = 0; i < bArr.Length; i++)
+            {
+                WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
+                WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+
+                if (DateTime.Compare(dt1, WorkStartTime) <= 0) { break; }
+                if (DateTime.Compare(dt1, WorkEndTime) <= 0)//5点45小于8点30
+                {
+                    WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+                    TimeSpan ts3 = dt1.Subtract(WorkStartTime);
+                    result += (int)ts3.TotalSeconds;
+                }
+                else
+                {
+                    TimeSpan ts3 = WorkEndTime.Subtract(WorkStartTime);
+                    result += (int)ts3.TotalSeconds;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Sums the full length of every interval for one day, ignoring dt1's time of day.
+        /// </summary>
+        private int DayRestWork(dal.BoShiftsRestTimeEx[] bArr, DateTime dt1)
+        {
+            if (bArr == null)
+            {
+                return 0;
+            }
+
+            int result = 0;
+            for (int i = 0; i < bArr.Length; i++)
+            {
+                DateTime dt2 = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
+                DateTime dt3 = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+
+                TimeSpan ts3 = dt3.Subtract(dt2);
+                result += (int)ts3.TotalSeconds;
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Non-working seconds in a day, equal to 24 h minus the summed spans. For example, 8 h of
+        /// spans gives 86400 - 28800 = 57600.
+        /// </summary>
+        private int DayRest(dal.BoShiftsRestTimeEx[] bArr, DateTime dt1)
+        {
+            if (bArr == null)
+            {
+                return 0;
+            }
+
+            int result = 0;
+            for (int i = 0; i < bArr.Length; i++)
+            {
+                DateTime dt2 = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
+                DateTime dt3 = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+
+                TimeSpan ts3 = dt3.Subtract(dt2);
+                result += (int)ts3.TotalSeconds;
+            }
+
+            result = 24 * 3600 - result;
+            return result;
+        }
+
+        /// <summary>
+        /// An explicit calendar entry for the date, matched as a "yyyy-MM-dd" string, takes
+        /// priority. Without one, or without any calendar at all, Saturday and Sunday are off and
+        /// every other day is on.
+        /// </summary>
+        private bool IsWork(dal.BaWorkDayPlanEx[] pArr, DateTime pdt)
+        {
+            string selectDate = pdt.ToString("yyyy-MM-dd");
+            dal.BaWorkDayPlanEx oWorkDayPlanSelect = null;
+            if (pArr != null)
+            {
+                for (int i = 0; i < pArr.Length; i++)
+                {
+                    if (pArr[i].Date == selectDate)
+                    {
+                        oWorkDayPlanSelect = pArr[i];
+                        break;
+                    }
+                }
+
+                if (oWorkDayPlanSelect != null)
+                {
+                    return oWorkDayPlanSelect.IsWork;
+                }
+                else
+                {
+
+                    int nWeek = (int)pdt.DayOfWeek;
+                    if (nWeek == 0 || nWeek == 6)
+                    {
+                        return false;
+                    }
+                    else
+                    {
+                        return true;
+                    }
+                }
+            }
+            else
+            {
+                int nWeek = (int)pdt.DayOfWeek;
+                if (nWeek == 0 || nWeek == 6)
+                {
+                    return false;
+                }
+                else
+                {
+                    return true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Working seconds on the first day from dt1 onward. Intervals that end before dt1 are
+        /// skipped, and the interval containing dt1 counts only its remainder. Every later interval
+        /// counts in full. This assumes bArr is in chronological order and is not empty, since
+        /// bArr[0] is read before the loop.
+        /// </summary>
+        private int StartCalcWork(dal.BoShiftsRestTimeEx[] bArr, DateTime dt1)
+        {
+            if (bArr == null)
+            {
+                return 0;
+            }
+
+            DateTime WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[0].StartTime.Substring(0, 2)), int.Parse(bArr[0].StartTime.Substring(3, 2)), int.Parse(bArr[0].StartTime.Substring(6, 2)));
+            DateTime WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[0].EndTime.Substring(0, 2)), int.Parse(bArr[0].EndTime.Substring(3, 2)), int.Parse(bArr[0].EndTime.Substring(6, 2)));
+
+            int i = 0;
+            bool bStat = false; int result = 0;
+            for (i = 0; i < bArr.Length; i++)
+            {
+                if (!bStat)
+                {
+                    WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
+                    WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+
+                    if (DateTime.Compare(dt1, WorkStartTime) <= 0)
+                    {
+                        bStat = true;
+                        // Plain assignment is equivalent to += here, because result is still 0
+                        // until the first interval is taken.
+                        result = (int)(WorkEndTime - WorkStartTime).TotalSeconds;
+                    }
+                    else if (DateTime.Compare(dt1, WorkEndTime) <= 0)
+                    {
+                        bStat = true;
+                        TimeSpan ts3 = WorkEndTime.Subtract(dt1);
+                        result += (int)ts3.TotalSeconds;
+                    }
+                    else
+                    {
+                        continue;
+                    }
+
+                }
+                else//计算后面小时
+                {
+                    WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
+                    WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+
+
+                    TimeSpan ts3 = WorkEndTime.Subtract(WorkStartTime);
+                    result += (int)ts3.TotalSeconds;
+                }
+            }
+
+            return result;
+        }
+    }
+}
