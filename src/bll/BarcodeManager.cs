@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ralmevik.mes.dal;
-using ga.framework.data.sql;
 
 namespace ralmevik.mes.bll
 {

@@ -1,4 +1,3 @@
-using SZJuqent.XJL.U9APIs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ralmevik.mes.dal;
 using System.Data;
-using SZJuqent.XJL.U9APIs;
 using ga.log;
 
 namespace ralmevik.mes.bll

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using ga.framework;
 using ralmevik.mes.dal;
 using System.Data;
 
-using SZJuqent.XJL.U9APIs;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
 

@@ -1,7 +1,5 @@
 using System;
 using ralmevik.mes.dal;
-using ralmevik.util;
-using ga.orm;
 
 namespace ralmevik.mes.bll
 {

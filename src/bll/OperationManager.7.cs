@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using ralmevik.mes.dal;
 using ga.dal;
-using ga.framework;
 using System.Data;
 using System.Windows;
-using ga.win;
 using System.Xml.Serialization;
 
 namespace ralmevik.mes.bll
 {
-    public class OperationManager    
+    public partial class OperationManager    
     {
         /// <summary>
         /// Appends a new detail row for a repaired unit, already marked passed and flagged as a

@@ -6,7 +6,6 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using ralmevik.mes.dal;
-using ga.util;
 
 namespace ralmevik.mes.bll
 {

@@ -9,12 +9,7 @@ using System.Reflection;
 using System.Xml.Serialization;
 
 using Newtonsoft.Json;
-using SZJuqent.XJL.U9APIs;
-using SZJuqent.XJL.U9APIs.DataService;
 
-using ga.framework.base_;
-using ga.framework.data;
-using ga.framework.core.useridentity;
 using ralmevik.mes.dal;
 using ralmevik.mes.bll;
 using System.Collections;

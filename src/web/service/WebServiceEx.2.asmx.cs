@@ -11,18 +11,13 @@ using ralmevik.mes.bll;
 
 using ga.dal;
 using ga.log;
-using ga.dbop;
 
 namespace ralmevik.mes.web.service
 {
     /// <summary>
     /// WebServiceEx 的摘要说明
     /// </summary>
-    [WebService(Namespace = "http://tempuri.org/")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [System.ComponentModel.ToolboxItem(false)]
-    [System.Web.Services.Protocols.SoapDocumentService(RoutingStyle = SoapServiceRoutingStyle.RequestElement)]
-    public class WebServiceEx : AutoGeneration
+    public partial class WebServiceEx : AutoGeneration
     {
 
         [WebMethod(TransactionOption = System.EnterpriseServices.TransactionOption.Disabled)]

@@ -1,16 +1,10 @@
 using System;
-using ga.dal.sqlserver;
 using System.Collections.Generic;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.ComponentModel;
 using System.Data.SqlClient;
 using ga.dal;
-using ga.analyze;
-using ga.report.bll;
-using ga.report.bo;
-using ga.cqp;
-using SZJuqent.XJL.U9APIs;
 using ralmevik.mes.dal;
 using ralmevik.mes.bll;
 using ga.log;

@@ -1,0 +1,23 @@
+using System;
+using ga.dal;
+
+namespace ralmevik.mes.dal
+{
+    /// <summary>
+    /// 内码与 SN 对照（表 BaInternalAndSNCode）的生成基类
+    /// </summary>
+    public class BaInternalAndSNCode<T> : DataObject<T> where T : BaInternalAndSNCode<T>, new()
+    {
+        public string InternalCode { get; set; }
+
+        public string SNCode { get; set; }
+
+        public string CreateDate { get; set; }
+
+        public int CreateUserID { get; set; }
+
+        public string IDCode { get; set; }
+
+        public string IDCode1 { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using ga.dal;
+
+namespace ralmevik.mes.dal
+{
+    /// <summary>
+    /// 栈板号（表 BaPalletCode）
+    /// </summary>
+    public class BaPalletCodeEx : DataObject<BaPalletCodeEx>
+    {
+    }
+}

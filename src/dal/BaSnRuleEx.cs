@@ -1,0 +1,21 @@
+using System;
+using ga.dal;
+
+namespace ralmevik.mes.dal
+{
+    /// <summary>
+    /// SN 规则（表 BaSnRule）
+    /// </summary>
+    public class BaSnRuleEx : DataObject<BaSnRuleEx>
+    {
+        public int MaterialID { get; set; }
+
+        public string PartA { get; set; }
+
+        public string PartB { get; set; }
+
+        public string SerialNoStart { get; set; }
+
+        public bool IsCreateID { get; set; }
+    }
+}
