@@ -8,8 +8,8 @@ using Xunit;
 namespace ralmevik.mes.tests
 {
     /// <summary>
-    /// Creates the database mes_test from src/db/schema.sql on the server that src/web/web.config
-    /// names, and points the data layer at it.
+    /// Creates the database mes_test (or the one MES_TEST_DB names) from src/db/schema.sql on the
+    /// server that src/web/web.config names, and points the data layer at it.
     /// </summary>
     public class DatabaseFixture
     {
@@ -21,13 +21,14 @@ namespace ralmevik.mes.tests
             config.Load(Path.Combine(Root, "src", "web", "web.config"));
             string cs = config.SelectSingleNode("//connectionStrings/add[@name='mes']/@connectionString").Value;
             string server = Regex.Replace(cs, @"Database=\w+;", "");
+            string database = Environment.GetEnvironmentVariable("MES_TEST_DB") ?? "mes_test";
             using (MySqlConnection conn = new MySqlConnection(server))
             {
                 conn.Open();
-                Run(conn, "DROP DATABASE IF EXISTS mes_test; CREATE DATABASE mes_test; USE mes_test;");
+                Run(conn, "DROP DATABASE IF EXISTS " + database + "; CREATE DATABASE " + database + "; USE " + database + ";");
                 Run(conn, File.ReadAllText(Path.Combine(Root, "src", "db", "schema.sql")));
             }
-            ga.config.ConfigFactory.DalConfig.ConnectionString = server + ";Database=mes_test";
+            ga.config.ConfigFactory.DalConfig.ConnectionString = server + ";Database=" + database;
         }
 
         private static void Run(MySqlConnection conn, string sql)

@@ -14,7 +14,7 @@ namespace ralmevik.mes.bll
         /// With no filter, the date is today and all lines are included. FilterItems[1] set to true
         /// clears the date, and line ID 0 means no line was chosen.
         /// </summary>
-        public ralmevik.mes.dal.plAssemblyExpectEx[] GetPlAssemblyExpectEx_LoadAll(ga.fv.Filter filter, string loginid)
+        public ralmevik.mes.dal.plAssemblyExpectEx[] GetPlAssemblyExpectEx_LoadAll(Filter filter, string loginid)
         {
             ralmevik.mes.dal.BaAssemblyLineEx objAssembleLine = null;
             string strDate = "";
@@ -457,7 +457,7 @@ namespace ralmevik.mes.bll
         /// With no filter, only orders that both started and ended today are included.
         /// FilterItems[3] set to true drops the date condition.
         /// </summary>
-        public ralmevik.mes.dal.plAssemblyManHoursEx[] GetPlAssemblyManHours_LoadAll(ga.fv.Filter filter, string loginid)
+        public ralmevik.mes.dal.plAssemblyManHoursEx[] GetPlAssemblyManHours_LoadAll(Filter filter, string loginid)
         {
             ralmevik.mes.dal.BaAssemblyLineEx objAssembleLine = null;
             string strDateSql = "";
