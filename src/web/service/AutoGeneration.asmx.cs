@@ -95,6 +95,8 @@ namespace ralmevik.mes.web.service
     [XmlInclude(typeof(ralmevik.mes.dal.SyModelEx))]
     [XmlInclude(typeof(ralmevik.mes.bll.FormDefine))]
     [XmlInclude(typeof(ralmevik.mes.bll.Menu))]
+    [XmlInclude(typeof(ralmevik.mes.dal.SyQPoorEx))]
+    [XmlInclude(typeof(ralmevik.mes.dal.SyRPoorEx))]
     [WebService(Namespace = "http://tempuri.org/")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [System.ComponentModel.ToolboxItem(false)]
