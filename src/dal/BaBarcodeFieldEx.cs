@@ -8,5 +8,39 @@ namespace ralmevik.mes.dal
     /// </summary>
     public class BaBarcodeFieldEx : DataObject<BaBarcodeFieldEx>
     {
+        /// <summary>
+        /// 条码类型 ID（BaBarcodeType.ID）
+        /// </summary>
+        public int TypeID { get; set; }
+
+        /// <summary>
+        /// 加载所有条码字段
+        /// </summary>
+        public BaBarcodeFieldEx[] BaBarcodeField_LoadAll(string loginid)
+        {
+            return Query("SELECT * FROM BaBarcodeField ORDER BY TypeID, ID");
+        }
+
+        /// <summary>
+        /// 保存条码字段：已有记录则修改，否则新增（带删除标记的删除）
+        /// </summary>
+        public void Save2DB(BaBarcodeFieldEx entity)
+        {
+            if (entity == null) return;
+            if (!entity.Deleted)
+            {
+                entity.Added = !entity.Exist();
+                entity.Edited = !entity.Added;
+            }
+            entity.Save();
+        }
+
+        /// <summary>
+        /// 加载条码类型 typeID 的字段
+        /// </summary>
+        public BaBarcodeFieldEx[] LoadByTypeID(int typeID)
+        {
+            return Query("SELECT * FROM BaBarcodeField WHERE TypeID = @p0 ORDER BY ID", typeID);
+        }
     }
 }

@@ -19,5 +19,15 @@ namespace ralmevik.mes.dal
         public string IDCode { get; set; }
 
         public string IDCode1 { get; set; }
+
+        /// <summary>
+        /// OQC 检验不合格标识
+        /// </summary>
+        public bool IsOQCBad { get; set; }
+
+        /// <summary>
+        /// 彩盒标签打印次数
+        /// </summary>
+        public int ColorBoxPrintNum { get; set; }
     }
 }

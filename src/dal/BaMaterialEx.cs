@@ -33,5 +33,30 @@ namespace ralmevik.mes.dal
         {
             return Query("SELECT * FROM BaMaterial WHERE IsProduct = @p0 ORDER BY MaterialCode, ID", true);
         }
+
+        /// <summary>
+        /// 加载所有物料（按物料编码排序）
+        /// </summary>
+        public BaMaterialEx[] LoadAll_MaterialCode()
+        {
+            return Query("SELECT * FROM BaMaterial ORDER BY MaterialCode, ID");
+        }
+
+        /// <summary>
+        /// 按物料编码加载物料
+        /// </summary>
+        public BaMaterialEx[] BaMaterialEx_LoadByMaterialCode(string materialCode)
+        {
+            return Query("SELECT * FROM BaMaterial WHERE MaterialCode = @p0 ORDER BY ID", (materialCode ?? "").Trim());
+        }
+
+        /// <summary>
+        /// 计划调整：加载客户 customerID 的计划明细中出现过的物料；0 为所有计划物料
+        /// </summary>
+        public BaMaterialEx[] LoadAllPlanMaterial(int customerID)
+        {
+            return Query("SELECT * FROM BaMaterial m WHERE EXISTS (SELECT 1 FROM PlAssemblyPlanDetail d WHERE d.MaterialID = m.ID"
+                + " AND (@p0 = 0 OR d.CustomerID = @p1)) ORDER BY m.MaterialCode, m.ID", customerID, customerID);
+        }
     }
 }

@@ -9,5 +9,13 @@ namespace ralmevik.mes.dal
     public class BaProviderEx : DataObject<BaProviderEx>
     {
         public string Code { get; set; }
+
+        /// <summary>
+        /// 加载所有供应商（按编码排序）
+        /// </summary>
+        public BaProviderEx[] BaProviderEx_LoadAll()
+        {
+            return Query("SELECT * FROM BaProvider ORDER BY Code, ID");
+        }
     }
 }

@@ -9,5 +9,18 @@ namespace ralmevik.mes.dal
     public class BaSendPlaceEx : DataObject<BaSendPlaceEx>
     {
         public string Code { get; set; }
+
+        /// <summary>
+        /// 是否默认地址
+        /// </summary>
+        public bool IsDefault { get; set; }
+
+        /// <summary>
+        /// 取消所有地址的默认标志
+        /// </summary>
+        public void DisableAllDefault()
+        {
+            Execute("UPDATE BaSendPlace SET IsDefault = 0 WHERE IsDefault <> 0");
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ga.dal;
 
 namespace ralmevik.mes.dal
@@ -11,6 +12,11 @@ namespace ralmevik.mes.dal
         public int GroupID { get; set; }
 
         public int ProcedureID { get; set; }
+
+        /// <summary>
+        /// 人员（SyUser.ID）
+        /// </summary>
+        public int EmployeeID { get; set; }
 
         public string ProcedureCode { get; set; }
 
@@ -54,6 +60,25 @@ namespace ralmevik.mes.dal
         public BaShiftDetailEx[] BaShiftDetail_LoadAll(int id)
         {
             return Query("SELECT * FROM BaShiftDetail WHERE ID = @p0", id);
+        }
+
+        /// <summary>
+        /// 产线 lineID 各班组的人员记录中预计时段与 [startDate, endDate] 相交的，带工序、产线及产品 productID 的编码名称
+        /// </summary>
+        public BaShiftDetailEx[] BaShiftDetail_LoadByCondition(int lineID, string startDate, string endDate, int productID)
+        {
+            return Query("SELECT d.ID, d.GroupID, d.ProcedureID, d.EmployeeID, d.ExpStartDate, d.ExpEndDate, p.Code AS ProcedureCode, p.Name AS ProcedureName,"
+                + " l.Code AS LineCode, l.Name AS LineName, m.MaterialCode, m.MaterialName FROM BaShiftDetail d INNER JOIN BaShiftGroup g ON g.ID = d.GroupID"
+                + " LEFT JOIN BoProcedure p ON p.ID = d.ProcedureID LEFT JOIN BaAssemblyLine l ON l.ID = @p0 LEFT JOIN BaMaterial m ON m.ID = @p1"
+                + " WHERE (g.LineID = @p2 OR g.WorkCenterID IN (SELECT ID FROM boShifts WHERE LineID = @p3))"
+                + " AND d.ExpStartDate <= @p4 AND d.ExpEndDate >= @p5 ORDER BY d.ExpStartDate, d.ID",
+                lineID, productID, lineID, lineID, Stamp(endDate), Stamp(startDate));
+        }
+
+        private static string Stamp(string date)
+        {
+            DateTime d;
+            return DateTime.TryParse((date ?? "").Trim(), CultureInfo.InvariantCulture, DateTimeStyles.None, out d) ? d.ToString("yyyy-MM-dd HH:mm:ss") : (date ?? "").Trim();
         }
     }
 }

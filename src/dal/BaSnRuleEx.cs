@@ -17,5 +17,13 @@ namespace ralmevik.mes.dal
         public string SerialNoStart { get; set; }
 
         public bool IsCreateID { get; set; }
+
+        /// <summary>
+        /// 【查询】SN 规则：加载产品的 SN 规则
+        /// </summary>
+        public BaSnRuleEx[] LoadAllByProductID(int productID)
+        {
+            return Query("SELECT * FROM BaSnRule WHERE MaterialID = @p0 ORDER BY ID", productID);
+        }
     }
 }

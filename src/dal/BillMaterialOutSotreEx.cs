@@ -8,5 +8,11 @@ namespace ralmevik.mes.dal
     /// </summary>
     public class BillMaterialOutSotreEx : DataObject<BillMaterialOutSotreEx>
     {
+        public string BillNo { get; set; }
+
+        /// <summary>
+        /// 单据日期 yyyy-MM-dd（或带时间）
+        /// </summary>
+        public string BillDate { get; set; }
     }
 }

@@ -8,5 +8,20 @@ namespace ralmevik.mes.dal
     /// </summary>
     public class OpAteTestDetailEx : DataObject<OpAteTestDetailEx>
     {
+        /// <summary>
+        /// 逐条保存 ATE 测试明细：已存在的修改，否则新增
+        /// </summary>
+        public void SaveOne(OpAteTestDetailEx[] rows)
+        {
+            if (rows == null) return;
+            foreach (OpAteTestDetailEx row in rows)
+            {
+                if (row == null) continue;
+                bool exists = row.ID > 0 && row.Exist();
+                row.Edited = exists;
+                row.Added = !exists;
+                row.Save();
+            }
+        }
     }
 }

@@ -8,5 +8,16 @@ namespace ralmevik.mes.dal
     /// </summary>
     public class OpAteTestMainEx : DataObject<OpAteTestMainEx>
     {
+        /// <summary>
+        /// 保存 ATE 测试主表：已存在的修改，否则新增
+        /// </summary>
+        public void SaveOne(OpAteTestMainEx row)
+        {
+            if (row == null) return;
+            bool exists = row.ID > 0 && row.Exist();
+            row.Edited = exists;
+            row.Added = !exists;
+            row.Save();
+        }
     }
 }

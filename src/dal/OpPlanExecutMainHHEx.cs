@@ -21,5 +21,23 @@ namespace ralmevik.mes.dal
         public bool IsCrossRepair { get; set; }
 
         public int RepairTimes { get; set; }
+
+        /// <summary>
+        /// 根据生产计划单明细获取所有手持执行主记录
+        /// </summary>
+        public OpPlanExecutMainHHEx[] LoadByAssemblyPlanDetailID(int assemblyPlanDetailID)
+        {
+            return Query("SELECT * FROM opPlanExecutMainHH WHERE AssemblyPlanDetailID = @p0 ORDER BY ID", assemblyPlanDetailID);
+        }
+
+        /// <summary>
+        /// 手持：计划明细的完成数，末道工序的当前明细都已过序的内码数
+        /// </summary>
+        public int GetFinishCount(int assemblyPlanDetailID)
+        {
+            return Convert.ToInt32(Scalar("SELECT COUNT(DISTINCT m.InternalCode) FROM opPlanExecutMainHH m WHERE m.AssemblyPlanDetailID = @p0"
+                + " AND (SELECT MIN(COALESCE(fd.IsPass, 0)) FROM OpPlanExecutDetailHH fd WHERE fd.PlanExecutMainID = m.ID AND COALESCE(fd.ExtendOne, '0') <> '1'"
+                + " AND fd.OrderNum = (SELECT MAX(fx.OrderNum) FROM OpPlanExecutDetailHH fx WHERE fx.PlanExecutMainID = m.ID AND COALESCE(fx.ExtendOne, '0') <> '1')) = 1", assemblyPlanDetailID));
+        }
     }
 }

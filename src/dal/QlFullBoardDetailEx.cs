@@ -9,5 +9,13 @@ namespace ralmevik.mes.dal
     public class QlFullBoardDetailEx : DataObject<QlFullBoardDetailEx>
     {
         public int MainID { get; set; }
+
+        /// <summary>
+        /// 加载满板记录表头 mainID 的明细
+        /// </summary>
+        public QlFullBoardDetailEx[] QlFullBoardDetailEx_LoadUnion(int mainID)
+        {
+            return Query("SELECT * FROM QlFullBoardDetail WHERE MainID = @p0 ORDER BY ID", mainID);
+        }
     }
 }

@@ -76,5 +76,16 @@ namespace ralmevik.mes.dal
             return Query("SELECT u.* FROM SyUser AS u INNER JOIN SyOrganization AS o ON o.ID = u.OrganizationID "
                 + "WHERE LEFT(o.LevelCode, CHAR_LENGTH(@p0)) = @p0 ORDER BY u.LoginID, u.ID", levelCode).ToList();
         }
+
+        /// <summary>
+        /// 加载本部门及下级部门（部门的 LevelCode 以 levelCode 开头）中不是管理员的用户；levelCode 为空时为所有非管理员
+        /// </summary>
+        public SyUserEx[] LoadAllWithOutAdmin(string levelCode)
+        {
+            string code = (levelCode ?? "").Trim();
+            return Query("SELECT u.* FROM SyUser AS u LEFT JOIN SyOrganization AS o ON o.ID = u.OrganizationID "
+                + "WHERE (u.IsAdmin IS NULL OR u.IsAdmin = 0) AND (@p0 = '' OR LEFT(o.LevelCode, CHAR_LENGTH(@p1)) = @p2) "
+                + "ORDER BY u.LoginID, u.ID", code, code, code);
+        }
     }
 }

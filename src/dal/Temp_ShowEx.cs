@@ -1,13 +1,38 @@
 using System;
+using System.Data;
+using System.Linq;
 using ga.dal;
 
 namespace ralmevik.mes.dal
 {
     /// <summary>
-    /// 追溯查询的显示行（表 Temp_Show），在内存中组装
+    /// 追溯查询的显示行（表 Temp_Show），在内存中组装；_Pack_WorOrder 为行所属工单。另承载返修报表、重工报表的查询
     /// </summary>
     public class Temp_ShowEx : DataObject<Temp_ShowEx>
     {
+        /// <summary>
+        /// 返修报表的行：一条不良采集记录，带工单、产品、SN、不良类型和现象、采集人、维修结果；{0} 为附加列，{1} 为行的 ID 列表
+        /// </summary>
+        private const string RepairRows = "SELECT d.WorOrder, {0}COALESCE(t.MaterialCode, d.MaterialCode) AS MaterialCode, t.MaterialName, a.InternalCode, "
+            + "(SELECT MAX(s.SNCode) FROM BaInternalAndSNCode s WHERE s.InternalCode = a.InternalCode) AS SNCode, a.ProcedureName, a.WorkPartName, "
+            + "q1.Name AS BadType, q2.Name AS BadName, a.PoorReason, u.UserName AS CreateUserName, a.CreateDate, "
+            + "CASE WHEN a.IsRepair = 1 THEN 'OK' ELSE 'FAIL' END AS RepairResult, a.RepairTime FROM QlBadAcquisition a " + RepairJoins
+            + "LEFT JOIN BaMaterial t ON t.ID = d.MaterialID LEFT JOIN SyQPoor q1 ON q1.ID = a.FirstPoor LEFT JOIN SyQPoor q2 ON q2.ID = a.SecondPoor "
+            + "LEFT JOIN SyUser u ON u.ID = a.CreateUserID WHERE a.ID IN ({1}) ORDER BY d.WorOrder, a.InternalCode, a.CreateDate, a.ID";
+
+        /// <summary>
+        /// 不良记录经内控码的生产执行主表关联到工单（d）
+        /// </summary>
+        private const string RepairJoins = "LEFT JOIN PlAssemblyPlanDetail d ON d.ID = (SELECT MAX(m.AssemblyPlanDetailID) FROM OpPlanExecutMain m "
+            + "WHERE m.InternalCode = a.InternalCode) ";
+
+        /// <summary>
+        /// 工单对应的客户工单、客户名称（取自排产表 plAssemblyPlanCopy）
+        /// </summary>
+        private const string CustomerOrder = "(SELECT MAX(c.CustomerOrder) FROM plAssemblyPlanCopy c WHERE c.WorOrder = d.WorOrder) AS CustomerOrder, ";
+
+        private const string CustomerName = "(SELECT MAX(c.CustomerName) FROM plAssemblyPlanCopy c WHERE c.WorOrder = d.WorOrder) AS CustomerName, ";
+
         public string InternalCode { get; set; }
 
         public string SNCode { get; set; }
@@ -77,5 +102,94 @@ namespace ralmevik.mes.dal
         public string _Pack_WorOrder { get; set; }
 
         public string _Pack_Line { get; set; }
+
+        /// <summary>
+        /// 删除 Temp_Show 中属于该工单（_Pack_WorOrder）的行
+        /// </summary>
+        public void DelWorOrder(string worOrder)
+        {
+            Execute("DELETE FROM Temp_Show WHERE _Pack_WorOrder = @p0", worOrder);
+        }
+
+        /// <summary>
+        /// 得到指定表指定时间的值：时间列（CreateDate、RecordDate、OperatorDate、TestTime、TS 中第一个有的）在时间段内的行
+        /// </summary>
+        public DataTable GetAteData(string tableName, string dateStart, string dateEnd)
+        {
+            object table = Scalar("SELECT TABLE_NAME FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @p0", (tableName ?? "").Trim());
+            if (table == null || table == DBNull.Value) throw new ArgumentException("没有表 " + tableName);
+            object column = Scalar("SELECT COLUMN_NAME FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @p0 "
+                + "AND COLUMN_NAME IN ('CreateDate', 'RecordDate', 'OperatorDate', 'TestTime', 'TS') "
+                + "ORDER BY FIELD(COLUMN_NAME, 'CreateDate', 'RecordDate', 'OperatorDate', 'TestTime', 'TS') LIMIT 1", table);
+            if (column == null || column == DBNull.Value) throw new ArgumentException("表 " + tableName + " 没有时间列");
+            string from = "`" + table + "`", time = "`" + column + "`";
+            return TableByIds("SELECT * FROM " + from + " WHERE ID IN ({1}) ORDER BY " + time + ", ID", "",
+                "SELECT ID FROM " + from + " WHERE " + time + " >= @p0 AND " + time + " <= @p1", DayStart(dateStart), DayEnd(dateEnd));
+        }
+
+        /// <summary>
+        /// 返修报表：[dateStart, dateEnd] 内采集的不良记录及其维修情况；物料编码、工单为空时不筛选
+        /// </summary>
+        public DataTable GetRepairReportData(string materialCode, string worOrder, string dateStart, string dateEnd)
+        {
+            return RepairReport("", false, materialCode, worOrder, dateStart, dateEnd);
+        }
+
+        /// <summary>
+        /// 返修报表（共阳型）：另显示客户工单，工单条件也可以是客户工单
+        /// </summary>
+        public DataTable GetRepairReportData1(string materialCode, string worOrder, string dateStart, string dateEnd)
+        {
+            return RepairReport(CustomerOrder, true, materialCode, worOrder, dateStart, dateEnd);
+        }
+
+        /// <summary>
+        /// 返修报表（大理型）：另显示客户工单和客户名称，工单条件也可以是客户工单
+        /// </summary>
+        public DataTable GetRepairReportData2(string materialCode, string worOrder, string dateStart, string dateEnd)
+        {
+            return RepairReport(CustomerOrder + CustomerName, true, materialCode, worOrder, dateStart, dateEnd);
+        }
+
+        /// <summary>
+        /// 返修报表的行：extraColumns 为附加列，byCustomerOrder 时工单条件也匹配客户工单
+        /// </summary>
+        private DataTable RepairReport(string extraColumns, bool byCustomerOrder, string materialCode, string worOrder, string dateStart, string dateEnd)
+        {
+            string material = (materialCode ?? "").Trim();
+            string order = (worOrder ?? "").Trim();
+            return TableByIds(RepairRows, extraColumns, "SELECT a.ID FROM QlBadAcquisition a " + RepairJoins
+                + "WHERE a.CreateDate >= @p0 AND a.CreateDate <= @p1 AND (@p2 = '' OR d.MaterialCode = @p3) AND (@p4 = '' OR d.WorOrder = @p5"
+                + (byCustomerOrder ? " OR EXISTS (SELECT 1 FROM plAssemblyPlanCopy c WHERE c.WorOrder = d.WorOrder AND c.CustomerOrder = @p6)" : "") + ")",
+                DayStart(dateStart), DayEnd(dateEnd), material, material, order, order, order);
+        }
+
+        /// <summary>
+        /// 参数化的 idSql 取出行 ID，再用 rowsSql（{0} 附加列，{1} ID 列表）读成 DataTable（ga.dal 的 DataTable 查询不带参数）
+        /// </summary>
+        private DataTable TableByIds(string rowsSql, string extraColumns, string idSql, params object[] args)
+        {
+            string ids = string.Join(", ", Query(idSql, args).Select(row => row.ID));
+            return new DbOperationHelper().ExecuteDataTableQuery(string.Format(rowsSql, extraColumns, ids.Length == 0 ? "NULL" : ids));
+        }
+
+        /// <summary>
+        /// 开始日期统一成 yyyy-MM-dd HH:mm:ss（只有日期时为当天 00:00:00）
+        /// </summary>
+        private static string DayStart(string date)
+        {
+            DateTime d;
+            return DateTime.TryParse(date, out d) ? d.ToString("yyyy-MM-dd HH:mm:ss") : date;
+        }
+
+        /// <summary>
+        /// 结束日期统一成 yyyy-MM-dd HH:mm:ss（只有日期时为当天 23:59:59）
+        /// </summary>
+        private static string DayEnd(string date)
+        {
+            DateTime d;
+            if (!DateTime.TryParse(date, out d)) return date;
+            return (date.Trim().Length <= 10 ? d.Date.AddDays(1).AddSeconds(-1) : d).ToString("yyyy-MM-dd HH:mm:ss");
+        }
     }
 }

@@ -45,5 +45,31 @@ namespace ralmevik.mes.dal
         public bool IsRepair { get; set; }
 
         public bool IsUsed { get; set; }
+
+        /// <summary>
+        /// 条码（内控码）的全部流转记录，按工序顺序和记录先后
+        /// </summary>
+        public WorkRoutingEx[] LoadByInternalCode(string internalCode)
+        {
+            return Query("SELECT * FROM WorkRouting WHERE InternalCode = @p0 ORDER BY OrderNum, ID", internalCode);
+        }
+
+        /// <summary>
+        /// 保存一条流转记录：ID 已存在时修改，否则新增
+        /// </summary>
+        public void WorkRoutingSaveOne(WorkRoutingEx workRouting)
+        {
+            if (workRouting == null) return;
+            if (workRouting.ID > 0 && workRouting.Exist())
+            {
+                workRouting.Edited = true;
+            }
+            else
+            {
+                workRouting.Added = true;
+            }
+            workRouting.Deleted = false;
+            workRouting.Save();
+        }
     }
 }

@@ -51,5 +51,15 @@ namespace ralmevik.mes.dal
         public string SendPlaceName { get; set; }
 
         public string AssemblyDate { get; set; }
+
+        /// <summary>
+        /// 装配日期为 date（空为全部）、线别为 lineID（0 为全部）的期望工时，按线别与期望开始时间
+        /// </summary>
+        public plAssemblyExpectEx[] LoadAllData1(string date, int lineID)
+        {
+            date = date ?? "";
+            return Query("SELECT * FROM plAssemblyExpect WHERE (@p0 = '' OR LEFT(AssemblyDate, 10) = LEFT(@p1, 10)) AND (@p2 = 0 OR AssemblyLineID = @p3)"
+                + " ORDER BY AssemblyLineID, ExpectStartDate, ID", date, date, lineID, lineID);
+        }
     }
 }

@@ -55,5 +55,16 @@ namespace ralmevik.mes.dal
         public string SendPlaceName { get; set; }
 
         public string AssemblyDate { get; set; }
+
+        /// <summary>
+        /// 计划工时：工单（空为全部）、线别（0 为全部）；dateCondition 是调用方给出的 SQL 条件片段（如 " RealStartDate>='2024-03-05' and RealEndDate<='2024-03-05'"），空时不加
+        /// </summary>
+        public plAssemblyManHoursEx[] LoadAllData(string workOrder, string dateCondition, int lineID)
+        {
+            workOrder = workOrder ?? "";
+            string date = string.IsNullOrWhiteSpace(dateCondition) ? "" : " AND (" + dateCondition + ")";
+            return Query("SELECT * FROM plAssemblyManHours WHERE (@p0 = '' OR WorOrder = @p1) AND (@p2 = 0 OR AssemblyLineID = @p3)" + date
+                + " ORDER BY AssemblyLineID, RealStartDate, ID", workOrder, workOrder, lineID, lineID);
+        }
     }
 }

@@ -1,5 +1,6 @@
 -- Schema of the MES database (MariaDB, lower_case_table_names=1): one table per entity class
--- of src/dal (the class name less "Ex"), an auto-increment ID key and a column per property;
+-- of src/dal (the class name less "Ex"), an auto-increment ID key and a column per property
+-- (less the join aliases and report figures that only queries fill);
 -- then the station test-data tables that SiteDataManager reads and SaveSiteData writes.
 
 CREATE TABLE `Ate` (
@@ -7,7 +8,14 @@ CREATE TABLE `Ate` (
 );
 
 CREATE TABLE `Atetest` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `BSN` TEXT NULL,
+    `InternalCode` TEXT NULL,
+    `ProductType` TEXT NULL,
+    `LineName` TEXT NULL,
+    `WorOrder` TEXT NULL,
+    `IsPass` BOOLEAN NULL,
+    `CreateDate` TEXT NULL
 );
 
 CREATE TABLE `BaAssemblyLine` (
@@ -18,11 +26,15 @@ CREATE TABLE `BaAssemblyLine` (
 );
 
 CREATE TABLE `BaBarcodeField` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `TypeID` INT NULL
 );
 
 CREATE TABLE `BaBarcodeTemplate` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `TypeID` INT NULL,
+    `TemplateCode` TEXT NULL,
+    `TemplateName` TEXT NULL
 );
 
 CREATE TABLE `BaBarcodeType` (
@@ -37,7 +49,10 @@ CREATE TABLE `BaCustom` (
 );
 
 CREATE TABLE `BaExSNAndInternal` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `InternalCode` TEXT NULL,
+    `SNCode` TEXT NULL,
+    `CreateDate` TEXT NULL
 );
 
 CREATE TABLE `BaInternalAndSNCode` (
@@ -47,11 +62,20 @@ CREATE TABLE `BaInternalAndSNCode` (
     `CreateDate` TEXT NULL,
     `CreateUserID` INT NULL,
     `IDCode` TEXT NULL,
-    `IDCode1` TEXT NULL
+    `IDCode1` TEXT NULL,
+    `IsOQCBad` BOOLEAN NULL,
+    `ColorBoxPrintNum` INT NULL
 );
 
 CREATE TABLE `BaInternalCodePublish` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `InternalCode` TEXT NULL,
+    `ProviderCode` TEXT NULL,
+    `PublishDate` TEXT NULL,
+    `PublishUserID` INT NULL,
+    `CreateDate` TEXT NULL,
+    `WorOrder` TEXT NULL,
+    `LineID` INT NULL
 );
 
 CREATE TABLE `BaMaterial` (
@@ -72,13 +96,16 @@ CREATE TABLE `BaMaterialType` (
 );
 
 CREATE TABLE `BaPalletCode` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `PalletCode` TEXT NULL,
+    `CreateDate` TEXT NULL
 );
 
 CREATE TABLE `BaProductTemplate` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     `ProductId` INT NULL,
-    `CustomAddr` INT NULL
+    `CustomAddr` INT NULL,
+    `TemplateID` INT NULL
 );
 
 CREATE TABLE `BaProvider` (
@@ -88,25 +115,15 @@ CREATE TABLE `BaProvider` (
 
 CREATE TABLE `BaSendPlace` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    `Code` TEXT NULL
+    `Code` TEXT NULL,
+    `IsDefault` BOOLEAN NULL
 );
 
 CREATE TABLE `BaShiftDetail` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     `GroupID` INT NULL,
     `ProcedureID` INT NULL,
-    `ProcedureCode` TEXT NULL,
-    `ProcedureName` TEXT NULL,
-    `LineCode` TEXT NULL,
-    `LineName` TEXT NULL,
-    `MaterialCode` TEXT NULL,
-    `MaterialName` TEXT NULL,
-    `StandardCapacity` DECIMAL(18,4) NULL,
-    `Unit` TEXT NULL,
-    `PeopleNUm` INT NULL,
-    `OrderNum` INT NULL,
-    `StartDate` TEXT NULL,
-    `EndDate` TEXT NULL,
+    `EmployeeID` INT NULL,
     `ExpStartDate` TEXT NULL,
     `ExpEndDate` TEXT NULL
 );
@@ -140,7 +157,10 @@ CREATE TABLE `BaWarehouse` (
 
 CREATE TABLE `BaWarehousePosition` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    `WarehouseID` INT NULL
+    `WarehouseID` INT NULL,
+    `PrintNum` INT NULL,
+    `PrintUserID` INT NULL,
+    `PrintDate` TEXT NULL
 );
 
 CREATE TABLE `baWorkDayPlanCopy` (
@@ -161,15 +181,23 @@ CREATE TABLE `BillMaterialInSotreDetail` (
 );
 
 CREATE TABLE `BillMaterialInSotre` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `BillNo` TEXT NULL,
+    `BillDate` TEXT NULL
 );
 
 CREATE TABLE `BillMaterialOutSotreDetial` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `BillMainID` INT NULL,
+    `MaterialCode` TEXT NULL,
+    `Quantity` DECIMAL(18,4) NULL,
+    `OutQuantity` DECIMAL(18,4) NULL
 );
 
 CREATE TABLE `BillMaterialOutSotre` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `BillNo` TEXT NULL,
+    `BillDate` TEXT NULL
 );
 
 CREATE TABLE `BoDeviceMaintainInfo` (
@@ -185,30 +213,30 @@ CREATE TABLE `BoProcedureDetail` (
 
 CREATE TABLE `BoProcedure` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    `Code` TEXT NULL
+    `Code` TEXT NULL,
+    `Name` TEXT NULL
 );
 
 CREATE TABLE `BoRouting` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     `ProductID` INT NULL,
-    `RoutingName` TEXT NULL
+    `RoutingName` TEXT NULL,
+    `IsDefault` BOOLEAN NULL
 );
 
 CREATE TABLE `BoRoutingProcedure` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     `boRoutingID` INT NULL,
     `boProcedureID` INT NULL,
-    `ProcedureCode` TEXT NULL,
-    `ProcedureName` TEXT NULL,
     `OrderNum` INT NULL,
     `WorkPartID` INT NULL,
-    `WorkPartCode` TEXT NULL,
-    `WorkPartName` TEXT NULL,
     `LowerFPY` DECIMAL(18,4) NULL,
     `IsDataCollect` BOOLEAN NULL,
     `IsAutoReadLocalFile` BOOLEAN NULL,
     `StandardCapacity` DECIMAL(18,4) NULL,
-    `Unit` TEXT NULL
+    `Unit` TEXT NULL,
+    `IsOutput` BOOLEAN NULL,
+    `MaterialCode` TEXT NULL
 );
 
 CREATE TABLE `BoShifts` (
@@ -232,7 +260,9 @@ CREATE TABLE `BoShiftsRestTime` (
 
 CREATE TABLE `BoStandardManHours` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    `ProductID` INT NULL
+    `ProductID` INT NULL,
+    `LineID` INT NULL,
+    `ManHours` DECIMAL(18,4) NULL
 );
 
 CREATE TABLE `BoWorkPart` (
@@ -243,7 +273,11 @@ CREATE TABLE `BoWorkPart` (
 );
 
 CREATE TABLE `ImpPlan` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `AssemblyDate` TEXT NULL,
+    `WorOrder` TEXT NULL,
+    `MaterialCode` TEXT NULL,
+    `Quantity` INT NULL
 );
 
 CREATE TABLE `OpAteTestDetail` (
@@ -255,15 +289,21 @@ CREATE TABLE `OpAteTestMain` (
 );
 
 CREATE TABLE `OpDayCheckDetail` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `CheckMainID` INT NULL
 );
 
 CREATE TABLE `OpDayCheckMain` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `AssemblyLineID` INT NULL,
+    `CheckDate` TEXT NULL
 );
 
 CREATE TABLE `OpExpetionDatetime` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `UserName` TEXT NULL,
+    `CardCode` TEXT NULL,
+    `CreateDate` TEXT NULL
 );
 
 CREATE TABLE `OpPackageChild` (
@@ -391,15 +431,27 @@ CREATE TABLE `OpProductWeight` (
 );
 
 CREATE TABLE `OpUserCardAuidt` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `AssemblyDate` TEXT NULL,
+    `AssemblyLineID` INT NULL
 );
 
 CREATE TABLE `OpUserCardInput` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `AssemblyDate` TEXT NULL,
+    `AssemblyLineID` INT NULL
 );
 
 CREATE TABLE `OqcCheckResult` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `AssemblyPlanDetailID` INT NULL,
+    `WorOrder` TEXT NULL,
+    `MaterialCode` TEXT NULL,
+    `AssemblyLineName` TEXT NULL,
+    `CheckQuantity` INT NULL,
+    `OkQuantity` INT NULL,
+    `NgQuantity` INT NULL,
+    `PassRate` DECIMAL(18,4) NULL
 );
 
 CREATE TABLE `plAssemblyExpect` (
@@ -494,16 +546,30 @@ CREATE TABLE `PlAssemblyPlanDetail` (
     `Quantity` INT NULL,
     `WorOrder` TEXT NULL,
     `CustomerID` INT NULL,
-    `SendPlaceID` INT NULL
+    `SendPlaceID` INT NULL,
+    `ListNo` TEXT NULL,
+    `CustomerOrder` TEXT NULL,
+    `DeliveryDate` TEXT NULL,
+    `CustomerCode` TEXT NULL,
+    `CustomerName` TEXT NULL,
+    `SendPlaceCode` TEXT NULL,
+    `SendPlaceName` TEXT NULL,
+    `WorOrderType` TEXT NULL,
+    `IsLock` BOOLEAN NULL,
+    `RealStartDate` TEXT NULL
 );
 
 CREATE TABLE `PlAssemblyPlan` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    `AssemblyLineName` TEXT NULL
+    `AssemblyDate` TEXT NULL,
+    `AssemblyLineID` INT NULL,
+    `AssemblyLineName` TEXT NULL,
+    `Vision` TEXT NULL
 );
 
 CREATE TABLE `QlBadAcquisition` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `InternalCode` TEXT NULL,
     `ProcedureID` INT NULL,
     `ProcedureCode` TEXT NULL,
     `ProcedureName` TEXT NULL,
@@ -515,20 +581,26 @@ CREATE TABLE `QlBadAcquisition` (
     `CreateUserID` INT NULL,
     `CreateDate` TEXT NULL,
     `PoorReason` TEXT NULL,
-    `RepairTime` TEXT NULL,
-    `MaterialID` INT NULL,
-    `Materialcode` TEXT NULL,
-    `MaterialName` TEXT NULL,
-    `SecondPoorName` TEXT NULL,
-    `BadQuantity` INT NULL
+    `RepairTime` TEXT NULL
 );
 
 CREATE TABLE `QlBadRegister` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `RecordDate` TEXT NULL,
+    `MaterialCode` TEXT NULL,
+    `LotNumber` TEXT NULL
 );
 
 CREATE TABLE `QlCheckMain` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `PalletCode` TEXT NULL,
+    `AssemblyPlanDetailID` INT NULL,
+    `WorOrder` TEXT NULL,
+    `MaterialCode` TEXT NULL,
+    `MaterialName` TEXT NULL,
+    `AssemblyLineName` TEXT NULL,
+    `Quantity` INT NULL,
+    `CreateDate` TEXT NULL,
     `IsComit` BOOLEAN NULL,
     `Item1` TEXT NULL
 );
@@ -552,7 +624,10 @@ CREATE TABLE `QlFullBoardMain` (
     `RecordDate` TEXT NULL,
     `FacNumber` TEXT NULL,
     `LevelCode` TEXT NULL,
-    `CardNo` TEXT NULL
+    `CardNo` TEXT NULL,
+    `CustomNumber` TEXT NULL,
+    `OrderNo` TEXT NULL,
+    `Yield` TEXT NULL
 );
 
 CREATE TABLE `QlRepairRegistration` (
@@ -573,7 +648,8 @@ CREATE TABLE `SyConfigPar` (
 );
 
 CREATE TABLE `SyDZKBFreshTime` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `FreshTime` INT NULL
 );
 
 CREATE TABLE `SyFavorite` (
@@ -768,11 +844,31 @@ CREATE TABLE `Temp_Show` (
 );
 
 CREATE TABLE `ViLablePrint` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `AssemblyPlanDetailID` INT NULL,
+    `WorOrder` TEXT NULL,
+    `ProductCode` TEXT NULL,
+    `ProductName` TEXT NULL,
+    `CustomName` TEXT NULL,
+    `SendPlaceName` TEXT NULL,
+    `PackListNo` TEXT NULL,
+    `BoxNumber` INT NULL,
+    `BoxBarcode` TEXT NULL,
+    `PalletCode` TEXT NULL,
+    `SNCode` TEXT NULL,
+    `CreateDate` TEXT NULL
 );
 
 CREATE TABLE `WmBarcodeInfo` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `BarCodeInfo` TEXT NULL,
+    `OrderNo` TEXT NULL,
+    `MaterialCode` TEXT NULL,
+    `MaterialName` TEXT NULL,
+    `Quantity` DECIMAL(18,4) NULL,
+    `WarehouseID` INT NULL,
+    `StatusID` INT NULL,
+    `CreateDate` TEXT NULL
 );
 
 CREATE TABLE `WmBarcodeInStock` (
@@ -788,7 +884,11 @@ CREATE TABLE `WmBarcodeOnShelf` (
 );
 
 CREATE TABLE `WmBarcodeOutStock` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `BillDetailID` INT NULL,
+    `BarCodeInfo` TEXT NULL,
+    `Quantity` DECIMAL(18,4) NULL,
+    `CreateDate` TEXT NULL
 );
 
 CREATE TABLE `WorkRouting` (
