@@ -133,8 +133,9 @@ namespace ralmevik.mes.bll
             {
                 chekmain.IsComit = true;
                 // Item1 keeps the ERP's returned text, so the header records what the ERP
-                // answered.
+                // answered. The header comes as the client loaded it, with no flag set.
                 chekmain.Item1 = str;
+                chekmain.Edited = true;
                 chekmain.Save();
             }
             return str;
