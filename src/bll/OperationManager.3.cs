@@ -134,6 +134,7 @@ namespace ralmevik.mes.bll
                 throw new Exception("工单不存在，请重新输入！");
             else
             {
+                Planex.Load("WorOrder");
                 // Moves every execution record with this barcode onto the plan detail of the work
                 // order. Single quotes in the barcode are doubled so they stay inside the SQL
                 // literal, and a null barcode matches an empty one.
