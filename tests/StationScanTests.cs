@@ -190,6 +190,11 @@ namespace ralmevik.mes.tests
             Assert.Empty(svc.Bad_LoadBy(c, ""));
             Temp_ShowEx repair = svc.RepairInfo_LoadBy(c, "").Single();
             Assert.Equal(new[] { "OK", "Test", "i4-tr scanner" }, new[] { repair._Rep_Result, repair._Rep_Procedure, repair._Rep_Optr });
+            QlBadAcquisitionEx again = Defect(l, c);
+            again.PoorReason = "loose";
+            again.IsRepair = true;
+            svc.Edit2DB_QlBadAcquisitionEx(again);
+            Assert.Equal(new[] { "dark", "loose" }, svc.RepairInfo_LoadBy(c, "").Select(r => r._Rep_UnRepair).OrderBy(x => x));
 
             OpPackageDetailEx box = Pack(l, "i4-tr-SN1");
             Temp_ShowEx pack = svc.PackageInfo_LoadBy(c, "i4-tr-SN1").Single();

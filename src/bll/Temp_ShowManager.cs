@@ -394,16 +394,14 @@ namespace ralmevik.mes.bll
                 {
                     bBRepair = new Temp_ShowEx();
 
-                    // One row is produced per record. Result, procedure, work part and reason are
-                    // taken from the first record on every row, while operator and repair time
-                    // come from each row's own record.
-                    bBRepair._Rep_Result = dic[0].IsRepair == true ? "OK" : "FAIL";
+                    // One row is produced per record, each from its own record.
+                    bBRepair._Rep_Result = dic[i].IsRepair == true ? "OK" : "FAIL";
                     // The repair count is the number of records loaded. For example, three records
                     // give "3" on each of the three rows.
                     bBRepair._Rep_RepTimes = dic.Length.ToString();
-                    bBRepair._Rep_Procedure = dic[0].ProcedureName;
-                    bBRepair._Rep_Procedure1 = dic[0].WorkPartName;
-                    bBRepair._Rep_UnRepair = dic[0].PoorReason;
+                    bBRepair._Rep_Procedure = dic[i].ProcedureName;
+                    bBRepair._Rep_Procedure1 = dic[i].WorkPartName;
+                    bBRepair._Rep_UnRepair = dic[i].PoorReason;
                     SyUserEx bSyUserEx = new SyUserEx();
                     bSyUserEx.ID = dic[i].CreateUserID;
                     if (bSyUserEx.Exist("ID"))
