@@ -218,8 +218,9 @@ namespace ralmevik.mes.tests
             BaAssemblyLineEx line = Add(new BaAssemblyLineEx { Code = "i3-L19" })[0];
             BoRoutingEx route = Add(new BoRoutingEx { RoutingName = "i3-R19" })[0];
             BoProcedureEx[] procs = Add(new BoProcedureEx { Code = "i3-PR19a" }, new BoProcedureEx { Code = "i3-PR19b" });
-            BoRoutingProcedureEx[] steps = Add(new BoRoutingProcedureEx { boRoutingID = route.ID, boProcedureID = procs[0].ID, OrderNum = 10, WorkPartID = 191 },
-                new BoRoutingProcedureEx { boRoutingID = route.ID, boProcedureID = procs[1].ID, OrderNum = 20, WorkPartID = 192 });
+            BoWorkPartEx[] parts = Add(new BoWorkPartEx { WorkPartCode = "i3-W19a" }, new BoWorkPartEx { WorkPartCode = "i3-W19b" });
+            BoRoutingProcedureEx[] steps = Add(new BoRoutingProcedureEx { boRoutingID = route.ID, boProcedureID = procs[0].ID, OrderNum = 10, WorkPartID = parts[0].ID },
+                new BoRoutingProcedureEx { boRoutingID = route.ID, boProcedureID = procs[1].ID, OrderNum = 20, WorkPartID = parts[1].ID });
             PlAssemblyPlanDetailEx plan = Add(new PlAssemblyPlanDetailEx { AssemblyDate = "2031-04-01", AssemblyLineID = line.ID, WorOrder = "i3-WO19" })[0];
 
             Assert.Equal(plan.ID, svc.PlPlanDetail_LoadAll(PlanFilter("2031-04-01", false, line), A).Single().ID);
@@ -228,13 +229,13 @@ namespace ralmevik.mes.tests
             Assert.Null(svc.PlanExecutMain_LoadAll(plan, A));
 
             Add(new SyUserEx { LoginID = "i3-op" });
-            Assert.Equal(1, svc.OperationManager_SaveToDB(plan, route, steps[0], new BoWorkPartEx { ID = 191 }, "i3-IC19", "i3-op"));
+            Assert.Equal(1, svc.OperationManager_SaveToDB(plan, route, steps[0], parts[0], "i3-IC19", "i3-op"));
             OpPlanExecutMainEx main = svc.PlanExecutMain_LoadAll(plan, A).Single();
             Assert.Equal(route.ID, main.RoutingID);
             Assert.Equal(1, svc.WorkOrderOnline_Validate("i3-IC19", 10, route));
             OpPlanExecutDetailEx[] details = new OpPlanExecutDetailEx { PlanExecutMainID = main.ID }.LoadAll("PlanExecutMainID");
             Assert.Equal(new[] { true, false }, details.OrderBy(d => d.OrderNum).Select(d => d.IsPass).ToArray());
-            Assert.Equal("i3-PR19b", details.Single(d => d.OrderNum == 20).ProcedureCode);
+            Assert.Equal("i3-W19b", details.Single(d => d.OrderNum == 20).WorkPartCode);
         }
 
         [Fact]
