@@ -264,9 +264,10 @@ namespace ralmevik.mes.tests
         public void Batches_LoadByMaterialNodeAndSendPlace()
         {
             BaMaterialEx mat = Add(new BaMaterialEx { MaterialCode = "i5-TAN" })[0];
-            Add(new BaTanapaEx { MaterialID = mat.ID, SendPlaceID = 1 }, new BaTanapaEx { MaterialID = mat.ID, SendPlaceID = 2 });
+            BaSendPlaceEx[] places = Add(new BaSendPlaceEx { Code = "i5-TSP1" }, new BaSendPlaceEx { Code = "i5-TSP2" });
+            Add(new BaTanapaEx { MaterialID = mat.ID, SendPlaceID = places[0].ID }, new BaTanapaEx { MaterialID = mat.ID, SendPlaceID = places[1].ID });
             Assert.Equal(2, svc.BaTanapa_LoadAllTanapa(new QueryTreeNode { ID = mat.ID, Original = mat }, Op).Length);
-            Assert.Equal(2, svc.BaTanapaEx_LoadAllByProductID(mat.ID, 2).Single().SendPlaceID);
+            Assert.Equal(places[1].ID, svc.BaTanapaEx_LoadAllByProductID(mat.ID, places[1].ID).Single().SendPlaceID);
             Assert.Null(svc.BaTanapa_LoadAllTanapa(new QueryTreeNode { Original = new BaMaterialEx() }, Op));
         }
 
