@@ -33,12 +33,14 @@ namespace ga.dal
 
         internal static DataTable Query(string sql, object[] args)
         {
+            // Filled as a data adapter fills (columns only), not with DataTable.Load, which also
+            // takes the key from the reader: callers remove and merge columns of the table.
             using (MySqlConnection conn = Open())
             using (MySqlCommand cmd = Command(conn, sql, args))
-            using (MySqlDataReader reader = cmd.ExecuteReader())
+            using (MySqlDataAdapter adapter = new MySqlDataAdapter(cmd))
             {
                 DataTable table = new DataTable("Table");
-                table.Load(reader);
+                adapter.Fill(table);
                 return table;
             }
         }
