@@ -203,7 +203,7 @@ namespace ralmevik.mes.bll
             System.Data.DataTable dtresult = new System.Data.DataTable();
             // Newest packages come first, because rows are sorted by AssemblyPlanDetailID in
             // descending order.
-            string sql = @"select pl.WorOrder,pm.AssemblyPlanDetailID,'['+pl.WorOrder+']'+ pm.ProductName as ListName from plAssemblyPlanDetail pl, opPackageMain pm where pm.AssemblyPlanDetailID=pl.AssemblyPlanID order by pm.AssemblyPlanDetailID desc";
+            string sql = @"select pl.WorOrder,pm.AssemblyPlanDetailID,'['+pl.WorOrder+']'+ pm.ProductName as ListName from plAssemblyPlanDetail pl, opPackageMain pm where pm.AssemblyPlanDetailID=pl.ID order by pm.AssemblyPlanDetailID desc";
             DbOperationHelper dh = new DbOperationHelper();
             dtresult = dh.ExecuteDataTableQuery(sql);
             return dtresult;

@@ -342,7 +342,7 @@ namespace ralmevik.mes.web.service
             string ret = string.Empty;
 
             OperationManager manager = new OperationManager();
-            manager.UnPack(orderid, boxbarcode);
+            ret = manager.UnPack(orderid, boxbarcode);
 
             return ret;
         }
