@@ -445,7 +445,7 @@ namespace ralmevik.mes.web.service
 
                 Token Token1 = JsonConvert.DeserializeObject<Token>(HuaWeilToken);
 
-                string URL = "https://apigw-scs.example/api/service/asn/bindInnerLabel/1.0.0";
+                string URL = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/api/service/asn/bindInnerLabel/1.0.0";
 
 
                 string jsonstring = "{\r\n"
@@ -489,7 +489,7 @@ namespace ralmevik.mes.web.service
 
                 Token Token1 = JsonConvert.DeserializeObject<Token>(HuaWeilToken);
 
-                string URL = "https://apigw-scs.example/api/service/asn/createOrUpdateInnerLabel/1.0.0";
+                string URL = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/api/service/asn/createOrUpdateInnerLabel/1.0.0";
 
                 string jsonstring = "{\r\n  \"vendorCode\":\"VENDOR_CODE\",  "
                         + "\"operateType\": \"CREATE\",\r\n"
@@ -544,7 +544,7 @@ namespace ralmevik.mes.web.service
 
                 Token Token1 = JsonConvert.DeserializeObject<Token>(HuaWeilToken);
 
-                string URL = "https://apigw-scs.example/api/service/asn/createLabel/1.0.0";
+                string URL = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/api/service/asn/createLabel/1.0.0";
 
                 string jsonstring = "{\r\n    \"asnPackingLogId\": null,\r\n    \"packingItemId\": \"481230\","
                             +"\r\n    \"tailFlag\": \""+ tailFlag + "\","
@@ -727,7 +727,7 @@ namespace ralmevik.mes.web.service
         private static string GetToken()
         {
 
-            string TokenUrl = "https://apigw.example:443/oauth/token";
+            string TokenUrl = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/oauth/token";
             string clientUserName = "CLIENT_ID";
             string clientPassword = "CLIENT_SECRET";
 
