@@ -157,7 +157,7 @@ namespace ralmevik.mes.tests
             Assert.Equal("i7-WH2", node.Name);
             Assert.Equal(pos[1].ID, svc.BaWarehousePosition_LoadAll(node, "").Single().ID);
             Assert.Contains(svc.BaWarehousePosition_LoadAll(new QueryTreeNode { ID = -1 }, ""), p => p.ID == pos[0].ID);
-            Assert.Equal(2, svc.BaWarehouseEx_LoadAll().Count(w => w.Code.StartsWith("i7-WH")));
+            Assert.Equal(2, svc.BaWarehouseEx_LoadAll().Count(w => (w.Code ?? "").StartsWith("i7-WH")));
             Assert.Equal(pos[0].ID, svc.BaWarehousePositionEx_GetInf("i7-WH1").Single().ID);
 
             svc.BaWarehousePositionEx_UpdatePrintMsg(pos[0].ID, new SyUserEx { ID = 38 });
