@@ -477,7 +477,7 @@ namespace ralmevik.mes.bll
                 }
                 else
                 {
-                    strDateSql = " RealStartDate>='" + System.Convert.ToDateTime(filter.Get("RealStartDate")) + "' and RealEndDate<='" + System.Convert.ToDateTime(filter.Get("RealEndDate")) + "'";
+                    strDateSql = " RealStartDate>='" + System.Convert.ToDateTime(filter.Get("RealStartDate")).ToString("yyyy-MM-dd HH:mm:ss") + "' and RealEndDate<='" + System.Convert.ToDateTime(filter.Get("RealEndDate")).ToString("yyyy-MM-dd HH:mm:ss") + "'";
                 }
                 objlineObj = filter.Get("AssembleLine");
                 strWorOrder = filter.Get("WorOrder").DropNullAndEmpty();
