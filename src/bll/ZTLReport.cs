@@ -165,9 +165,7 @@ namespace ralmevik.mes.bll
 
                         if (productQty > 0)
                         {
-                            // The percentage is worked out only on the first row; every later row
-                            // shows the first row's value, while OutQty changes per row.
-                            if(i==0) percentgeSum = (float)outQty / (float)productQty * 100;
+                            percentgeSum = (float)outQty / (float)productQty * 100;
                             clsReport.GL = Math.Round(percentgeSum, 2).ToString();
                             if (clsReport.GL == "正无穷大") clsReport.GL = "100";
                         }
