@@ -205,7 +205,9 @@ namespace ralmevik.mes.bll
                         clsReport.BadQty = badQty;
                         if (workQuantity > 0)
                         {
-                            percentgeSum = (float)outQty / (float)workQuantity * 100;
+                            // This branch puts the bad percentage in GL, e.g. 5 bad out of 100
+                            // input gives "5", not the good rate used in the other branches.
+                            percentgeSum = (float)bads[i].BadQuantity / (float)workQuantity * 100;
                             clsReport.GL = Math.Round(percentgeSum, 2).ToString();
                             if (clsReport.GL == "正无穷大") clsReport.GL = "100";
                         }
