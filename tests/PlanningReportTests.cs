@@ -160,7 +160,7 @@ namespace ralmevik.mes.tests
             Assert.Equal(new[] { "Lamp 10/3/7 72" }, report(plan.MaterialID, "0"));
             Assert.Equal(new[] { "i6-Mount 10/2/8 80", "i6-Test 10/1/9 90" }, report(plan.MaterialID, "1"));
             Assert.Equal(new[] { "Scratch 10/2/8 80", "Short 10/1/9 90" }, report(plan.MaterialID, "2"));
-            Assert.Equal(new[] { "i6-Mount 10/2/8 80", "i6-Test 10/1/9 90" }, report(plan.MaterialID, "3"));
+            Assert.Equal(new[] { "i6-Mount 10/2/8 20", "i6-Test 10/1/9 10" }, report(plan.MaterialID, "3")); // by station: the bad share
             Assert.Null(svc.ZTLReport_LoadByCondition("2031-05-07", "2031-05-07", plan.MaterialID, 0, 0, "1"));
 
             Func<DataTable, string, string> col = (t, c) => string.Join(",", t.Rows.Cast<DataRow>().Where(r => (r["InternalCode"] as string ?? "").StartsWith("i6-ZT")).Select(r => r[c]));
