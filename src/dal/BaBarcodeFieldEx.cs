@@ -26,13 +26,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public void Save2DB(BaBarcodeFieldEx entity)
         {
-            if (entity == null) return;
-            if (!entity.Deleted)
-            {
-                entity.Added = !entity.Exist();
-                entity.Edited = !entity.Added;
-            }
-            entity.Save();
+            Rows.InsertOrUpdate(entity);
         }
 
         /// <summary>

@@ -39,13 +39,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public void Save2DB(BaProductTemplateEx entity)
         {
-            if (entity == null) return;
-            if (!entity.Deleted)
-            {
-                entity.Added = !entity.Exist();
-                entity.Edited = !entity.Added;
-            }
-            entity.Save();
+            Rows.InsertOrUpdate(entity);
         }
 
         /// <summary>

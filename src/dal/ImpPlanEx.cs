@@ -37,13 +37,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public void Save2DB(ImpPlanEx entity)
         {
-            if (entity == null) return;
-            if (!entity.Deleted)
-            {
-                entity.Added = !entity.Exist();
-                entity.Edited = !entity.Added;
-            }
-            entity.Save();
+            Rows.InsertOrUpdate(entity);
         }
     }
 }

@@ -16,11 +16,7 @@ namespace ralmevik.mes.dal
             if (rows == null) return;
             foreach (OpAteTestDetailEx row in rows)
             {
-                if (row == null) continue;
-                bool exists = row.ID > 0 && row.Exist();
-                row.Edited = exists;
-                row.Added = !exists;
-                row.Save();
+                Rows.InsertOrUpdate(row);
             }
         }
     }

@@ -13,11 +13,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public void SaveOne(OpAteTestMainEx row)
         {
-            if (row == null) return;
-            bool exists = row.ID > 0 && row.Exist();
-            row.Edited = exists;
-            row.Added = !exists;
-            row.Save();
+            Rows.InsertOrUpdate(row);
         }
     }
 }

@@ -47,11 +47,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public void SaveOne(OpDayCheckDetailEx detail)
         {
-            if (detail == null) return;
-            bool exists = detail.ID > 0 && detail.Exist();
-            detail.Edited = exists;
-            detail.Added = !exists;
-            detail.Save();
+            Rows.InsertOrUpdate(detail);
         }
 
         /// <summary>

@@ -35,11 +35,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public void SaveOne(OpDayCheckMainEx main)
         {
-            if (main == null) return;
-            bool exists = main.ID > 0 && main.Exist();
-            main.Edited = exists;
-            main.Added = !exists;
-            main.Save();
+            Rows.InsertOrUpdate(main);
         }
 
         /// <summary>

@@ -18,11 +18,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public void SaveOne(OpUserCardInputEx row)
         {
-            if (row == null) return;
-            bool exists = row.ID > 0 && row.Exist();
-            row.Edited = exists;
-            row.Added = !exists;
-            row.Save();
+            Rows.InsertOrUpdate(row);
         }
 
         /// <summary>

@@ -271,11 +271,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public void Save2DB(PlAssemblyPlanDetailEx row)
         {
-            if (row == null) return;
-            bool exists = row.ID > 0 && row.Exist();
-            row.Edited = exists;
-            row.Added = !exists;
-            row.Save();
+            Rows.InsertOrUpdate(row);
         }
     }
 }

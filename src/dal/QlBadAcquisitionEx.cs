@@ -145,7 +145,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public QlBadAcquisitionEx[] LoadByDate(string start, string end)
         {
-            return Query("SELECT * FROM QlBadAcquisition WHERE CreateDate >= @p0 AND CreateDate <= @p1 ORDER BY CreateDate, ID", DayStart(start), DayEnd(end));
+            return Query("SELECT * FROM QlBadAcquisition WHERE CreateDate >= @p0 AND CreateDate <= @p1 ORDER BY CreateDate, ID", DateText.DayStart(start), DateText.DayEnd(end));
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace ralmevik.mes.dal
         public QlBadAcquisitionEx[] LoadByDateForHH(string start, string end)
         {
             return Query("SELECT a.* FROM QlBadAcquisition a WHERE a.CreateDate >= @p0 AND a.CreateDate <= @p1 "
-                + "AND a.InternalCode IN (SELECT h.InternalCode FROM OpPlanExecutMainHH h) ORDER BY a.CreateDate, a.ID", DayStart(start), DayEnd(end));
+                + "AND a.InternalCode IN (SELECT h.InternalCode FROM OpPlanExecutMainHH h) ORDER BY a.CreateDate, a.ID", DateText.DayStart(start), DateText.DayEnd(end));
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace ralmevik.mes.dal
             return Query("SELECT a.* FROM QlBadAcquisition a WHERE a.IsRepair = 1 AND a.RepairTime >= @p0 AND a.RepairTime <= @p1 "
                 + "AND (@p2 = '' OR a.InternalCode = @p3) AND (@p4 = '' OR a.InternalCode IN (" + UnitPlan
                 + " INNER JOIN BaAssemblyLine l ON l.ID = d.AssemblyLineID WHERE l.Name = @p5)) ORDER BY a.RepairTime, a.ID",
-                DayStart(start), DayEnd(end), code, code, line, line);
+                DateText.DayStart(start), DateText.DayEnd(end), code, code, line, line);
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace ralmevik.mes.dal
                 + "COUNT(DISTINCT a.InternalCode) AS BadQuantity FROM QlBadAcquisition a "
                 + "INNER JOIN OpPlanExecutMain m ON m.InternalCode = a.InternalCode INNER JOIN PlAssemblyPlanDetail d ON d.ID = m.AssemblyPlanDetailID "
                 + "LEFT JOIN BaMaterial t ON t.ID = d.MaterialID WHERE a.CreateDate >= @p0 AND a.CreateDate <= @p1 "
-                + "GROUP BY d.MaterialID ORDER BY Materialcode", DayStart(startdate), DayEnd(enddate));
+                + "GROUP BY d.MaterialID ORDER BY Materialcode", DateText.DayStart(startdate), DateText.DayEnd(enddate));
         }
 
         /// <summary>
@@ -251,26 +251,7 @@ namespace ralmevik.mes.dal
                 + "LEFT JOIN SyQPoor q ON q.ID = a.SecondPoor WHERE a.CreateDate >= @p0 AND a.CreateDate <= @p1 "
                 + "AND a.InternalCode IN (" + UnitPlan + " WHERE (@p2 = 0 OR d.MaterialID = @p3) AND (@p4 = 0 OR d.CustomerID = @p5)) "
                 + "AND (@p6 = 0 OR a.ProcedureID = @p7) GROUP BY " + groupBy + " ORDER BY BadQuantity DESC, " + groupBy,
-                DayStart(startdate), DayEnd(enddate), productid, productid, customID, customID, stationid, stationid);
-        }
-
-        /// <summary>
-        /// 开始日期统一成 yyyy-MM-dd HH:mm:ss（只有日期时为当天 00:00:00）
-        /// </summary>
-        private static string DayStart(string date)
-        {
-            DateTime d;
-            return DateTime.TryParse(date, out d) ? d.ToString("yyyy-MM-dd HH:mm:ss") : date;
-        }
-
-        /// <summary>
-        /// 结束日期统一成 yyyy-MM-dd HH:mm:ss（只有日期时为当天 23:59:59）
-        /// </summary>
-        private static string DayEnd(string date)
-        {
-            DateTime d;
-            if (!DateTime.TryParse(date, out d)) return date;
-            return (date.Trim().Length <= 10 ? d.Date.AddDays(1).AddSeconds(-1) : d).ToString("yyyy-MM-dd HH:mm:ss");
+                DateText.DayStart(startdate), DateText.DayEnd(enddate), productid, productid, customID, customID, stationid, stationid);
         }
     }
 }

@@ -124,7 +124,7 @@ namespace ralmevik.mes.dal
             if (column == null || column == DBNull.Value) throw new ArgumentException("表 " + tableName + " 没有时间列");
             string from = "`" + table + "`", time = "`" + column + "`";
             return TableByIds("SELECT * FROM " + from + " WHERE ID IN ({1}) ORDER BY " + time + ", ID", "",
-                "SELECT ID FROM " + from + " WHERE " + time + " >= @p0 AND " + time + " <= @p1", DayStart(dateStart), DayEnd(dateEnd));
+                "SELECT ID FROM " + from + " WHERE " + time + " >= @p0 AND " + time + " <= @p1", DateText.DayStart(dateStart), DateText.DayEnd(dateEnd));
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace ralmevik.mes.dal
             return TableByIds(RepairRows, extraColumns, "SELECT a.ID FROM QlBadAcquisition a " + RepairJoins
                 + "WHERE a.CreateDate >= @p0 AND a.CreateDate <= @p1 AND (@p2 = '' OR d.MaterialCode = @p3) AND (@p4 = '' OR d.WorOrder = @p5"
                 + (byCustomerOrder ? " OR EXISTS (SELECT 1 FROM plAssemblyPlanCopy c WHERE c.WorOrder = d.WorOrder AND c.CustomerOrder = @p6)" : "") + ")",
-                DayStart(dateStart), DayEnd(dateEnd), material, material, order, order, order);
+                DateText.DayStart(dateStart), DateText.DayEnd(dateEnd), material, material, order, order, order);
         }
 
         /// <summary>
@@ -171,25 +171,6 @@ namespace ralmevik.mes.dal
         {
             string ids = string.Join(", ", Query(idSql, args).Select(row => row.ID));
             return new DbOperationHelper().ExecuteDataTableQuery(string.Format(rowsSql, extraColumns, ids.Length == 0 ? "NULL" : ids));
-        }
-
-        /// <summary>
-        /// 开始日期统一成 yyyy-MM-dd HH:mm:ss（只有日期时为当天 00:00:00）
-        /// </summary>
-        private static string DayStart(string date)
-        {
-            DateTime d;
-            return DateTime.TryParse(date, out d) ? d.ToString("yyyy-MM-dd HH:mm:ss") : date;
-        }
-
-        /// <summary>
-        /// 结束日期统一成 yyyy-MM-dd HH:mm:ss（只有日期时为当天 23:59:59）
-        /// </summary>
-        private static string DayEnd(string date)
-        {
-            DateTime d;
-            if (!DateTime.TryParse(date, out d)) return date;
-            return (date.Trim().Length <= 10 ? d.Date.AddDays(1).AddSeconds(-1) : d).ToString("yyyy-MM-dd HH:mm:ss");
         }
     }
 }
