@@ -36,7 +36,7 @@ namespace ralmevik.mes.dal
         /// </summary>
         public void DeleteByID(int id)
         {
-            Execute("DELETE FROM opPackageDetail WHERE PackMainID = @p0", id);
+            DelbyPack(id);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Linq;
 using ga.dal;
 
 namespace ralmevik.mes.dal
@@ -11,14 +10,14 @@ namespace ralmevik.mes.dal
     public class Temp_ShowEx : DataObject<Temp_ShowEx>
     {
         /// <summary>
-        /// 返修报表的行：一条不良采集记录，带工单、产品、SN、不良类型和现象、采集人、维修结果；{0} 为附加列，{1} 为行的 ID 列表
+        /// 返修报表的行：一条不良采集记录，带工单、产品、SN、不良类型和现象、采集人、维修结果；{0} 为附加列，{1} 为行的条件
         /// </summary>
         private const string RepairRows = "SELECT d.WorOrder, {0}COALESCE(t.MaterialCode, d.MaterialCode) AS MaterialCode, t.MaterialName, a.InternalCode, "
             + "(SELECT MAX(s.SNCode) FROM BaInternalAndSNCode s WHERE s.InternalCode = a.InternalCode) AS SNCode, a.ProcedureName, a.WorkPartName, "
             + "q1.Name AS BadType, q2.Name AS BadName, a.PoorReason, u.UserName AS CreateUserName, a.CreateDate, "
             + "CASE WHEN a.IsRepair = 1 THEN 'OK' ELSE 'FAIL' END AS RepairResult, a.RepairTime FROM QlBadAcquisition a " + RepairJoins
             + "LEFT JOIN BaMaterial t ON t.ID = d.MaterialID LEFT JOIN SyQPoor q1 ON q1.ID = a.FirstPoor LEFT JOIN SyQPoor q2 ON q2.ID = a.SecondPoor "
-            + "LEFT JOIN SyUser u ON u.ID = a.CreateUserID WHERE a.ID IN ({1}) ORDER BY d.WorOrder, a.InternalCode, a.CreateDate, a.ID";
+            + "LEFT JOIN SyUser u ON u.ID = a.CreateUserID WHERE {1} ORDER BY d.WorOrder, a.InternalCode, a.CreateDate, a.ID";
 
         /// <summary>
         /// 不良记录经内控码的生产执行主表关联到工单（d）
@@ -27,11 +26,11 @@ namespace ralmevik.mes.dal
             + "WHERE m.InternalCode = a.InternalCode) ";
 
         /// <summary>
-        /// 工单对应的客户工单、客户名称（取自排产表 plAssemblyPlanCopy）
+        /// 工单对应的客户工单、客户名称（取自计划明细 d）
         /// </summary>
-        private const string CustomerOrder = "(SELECT MAX(c.CustomerOrder) FROM plAssemblyPlanCopy c WHERE c.WorOrder = d.WorOrder) AS CustomerOrder, ";
+        private const string CustomerOrder = "d.CustomerOrder, ";
 
-        private const string CustomerName = "(SELECT MAX(c.CustomerName) FROM plAssemblyPlanCopy c WHERE c.WorOrder = d.WorOrder) AS CustomerName, ";
+        private const string CustomerName = "d.CustomerName, ";
 
         public string InternalCode { get; set; }
 
@@ -123,8 +122,8 @@ namespace ralmevik.mes.dal
                 + "ORDER BY FIELD(COLUMN_NAME, 'CreateDate', 'RecordDate', 'OperatorDate', 'TestTime', 'TS') LIMIT 1", table);
             if (column == null || column == DBNull.Value) throw new ArgumentException("表 " + tableName + " 没有时间列");
             string from = "`" + table + "`", time = "`" + column + "`";
-            return TableByIds("SELECT * FROM " + from + " WHERE ID IN ({1}) ORDER BY " + time + ", ID", "",
-                "SELECT ID FROM " + from + " WHERE " + time + " >= @p0 AND " + time + " <= @p1", DateText.DayStart(dateStart), DateText.DayEnd(dateEnd));
+            return Table("SELECT * FROM " + from + " WHERE " + time + " >= @p0 AND " + time + " <= @p1 ORDER BY " + time + ", ID",
+                DateText.DayStart(dateStart), DateText.DayEnd(dateEnd));
         }
 
         /// <summary>
@@ -158,19 +157,10 @@ namespace ralmevik.mes.dal
         {
             string material = (materialCode ?? "").Trim();
             string order = (worOrder ?? "").Trim();
-            return TableByIds(RepairRows, extraColumns, "SELECT a.ID FROM QlBadAcquisition a " + RepairJoins
-                + "WHERE a.CreateDate >= @p0 AND a.CreateDate <= @p1 AND (@p2 = '' OR d.MaterialCode = @p3) AND (@p4 = '' OR d.WorOrder = @p5"
-                + (byCustomerOrder ? " OR EXISTS (SELECT 1 FROM plAssemblyPlanCopy c WHERE c.WorOrder = d.WorOrder AND c.CustomerOrder = @p6)" : "") + ")",
+            return Table(string.Format(RepairRows, extraColumns,
+                "a.CreateDate >= @p0 AND a.CreateDate <= @p1 AND (@p2 = '' OR d.MaterialCode = @p3) AND (@p4 = '' OR d.WorOrder = @p5"
+                + (byCustomerOrder ? " OR d.CustomerOrder = @p6" : "") + ")"),
                 DateText.DayStart(dateStart), DateText.DayEnd(dateEnd), material, material, order, order, order);
-        }
-
-        /// <summary>
-        /// 参数化的 idSql 取出行 ID，再用 rowsSql（{0} 附加列，{1} ID 列表）读成 DataTable（ga.dal 的 DataTable 查询不带参数）
-        /// </summary>
-        private DataTable TableByIds(string rowsSql, string extraColumns, string idSql, params object[] args)
-        {
-            string ids = string.Join(", ", Query(idSql, args).Select(row => row.ID));
-            return new DbOperationHelper().ExecuteDataTableQuery(string.Format(rowsSql, extraColumns, ids.Length == 0 ? "NULL" : ids));
         }
     }
 }

@@ -4,7 +4,7 @@ using ga.dal;
 namespace ralmevik.mes.dal
 {
     /// <summary>
-    /// 计划排程用的生产计划视图：计划明细连同线别、物料、客户、发货地及标准工时（表 plAssemblyPlanCopy）
+    /// 计划排程用的生产计划视图：计划明细连同线别、物料、客户、发货地及标准工时，由 PlAssemblyPlanDetail 查询而来（无表）
     /// </summary>
     public class plAssemblyPlanCopyEx : DataObject<plAssemblyPlanCopyEx>
     {

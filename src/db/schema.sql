@@ -508,34 +508,6 @@ CREATE TABLE `plAssemblyManHours` (
     `AssemblyDate` TEXT NULL
 );
 
-CREATE TABLE `plAssemblyPlanCopy` (
-    `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    `AssemblyLineID` INT NULL,
-    `AssemblyLineCode` TEXT NULL,
-    `AssemblyLineName` TEXT NULL,
-    `ListNo` TEXT NULL,
-    `WorOrder` TEXT NULL,
-    `MaterialID` INT NULL,
-    `MaterialCode` TEXT NULL,
-    `MaterialName` TEXT NULL,
-    `Quantity` INT NULL,
-    `OnlineQty` INT NULL,
-    `FinishQty` INT NULL,
-    `ManHours` DECIMAL(18,4) NULL,
-    `StandardManHours` DECIMAL(18,4) NULL,
-    `RealStartDate` TEXT NULL,
-    `RealEndDate` TEXT NULL,
-    `LastWorkTime` TEXT NULL,
-    `CustomerOrder` TEXT NULL,
-    `DeliveryDate` TEXT NULL,
-    `CustomerCode` TEXT NULL,
-    `CustomerName` TEXT NULL,
-    `SendPlaceID` INT NULL,
-    `SendPlaceCode` TEXT NULL,
-    `SendPlaceName` TEXT NULL,
-    `AssemblyDate` TEXT NULL
-);
-
 CREATE TABLE `PlAssemblyPlanDetail` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     `AssemblyPlanID` INT NULL,

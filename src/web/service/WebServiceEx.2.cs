@@ -487,7 +487,7 @@ namespace ralmevik.mes.web.service
             }
         }
 
-        [WebMethod(TransactionOption=TransactionOption.RequiresNew)]
+        [WebMethod(TransactionOption=TransactionOption.Disabled)]
         public void OperationManager_BarcodeChangeWO1(string inorder, string internalCode)
         {
             try

@@ -252,7 +252,7 @@ namespace ralmevik.mes.web.service
             return user;
         }
 
-        [WebMethod(TransactionOption = System.EnterpriseServices.TransactionOption.RequiresNew)]
+        [WebMethod(TransactionOption = System.EnterpriseServices.TransactionOption.Disabled)]
         public void SyUserEx_ChangePassword(string strLoginID, string strNewPassword)
         {
             SyUserEx user = new SyUserEx()

@@ -54,10 +54,11 @@ namespace ga.dal
             Added = Edited = Deleted = false;
         }
 
-        /// <summary>Writes only the named columns of this object's row.</summary>
+        /// <summary>Writes only the named columns of this object's row; with none, nothing runs.</summary>
         public void Update(params string[] columns)
         {
             PropertyInfo[] cols = columns.Select(Column).ToArray();
+            if (cols.Length == 0) return;
             List<object> args = new List<object>(Values(cols));
             args.Add(ID);
             Execute("UPDATE " + TableName + " SET " + string.Join(", ", cols.Select((p, i) => p.Name + " = @p" + i))

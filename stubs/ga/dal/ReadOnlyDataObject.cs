@@ -126,6 +126,12 @@ namespace ga.dal
             return rows;
         }
 
+        /// <summary>Runs sql with its values bound as @p0, @p1, ... and answers the rows as a table.</summary>
+        protected DataTable Table(string sql, params object[] args)
+        {
+            return DbOperationHelper.Query(sql, args);
+        }
+
         protected object Scalar(string sql, params object[] args)
         {
             return DbOperationHelper.Scalar(sql, args);
