@@ -11,16 +11,6 @@ namespace ralmevik.mes.tests
     {
         private static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
 
-        private static Filter F(params object[] codeValues)
-        {
-            Filter f = new Filter { FilterItems = new System.Collections.Generic.List<FilterItem>() };
-            for (int i = 0; i < codeValues.Length; i += 2)
-            {
-                f.FilterItems.Add(new FilterItem { Code = (string)codeValues[i], Value = codeValues[i + 1] });
-            }
-            return f;
-        }
-
         /// <summary>A plan of work order wo on a new line, and its routing of two steps at two benches.</summary>
         private (PlAssemblyPlanDetailEx, BoRoutingEx, BoRoutingProcedureEx[], BoWorkPartEx[]) Plan(string wo)
         {
@@ -47,7 +37,7 @@ namespace ralmevik.mes.tests
             Add(new OpExpetionDatetimeEx { UserName = "i7-Ann", CardCode = "i7-C1", CreateDate = "2019-07-15 09:00:00" },
                 new OpExpetionDatetimeEx { UserName = "i7-Bob", CardCode = "i7-C2", CreateDate = "2019-07-15 23:30:00" });
             DateTime day = new DateTime(2019, 7, 15);
-            Assert.Equal("i7-Bob", svc.OpExpetionDatetime_LoadAll(F("StartDate", day, "EndDate", day, "UserName", "", "CardCode", "i7-C2"), "").Single().UserName);
+            Assert.Equal("i7-Bob", svc.OpExpetionDatetime_LoadAll(Filter("StartDate", day, "EndDate", day, "UserName", "", "CardCode", "i7-C2"), "").Single().UserName);
         }
 
         [Fact]
@@ -136,13 +126,13 @@ namespace ralmevik.mes.tests
                 new QlBadRegisterEx { Added = true, RecordDate = "2019-08-01", MaterialCode = "i7-RM2", LotNumber = "i7-L3" } }.ToList());
             Assert.Equal(new[] { "i7-L1", "i7-L2" }, svc.QlBadRegisterEx_LoadUnion("2019-07-30", "2019-07-31", "", "").Select(b => b.LotNumber));
             DateTime from = new DateTime(2019, 7, 30), to = new DateTime(2019, 8, 1);
-            Assert.Equal(new[] { "i7-L2", "i7-L3" }, svc.QlBadRegisterEx_Query(F("StartDate", from, "EndDate", to, "MaterialCode", "i7-RM2"), "").Select(b => b.LotNumber));
+            Assert.Equal(new[] { "i7-L2", "i7-L3" }, svc.QlBadRegisterEx_Query(Filter("StartDate", from, "EndDate", to, "MaterialCode", "i7-RM2"), "").Select(b => b.LotNumber));
 
             ShowValue finished = svc.Yield_LoadAll("")[2];
             svc.QlFullBoardMainEx_SaveToDB(new QlFullBoardMainEx { Added = true, RecordDate = "2019-07-30", CardNo = "i7-CARD1", Yield = "空板" });
             svc.QlFullBoardDetailEx_SaveMoreToDB(new QlFullBoardMainEx { Added = true, RecordDate = "2019-07-30", FacNumber = "F", LevelCode = "A", CardNo = "i7-CARD2", Yield = finished.showValue },
                 new[] { new QlFullBoardDetailEx(), new QlFullBoardDetailEx() }.ToList());
-            QlFullBoardMainEx board = svc.QlFullBoardMainEx_Query(F("StartDate", from, "EndDate", from, "Yield", finished), "").Single();
+            QlFullBoardMainEx board = svc.QlFullBoardMainEx_Query(Filter("StartDate", from, "EndDate", from, "Yield", finished), "").Single();
             Assert.Equal("i7-CARD2", board.CardNo);
             Assert.Equal(2, svc.QlFullBoardDetail_LoadAll(board, "").Count(d => d.MainID == board.ID));
         }
@@ -232,7 +222,7 @@ namespace ralmevik.mes.tests
             Add(new BaExSNAndInternalEx { InternalCode = "i7-EX1", SNCode = "i7-ESN1", CreateDate = "2019-07-28 08:00:00" },
                 new BaExSNAndInternalEx { InternalCode = "i7-EX2", SNCode = "i7-ESN2", CreateDate = "2019-07-28 09:00:00" });
             DateTime day = new DateTime(2019, 7, 28);
-            Assert.Equal("i7-EX2", svc.BaExSNAndInternalEx_Query(F("StartDate", day, "EndDate", day, "InternalCode", "", "SNCode", "i7-ESN2"), "").Single().InternalCode);
+            Assert.Equal("i7-EX2", svc.BaExSNAndInternalEx_Query(Filter("StartDate", day, "EndDate", day, "InternalCode", "", "SNCode", "i7-ESN2"), "").Single().InternalCode);
         }
 
         [Fact]
@@ -269,7 +259,7 @@ namespace ralmevik.mes.tests
                 new AtetestEx { BSN = "i7-BSN2", LineName = "other", WorOrder = "i7-WO33", CreateDate = "2019-07-23 09:00:00" });
             Assert.Equal("i7 ATE", svc.AtetestEx_GetByTypeID("i7-BSN1").Single().LineName);
             DateTime day = new DateTime(2019, 7, 23);
-            Filter f = F("StartDate", day, "EndDate", day, "WorOrder", "i7-WO33", "InternalCode", "", "AssembleLine", new BaAssemblyLineEx { Name = "i7 ATE" });
+            Filter f = Filter("StartDate", day, "EndDate", day, "WorOrder", "i7-WO33", "InternalCode", "", "AssembleLine", new BaAssemblyLineEx { Name = "i7 ATE" });
             Assert.Equal("i7-BSN1", svc.AtetestEx_LoadAll(f, "").Single().BSN);
         }
     }

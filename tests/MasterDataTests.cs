@@ -213,38 +213,13 @@ namespace ralmevik.mes.tests
         }
 
         [Fact]
-        public void StationScan_PlansValidateAndFirstPass()
-        {
-            BaAssemblyLineEx line = Add(new BaAssemblyLineEx { Code = "i3-L19" })[0];
-            BoRoutingEx route = Add(new BoRoutingEx { RoutingName = "i3-R19" })[0];
-            BoProcedureEx[] procs = Add(new BoProcedureEx { Code = "i3-PR19a" }, new BoProcedureEx { Code = "i3-PR19b" });
-            BoWorkPartEx[] parts = Add(new BoWorkPartEx { WorkPartCode = "i3-W19a" }, new BoWorkPartEx { WorkPartCode = "i3-W19b" });
-            BoRoutingProcedureEx[] steps = Add(new BoRoutingProcedureEx { boRoutingID = route.ID, boProcedureID = procs[0].ID, OrderNum = 10, WorkPartID = parts[0].ID },
-                new BoRoutingProcedureEx { boRoutingID = route.ID, boProcedureID = procs[1].ID, OrderNum = 20, WorkPartID = parts[1].ID });
-            PlAssemblyPlanDetailEx plan = Add(new PlAssemblyPlanDetailEx { AssemblyDate = "2031-04-01", AssemblyLineID = line.ID, WorOrder = "i3-WO19" })[0];
-
-            Assert.Equal(plan.ID, svc.PlPlanDetail_LoadAll(PlanFilter("2031-04-01", false, line), A).Single().ID);
-            Assert.Equal(2, svc.WorkOrderOnline_Validate("i3-IC19", 20, route));
-            Assert.Equal(0, svc.WorkOrderOnline_Validate("i3-IC19", 10, route));
-            Assert.Null(svc.PlanExecutMain_LoadAll(plan, A));
-
-            Add(new SyUserEx { LoginID = "i3-op" });
-            Assert.Equal(1, svc.OperationManager_SaveToDB(plan, route, steps[0], parts[0], "i3-IC19", "i3-op"));
-            OpPlanExecutMainEx main = svc.PlanExecutMain_LoadAll(plan, A).Single();
-            Assert.Equal(route.ID, main.RoutingID);
-            Assert.Equal(1, svc.WorkOrderOnline_Validate("i3-IC19", 10, route));
-            OpPlanExecutDetailEx[] details = new OpPlanExecutDetailEx { PlanExecutMainID = main.ID }.LoadAll("PlanExecutMainID");
-            Assert.Equal(new[] { true, false }, details.OrderBy(d => d.OrderNum).Select(d => d.IsPass).ToArray());
-            Assert.Equal("i3-W19b", details.Single(d => d.OrderNum == 20).WorkPartCode);
-        }
-
-        [Fact]
-        public void HandheldScan_PlansOfLineLessLocked()
+        public void StationAndHandheldScan_PlansOfLineLessLocked()
         {
             BaAssemblyLineEx line = Add(new BaAssemblyLineEx { Code = "i3-L20" })[0];
             PlAssemblyPlanDetailEx[] plans = Add(new PlAssemblyPlanDetailEx { AssemblyDate = "2031-05-01", AssemblyLineID = line.ID },
                 new PlAssemblyPlanDetailEx { AssemblyDate = "2031-05-01", AssemblyLineID = line.ID, IsLock = true },
                 new PlAssemblyPlanDetailEx { AssemblyDate = "2031-05-02", AssemblyLineID = line.ID });
+            Assert.Equal(plans[0].ID, svc.PlPlanDetail_LoadAll(PlanFilter("2031-05-01", false, line), A).Single().ID);
             Assert.Equal(plans[0].ID, svc.PlPlanDetail_LoadAllHH(PlanFilter("2031-05-01", false, line), A).Single().ID);
             Assert.Equal(new[] { plans[0].ID, plans[2].ID }, svc.PlPlanDetail_LoadAllHH(PlanFilter(null, true, line), A).Select(p => p.ID).ToArray());
         }

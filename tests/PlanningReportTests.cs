@@ -42,11 +42,6 @@ namespace ralmevik.mes.tests
 
         private static BoProcedureEx[] None = new BoProcedureEx[0];
 
-        private static Filter Filter(params object[] codeValues)
-        {
-            return new Filter { FilterItems = Enumerable.Range(0, codeValues.Length / 2).Select(i => new FilterItem { Code = (string)codeValues[2 * i], Value = codeValues[2 * i + 1] }).ToList() };
-        }
-
         [Fact]
         public void Shifts_TreeGroupsMembersCalendarAndWorkSpans()
         {
@@ -148,6 +143,9 @@ namespace ralmevik.mes.tests
         public void PassRateAndRepairReports_ByProductProcedureDefectAndStation()
         {
             PlAssemblyPlanDetailEx plan = Plan(Line("i6-ZT", false), "i6-ZTWO", 10, "i6-ZTP");
+            plan.CustomerOrder = "i6-ZTCO";
+            plan.CustomerName = "Acme";
+            plan.Update("CustomerOrder", "CustomerName");
             BoProcedureEx[] steps = Add(new BoProcedureEx { Code = "i6-Z1", Name = "i6-Mount" }, new BoProcedureEx { Code = "i6-Z2", Name = "i6-Test" });
             SyQPoorEx[] defects = Add(new SyQPoorEx { Code = "i6-D1", Name = "Scratch" }, new SyQPoorEx { Code = "i6-D2", Name = "Short" });
             OpPlanExecutMainEx[] units = Units(plan, "i6-ZT", steps, Enumerable.Repeat("2031-05-06 10:00:00", 10).ToArray());
@@ -166,7 +164,8 @@ namespace ralmevik.mes.tests
             Func<DataTable, string, string> col = (t, c) => string.Join(",", t.Rows.Cast<DataRow>().Where(r => (r["InternalCode"] as string ?? "").StartsWith("i6-ZT")).Select(r => r[c]));
             Assert.Equal("Scratch,Scratch,Short", col(svc.GetRepairReportData("i6-ZTP", "i6-ZTWO", "2031-05-06", "2031-05-06"), "BadName"));
             Assert.Equal("i6-ZT1,i6-ZT2,i6-ZT3", col(svc.GetRepairReportData1("", "i6-ZTWO", "2031-05-06", "2031-05-06"), "InternalCode"));
-            Assert.Equal(",,", col(svc.GetRepairReportData2("i6-ZTP", "", "2031-05-06", "2031-05-06"), "CustomerName"));
+            Assert.Equal("i6-ZTCO,i6-ZTCO,i6-ZTCO", col(svc.GetRepairReportData1("", "i6-ZTCO", "2031-05-06", "2031-05-06"), "CustomerOrder"));
+            Assert.Equal("Acme,Acme,Acme", col(svc.GetRepairReportData2("i6-ZTP", "", "2031-05-06", "2031-05-06"), "CustomerName"));
             Assert.Equal("i6-Mount,i6-Mount,i6-Test", col(svc.GetAteData("QlBadAcquisition", "2031-05-06", "2031-05-06"), "ProcedureName"));
             new ga.dal.DbOperationHelper().ExcuteNonQuery("INSERT INTO Temp_Show (_Pack_WorOrder) VALUES ('i6-ZTWO')");
             svc.DelWorOrder("i6-ZTWO");
@@ -314,7 +313,6 @@ namespace ralmevik.mes.tests
         public void Oqc_ChecksByDate()
         {
             Add(new QlCheckMainEx { PalletCode = "i6-OQC", CreateDate = "2031-08-01 10:00:00" });
-            svc.Test();
             Assert.Equal("i6-OQC", svc.QlCheckMainEx_LoadByDate("2031-08-01", "2031-08-01").Single().PalletCode);
         }
     }

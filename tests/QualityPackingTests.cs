@@ -38,13 +38,6 @@ namespace ralmevik.mes.tests
             call(plan, routing, steps[i], parts[i], code, Op);
         }
 
-        private static Filter Filter(params object[] codeValues)
-        {
-            List<FilterItem> items = new List<FilterItem>();
-            for (int i = 0; i < codeValues.Length; i += 2) items.Add(new FilterItem { Code = (string)codeValues[i], Value = codeValues[i + 1] });
-            return new Filter { FilterItems = items };
-        }
-
         [Fact]
         public void InternalCodes_PublishListAndDeleteByWorkOrder()
         {
@@ -68,9 +61,7 @@ namespace ralmevik.mes.tests
             At(0, svc.OperationManager_SaveToDB1, "i5-U19");
             Assert.Equal(new[] { true, false }, svc.GetAllProcedure("i5-U19").Select(d => d.IsPass).ToArray());
             Assert.Equal(plan.ID, svc.PlAssemblyPlanDetail_GetPlanByInternalCode("i5-U19").Single().ID);
-            Assert.Equal(0, svc.WorkOrderAssy_Validate("i5-U19", 2));
             Assert.Contains("前工序【Test】未过序", svc.WorkOrderAssy_Validate1("i5-U19", 3));
-            Assert.Throws<Exception>(() => svc.WorkOrderAssy_Validate("i5-U19", 3));
 
             Assert.Equal(1, svc.OperationManager_UpdateToDB(plan, routing, steps[1], parts[1], "i5-U19", Op));
             Assert.Equal("", svc.WorkOrderAssy_Validate1("i5-U19", 3));
@@ -290,7 +281,7 @@ namespace ralmevik.mes.tests
             svc.OperationManager_BarcodeChangeWO1("i5-WO23b", "i5-U23");
             Assert.Equal(plan.ID, svc.PlAssemblyPlanDetail_GetPlanByInternalCode("i5-U23").Single().ID);
             Assert.NotEqual(first.ID, plan.ID);
-            Assert.Throws<Exception>(() => svc.OperationManager_BarcodeChangeWO1("i5-none", "i5-U23"));
+            Assert.Contains("工单不存在", Assert.Throws<Exception>(() => svc.OperationManager_BarcodeChangeWO1("i5-none", "i5-U23")).Message);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using ralmevik.mes.bll;
 using ralmevik.mes.web.service;
 using Xunit;
 
@@ -14,6 +15,12 @@ namespace ralmevik.mes.tests
         protected T[] Add<T>(params T[] items)
         {
             return svc.WS_AddMore("", "", "", "", items.Cast<object>().ToArray()).Cast<T>().ToArray();
+        }
+
+        /// <summary>A filter of the items given as code, value, code, value, ...</summary>
+        protected static Filter Filter(params object[] codeValues)
+        {
+            return new Filter { FilterItems = Enumerable.Range(0, codeValues.Length / 2).Select(i => new FilterItem { Code = (string)codeValues[2 * i], Value = codeValues[2 * i + 1] }).ToList() };
         }
     }
 }

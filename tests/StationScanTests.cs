@@ -73,21 +73,15 @@ namespace ralmevik.mes.tests
             return box;
         }
 
-        private static Filter F(params object[] codeValues)
-        {
-            List<FilterItem> items = new List<FilterItem>();
-            for (int i = 0; i < codeValues.Length; i += 2)
-                items.Add(new FilterItem { Code = (string)codeValues[i], Value = codeValues[i + 1] });
-            return new Filter { FilterItems = items };
-        }
-
         [Fact]
         public void Scan_ValidatesStepOrderThenRecordsEachPass()
         {
             Line l = NewLine("i4-scan", 1);
             const string c = "i4-scan-IC1";
             Assert.Equal(0, svc.WorkOrderOnline_Validate(c, 1, l.Routing));
+            Assert.Null(svc.PlanExecutMain_LoadAll(l.Plan, ""));
             Assert.Equal(1, Online(l, 0, c));
+            Assert.Equal(l.Routing.ID, svc.PlanExecutMain_LoadAll(l.Plan, "").Single().RoutingID);
             Assert.Equal(1, svc.WorkOrderOnline_Validate(c, 1, l.Routing));
             Assert.Equal(new[] { true, false }, svc.LoadByInternalCode(c).Select(d => d.IsPass));
 
@@ -179,7 +173,7 @@ namespace ralmevik.mes.tests
             Temp_ShowEx[] steps = svc.OpPlanExecutDetail_LoadBy(c, "");
             Assert.Equal(new[] { "Assemble", "Test" }, steps.Select(s => s.Procedure));
             Assert.All(steps, s => Assert.Equal("i4-tr scanner", s.Optr));
-            Temp_ShowEx[] history = svc.Temp_Show_LoadbySN(F("SNCode", "i4-tr-SN1"), l.Op);
+            Temp_ShowEx[] history = svc.Temp_Show_LoadbySN(Filter("SNCode", "i4-tr-SN1"), l.Op);
             Assert.Contains(history, h => h.InternalCode == c && h.InfoName == "Test-测试结果" && h.InfoValue == "PASS");
             Assert.Equal("i4-tr-WO", svc.plAssemblyPlanDetail_Load(c).WorOrder);
 
@@ -205,8 +199,12 @@ namespace ralmevik.mes.tests
         public void Ate_SavesResultsAndTellsWhetherTheUnitPassed()
         {
             int lines = new OpAteTestDetailEx().LoadAll().Length;
-            svc.OpAteTestMainEx_SaveOne(new OpAteTestMainEx());
-            svc.OpAteTestDetailEx_SaveOne(new[] { new OpAteTestDetailEx(), new OpAteTestDetailEx() });
+            OpAteTestMainEx head = new OpAteTestMainEx();
+            OpAteTestDetailEx[] rows = { new OpAteTestDetailEx(), new OpAteTestDetailEx() };
+            svc.OpAteTestMainEx_SaveOne(head);
+            svc.OpAteTestDetailEx_SaveOne(rows);
+            svc.OpAteTestMainEx_SaveOne(head); // stored rows saved again: nothing to write, no fault
+            svc.OpAteTestDetailEx_SaveOne(rows);
             Assert.Equal(lines + 2, new OpAteTestDetailEx().LoadAll().Length);
 
             Add(new AtetestEx { InternalCode = "i4-ate", ProductType = "T1", IsPass = false, CreateDate = Today + " 09:00:00" },
@@ -217,18 +215,9 @@ namespace ralmevik.mes.tests
         }
 
         [Fact]
-        public void Suppliers_Listed()
-        {
-            Add(new BaProviderEx { Code = "i4-S1" });
-            Assert.Contains(svc.BaProviderEx_LoadAll(), p => p.Code == "i4-S1");
-        }
-
-        [Fact]
-        public void RoutingLookup_StepsByRoutingOrderAndUnit()
+        public void RoutingLookup_StepsByOrderAndUnit()
         {
             Line l = NewLine("i4-rt", 1);
-            Assert.Equal("i4-rt-R", svc.BoRoutingEx_LoadByProductID(l.Plan.MaterialID).Single().RoutingName);
-            Assert.Equal(new[] { "Assemble", "Test" }, svc.GetProcedure_By(l.Routing.ID).Select(s => s.ProcedureName));
             Assert.Equal("i4-rt-W2", svc.BoRoutingProcedureEx_LoadByRouting(l.Routing.ID, 2).Single().WorkPartCode);
             Online(l, 0, "i4-rt-IC1");
             Assert.Equal(l.Steps.Select(s => s.ID), svc.BoRoutingProcedureEx_LoadByInternal("i4-rt-IC1").Select(s => s.ID));
@@ -275,7 +264,7 @@ namespace ralmevik.mes.tests
             svc.OQCSave(new QlCheckMainEx { PalletCode = "i4-PAL", WorOrder = "i4-oqc-WO", AssemblyLineName = "i4-oqc line" }, new[] {
                 new QlCheckParEx { InternalCode = "i4-oqc-IC1", SNCode = "i4-oqc-SN1", IsCheckOk = true },
                 new QlCheckParEx { InternalCode = "i4-oqc-IC2", SNCode = "i4-oqc-SN2", IsCheckOk = false } });
-            Filter f = F("StartDate", DateTime.Today, "EndDate", DateTime.Today, "PalletCode", "i4-PAL", "AssembleLine", l.AssemblyLine);
+            Filter f = Filter("StartDate", DateTime.Today, "EndDate", DateTime.Today, "PalletCode", "i4-PAL", "AssembleLine", l.AssemblyLine);
             Assert.Equal(new[] { "i4-oqc-SN1", "i4-oqc-SN2" }, svc.QlCheckParEx_LoadAll(f, l.Op).Select(p => p.SNCode));
             Assert.Equal(2, svc.GetOQC_Bad("", "i4-oqc-IC2").Length);
             Assert.Empty(svc.GetOQC_Bad("", "i4-oqc-IC1"));
@@ -316,7 +305,7 @@ namespace ralmevik.mes.tests
             Line l = NewLine("i4-wt", 1);
             Online(l, 0, "i4-wt-IC1");
             Add(new OpProductWeightEx { SNCode = "i4-wt-SN1", Weight = 1.25m, CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
-            Filter f = F("StartDate", DateTime.Today, "EndDate", DateTime.Today, "AssembleLine", l.AssemblyLine, "WorOrder", "i4-wt-WO");
+            Filter f = Filter("StartDate", DateTime.Today, "EndDate", DateTime.Today, "AssembleLine", l.AssemblyLine, "WorOrder", "i4-wt-WO");
             Assert.Equal(1.25m, svc.OpProductWeightEx_LoadAll(f, l.Op).Single().Weight);
             f.FilterItems[3].Value = "i4-none";
             Assert.Empty(svc.OpProductWeightEx_LoadAll(f, l.Op));

@@ -43,7 +43,8 @@ namespace ralmevik.mes.tests
             Assert.Throws<Exception>(() => svc.SyUserEx_Login("frozen", "pw"));
 
             svc.SyUserEx_ChangePassword("op1", "new");
-            Assert.Equal("new", svc.LoadByLoginID("op1").Password);
+            Assert.Equal("Operator", svc.SyUserEx_Login("op1", "new").UserName);
+            Assert.Throws<Exception>(() => svc.SyUserEx_Login("op1", "pw"));
             Assert.True(svc.User_ExistLoginID("op1") > 0);
 
             Assert.Throws<Exception>(() => svc.SyUserEx_Site_Login("op1", "L1", "WL002"));

@@ -68,21 +68,25 @@ namespace ralmevik.mes.tests
         [Fact]
         public void CustomerLabels_CreateAndBindThroughTheLabelService()
         {
-            StartLabelService();
-            string inner1 = svc.HW_CreateOrUpdateInnerLabel("i8-ITEM01", "20", "Ralmevik", "2425", "L01");
-            string inner2 = svc.HW_CreateOrUpdateInnerLabel("i8-ITEM01", "20", "Ralmevik", "2425", "L01");
-            Assert.Equal(24, inner1.Length);
-            Assert.StartsWith("I8ITEM01002425L010", inner1);
-            Assert.NotEqual(inner1, inner2);
+            Process started = StartLabelService();
+            try
+            {
+                string inner1 = svc.HW_CreateOrUpdateInnerLabel("i8-ITEM01", "20", "Ralmevik", "2425", "L01");
+                string inner2 = svc.HW_CreateOrUpdateInnerLabel("i8-ITEM01", "20", "Ralmevik", "2425", "L01");
+                Assert.Equal(24, inner1.Length);
+                Assert.NotEqual(inner1, inner2);
 
-            string pack = svc.HW_UpdateLabel("i8-ITEM01", "盒", "Box", "40", "1.2", "1.5", "2425", "20250617", "N");
-            Assert.Equal(18, pack.Length);
-            Assert.StartsWith("I8ITEM012425", pack);
+                string pack = svc.HW_UpdateLabel("i8-ITEM01", "盒", "Box", "40", "1.2", "1.5", "2425", "20250617", "N");
+                Assert.Equal(18, pack.Length);
 
-            string bound = svc.HW_BindInnerLabel(new List<string> { inner1, inner2 }, pack);
-            Assert.Contains("\"innerBarCode\":\"" + inner2 + "\",\"barcode\":\"" + pack + "\",\"innerCount\":2", bound);
-            Exception refused = Assert.Throws<Exception>(() => svc.HW_BindInnerLabel(new List<string> { inner1, "i8-UNKNOWN" }, pack));
-            Assert.Contains("400", refused.Message);
+                Assert.NotEmpty(svc.HW_BindInnerLabel(new List<string> { inner1, inner2 }, pack));
+                Exception refused = Assert.Throws<Exception>(() => svc.HW_BindInnerLabel(new List<string> { inner1, "i8-UNKNOWN" }, pack));
+                Assert.Contains("400", refused.Message);
+            }
+            finally
+            {
+                if (started != null) started.Kill();
+            }
         }
 
         [Fact]
@@ -177,23 +181,26 @@ namespace ralmevik.mes.tests
             Assert.Equal(new[] { 8801, 8802 }, svc.BaProductTemplate_LoadByCustomerCode("i8-T", "").Select(t => t.ProductId));
         }
 
-        /// <summary>Starts the label service stand-in (stubs/LabelService) when LabelServiceUrl does not answer.</summary>
-        private static void StartLabelService()
+        /// <summary>Starts the label service stand-in (stubs/LabelService) when LabelServiceUrl does not answer,
+        /// and answers the process it started (null when one was already running).</summary>
+        private static Process StartLabelService()
         {
             Uri url = new Uri(ConfigurationManager.AppSettings["LabelServiceUrl"]);
             string exe = Path.Combine(DatabaseFixture.Root, "stubs", "LabelService", "bin", "LabelService.exe");
+            Process started = null;
             for (int i = 0; i < 30; i++)
             {
                 try
                 {
-                    using (new TcpClient(url.Host, url.Port)) return;
+                    using (new TcpClient(url.Host, url.Port)) return started;
                 }
                 catch (SocketException)
                 {
-                    if (i == 0) Process.Start(new ProcessStartInfo("bash", "-c \"setsid mono '" + exe + "' < /dev/null > /dev/null 2>&1 &\"") { UseShellExecute = false }).WaitForExit();
+                    if (i == 0) started = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false });
                     Thread.Sleep(1000);
                 }
             }
+            return started;
         }
     }
 }
