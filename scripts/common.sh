@@ -49,3 +49,10 @@ start_db() {
         sql mes < "$ROOT/src/db/schema.sql"
     fi
 }
+
+# Stops the service and the label stand-in that scripts/start started, where they run.
+stop_service() {
+    for p in label nginx fcgi; do
+        [ -f "$RUN_DIR/$p.pid" ] && kill "$(cat "$RUN_DIR/$p.pid")" 2>/dev/null || true
+    done
+}

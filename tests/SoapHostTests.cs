@@ -36,7 +36,7 @@ namespace ralmevik.mes.tests
             }
             finally
             {
-                if (started) Run("-c \"kill $(cat .run/label.pid .run/nginx.pid .run/fcgi.pid)\"");
+                if (started) Run("-c \"source scripts/common.sh && stop_service\"");
             }
         }
 

@@ -23,8 +23,7 @@ namespace ralmevik.mes.tests
         {
             BillMaterialInSotreEx bill = Add(new BillMaterialInSotreEx { BillNo = "i8-IN1", BillDate = "2031-03-04" },
                 new BillMaterialInSotreEx { BillNo = "i8-IN2", BillDate = "2031-03-06 10:00:00" })[0];
-            Filter filter = new Filter { FilterItems = new List<FilterItem> { new FilterItem { Code = "StartDate", Value = "2031-03-03" },
-                new FilterItem { Code = "EndDate", Value = "2031-03-05" }, new FilterItem { Code = "BillNo", Value = "" } } };
+            Filter filter = Filter("StartDate", "2031-03-03", "EndDate", "2031-03-05", "BillNo", "");
             Assert.Equal(new[] { "i8-IN1" }, svc.BillMaterialInSotreEx_LoadAll(filter, "admin").Select(b => b.BillNo).Where(n => n.StartsWith("i8-")));
             filter.FilterItems[2].Value = "i8-none";
             Assert.Null(svc.BillMaterialInSotreEx_LoadAll(filter, "admin"));
