@@ -23,11 +23,13 @@ sql() {
 
 # Starts MariaDB on 127.0.0.1:$DB_PORT with its data in .db/, unless it is running;
 # a new data folder gets the user mes and the database mes from src/db/schema.sql.
+DB_STARTED=0
 start_db() {
     mkdir -p "$RUN_DIR"
     if [ -S "$DB_DIR/mysqld.sock" ] && sql -e "SELECT 1" >/dev/null 2>&1; then
         return
     fi
+    DB_STARTED=1
     local fresh=0
     if [ ! -d "$DB_DIR/data/mysql" ]; then
         mkdir -p "$DB_DIR/data"
@@ -55,4 +57,13 @@ stop_service() {
     for p in label nginx fcgi; do
         [ -f "$RUN_DIR/$p.pid" ] && kill "$(cat "$RUN_DIR/$p.pid")" 2>/dev/null || true
     done
+}
+
+# Stops MariaDB, by its pid file, if start_db started it in this run; one that was running stays up.
+stop_db() {
+    [ $DB_STARTED = 1 ] && [ -f "$DB_DIR/mysqld.pid" ] || return 0
+    local pid
+    pid=$(cat "$DB_DIR/mysqld.pid")
+    kill "$pid" 2>/dev/null || return 0
+    while kill -0 "$pid" 2>/dev/null; do sleep 0.5; done
 }

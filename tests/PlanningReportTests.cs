@@ -167,9 +167,11 @@ namespace ralmevik.mes.tests
             Assert.Equal("i6-ZTCO,i6-ZTCO,i6-ZTCO", col(svc.GetRepairReportData1("", "i6-ZTCO", "2031-05-06", "2031-05-06"), "CustomerOrder"));
             Assert.Equal("Acme,Acme,Acme", col(svc.GetRepairReportData2("i6-ZTP", "", "2031-05-06", "2031-05-06"), "CustomerName"));
             Assert.Equal("i6-Mount,i6-Mount,i6-Test", col(svc.GetAteData("QlBadAcquisition", "2031-05-06", "2031-05-06"), "ProcedureName"));
-            new ga.dal.DbOperationHelper().ExcuteNonQuery("INSERT INTO Temp_Show (_Pack_WorOrder) VALUES ('i6-ZTWO')");
+            Add(new Temp_ShowEx { Procedure = "i6-P1", _Pack_WorOrder = "i6-ZTWO" }, new Temp_ShowEx { Procedure = "i6-P2", _Pack_WorOrder = "i6-ZTCO" });
+            Assert.True(svc.WS_Exist("", "", "", "", new Temp_ShowEx { Procedure = "i6-P1" }, "Procedure"));
             svc.DelWorOrder("i6-ZTWO");
-            Assert.False(svc.WS_Exist("", "", "", "", new Temp_ShowEx { _Pack_WorOrder = "i6-ZTWO" }, "_Pack_WorOrder"));
+            Assert.False(svc.WS_Exist("", "", "", "", new Temp_ShowEx { Procedure = "i6-P1" }, "Procedure"));
+            Assert.True(svc.WS_Exist("", "", "", "", new Temp_ShowEx { _Pack_WorOrder = "i6-ZTCO" }, "_Pack_WorOrder"));
         }
 
         [Fact]

@@ -44,7 +44,7 @@ namespace ga.dal
             else if (Added)
             {
                 PropertyInfo[] cols = Stored();
-                ID = DbOperationHelper.Insert("INSERT INTO " + TableName + " (" + string.Join(", ", cols.Select(p => p.Name))
+                ID = DbOperationHelper.Insert("INSERT INTO " + TableName + " (" + string.Join(", ", cols.Select(Quoted))
                     + ") VALUES (" + string.Join(", ", cols.Select((p, i) => "@p" + i)) + ")", Values(cols));
             }
             else if (Edited)
@@ -61,7 +61,7 @@ namespace ga.dal
             if (cols.Length == 0) return;
             List<object> args = new List<object>(Values(cols));
             args.Add(ID);
-            Execute("UPDATE " + TableName + " SET " + string.Join(", ", cols.Select((p, i) => p.Name + " = @p" + i))
+            Execute("UPDATE " + TableName + " SET " + string.Join(", ", cols.Select((p, i) => Quoted(p) + " = @p" + i))
                 + " WHERE ID = @p" + cols.Length, args.ToArray());
         }
 

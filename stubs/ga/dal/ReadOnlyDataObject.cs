@@ -27,6 +27,12 @@ namespace ga.dal
 
         private static readonly Dictionary<string, PropertyInfo> ColumnsByName = Columns.ToDictionary(p => p.Name, StringComparer.OrdinalIgnoreCase);
 
+        /// <summary>A column's name as SQL takes it, quoted, since some (Procedure) are reserved words.</summary>
+        protected static string Quoted(PropertyInfo column)
+        {
+            return "`" + column.Name + "`";
+        }
+
         public int ID { get; set; }
 
         public bool Exist()
@@ -157,7 +163,7 @@ namespace ga.dal
             foreach (string name in columns)
             {
                 PropertyInfo p = Column(name);
-                sb.Append(sb.Length == 0 ? " WHERE " : " AND ").Append(p.Name).Append(" <=> @p").Append(args.Count);
+                sb.Append(sb.Length == 0 ? " WHERE " : " AND ").Append(Quoted(p)).Append(" <=> @p").Append(args.Count);
                 args.Add(p.GetValue(this, null));
             }
             return sb.ToString();
@@ -171,7 +177,7 @@ namespace ga.dal
             {
                 string op = (d.Operator ?? "=").Trim().ToUpperInvariant();
                 if (Array.IndexOf(Operators, op) < 0) throw new ArgumentException("Unknown operator " + d.Operator);
-                sb.Append(sb.Length == 0 ? " WHERE " : " AND ").Append(Column(d.Column).Name).Append(' ').Append(op).Append(" @p").Append(args.Count);
+                sb.Append(sb.Length == 0 ? " WHERE " : " AND ").Append(Quoted(Column(d.Column))).Append(' ').Append(op).Append(" @p").Append(args.Count);
                 args.Add(d.Value);
             }
             return sb.ToString();
@@ -183,7 +189,7 @@ namespace ga.dal
             for (int i = 0; fieldValue != null && i < fieldValue.Length && i < Columns.Length; i++)
             {
                 if (string.IsNullOrEmpty(fieldValue[i]) || fieldValue[i].Trim().Length == 0) continue;
-                sb.Append(sb.Length == 0 ? " WHERE " : " AND ").Append(Columns[i].Name).Append(' ').Append(fieldValue[i]);
+                sb.Append(sb.Length == 0 ? " WHERE " : " AND ").Append(Quoted(Columns[i])).Append(' ').Append(fieldValue[i]);
             }
             return sb.ToString();
         }
