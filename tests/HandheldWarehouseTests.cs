@@ -223,6 +223,8 @@ namespace ralmevik.mes.tests
                 new BaExSNAndInternalEx { InternalCode = "i7-EX2", SNCode = "i7-ESN2", CreateDate = "2019-07-28 09:00:00" });
             DateTime day = new DateTime(2019, 7, 28);
             Assert.Equal("i7-EX2", svc.BaExSNAndInternalEx_Query(Filter("StartDate", day, "EndDate", day, "InternalCode", "", "SNCode", "i7-ESN2"), "").Single().InternalCode);
+            Add(new BaExSNAndInternalEx { InternalCode = "i7-EX3", SNCode = "i7-ESN3", CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+            Assert.Contains(svc.BaExSNAndInternalEx_Query(null, ""), x => x.InternalCode == "i7-EX3");
         }
 
         [Fact]
@@ -261,6 +263,8 @@ namespace ralmevik.mes.tests
             DateTime day = new DateTime(2019, 7, 23);
             Filter f = Filter("StartDate", day, "EndDate", day, "WorOrder", "i7-WO33", "InternalCode", "", "AssembleLine", new BaAssemblyLineEx { Name = "i7 ATE" });
             Assert.Equal("i7-BSN1", svc.AtetestEx_LoadAll(f, "").Single().BSN);
+            Add(new AtetestEx { BSN = "i7-BSN3", CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+            Assert.Contains(svc.AtetestEx_LoadAll(null, ""), a => a.BSN == "i7-BSN3");
         }
     }
 }

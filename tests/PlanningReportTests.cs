@@ -49,7 +49,7 @@ namespace ralmevik.mes.tests
             QueryTreeNode node = svc.BaShiftsTree_LoadAll("admin").ChildNodes.Single(n => n.ID == line.ID);
             Assert.Equal(new[] { "08:00:00-12:00:00", "13:00:00-17:00:00" }, node.ChildNodes.Select(n => n.Code).ToArray());
             BaShiftGroupEx[] groups = Add(new BaShiftGroupEx { WorkCenterID = node.ChildNodes[0].ID }, new BaShiftGroupEx { LineID = line.ID });
-            Assert.Contains(svc.BaShiftGroup_LoadAll(node.ChildNodes[0], "admin"), g => g.ID == groups[0].ID);
+            Assert.Contains(svc.BaShiftGroup_LoadAll(node.ChildNodes[0], "admin"), g => g.ID == groups[1].ID);
             Assert.Null(svc.BaShiftGroup_LoadAll(node, "admin"));
             Assert.Contains(svc.BaShiftGroup_LoadAllByLine(line.ID), g => g.ID == groups[1].ID);
 
@@ -106,11 +106,17 @@ namespace ralmevik.mes.tests
                     svc.PlAssemblyExpect_GetData(Filter("Date", new DateTime(2031, 3, 3), "All", false, "AssembleLine", line), "admin")
                     .Select(e => e.WorOrder + " " + e.ExpectStartDate.Substring(11, 5) + "-" + e.ExpectEndDate.Substring(8, 8)).ToArray());
 
-                // Thu 09:00 to Fri 14:00 holds 390 + 270 working minutes: 660 * 60 / 2 units a unit.
+                // Thu 09:00 to Fri 14:00 holds 390 + 270 working minutes: 660 * 60 / 2 units a unit. From Thu 18:00,
+                // after the last shift, to Fri 09:00: 60; from Thu 12:30, at lunch, to 14:00: 60; today's order is listed unfiltered.
+                Units(Plan(line, "i6-L", 2, "i6-EXP"), "i6-L", step, "2031-02-27 18:00:00", "2031-02-28 09:00:00");
+                Units(Plan(line, "i6-M", 2, "i6-EXP"), "i6-M", step, "2031-02-27 12:30:00", "2031-02-27 14:00:00");
+                Units(Plan(line, "i6-T", 2, "i6-EXP"), "i6-T", step, DateTime.Today.ToString("yyyy-MM-dd 00:00:01"), DateTime.Today.ToString("yyyy-MM-dd 23:59:00"));
                 svc.AutoCalculateAssemblyManHours1("admin");
-                plAssemblyManHoursEx hours = svc.PlAssemblyManHours_GetData(Filter("RealStartDate", new DateTime(2031, 2, 27), "RealEndDate", new DateTime(2031, 3, 1),
-                    "AssembleLine", line, "All", false, "WorOrder", ""), "admin").Single();
-                Assert.Equal(new object[] { "i6-F", 660m, 19800m }, new object[] { hours.WorOrder, hours.RealWorkHours, hours.RealManHours });
+                plAssemblyManHoursEx[] hours = svc.PlAssemblyManHours_GetData(Filter("RealStartDate", new DateTime(2031, 2, 27), "RealEndDate", new DateTime(2031, 3, 1),
+                    "AssembleLine", line, "All", false, "WorOrder", ""), "admin").OrderBy(h => h.WorOrder).ToArray();
+                Assert.Equal(new object[] { "i6-F", 660m, 19800m }, new object[] { hours[0].WorOrder, hours[0].RealWorkHours, hours[0].RealManHours });
+                Assert.Equal(new[] { "i6-L 60", "i6-M 60" }, hours.Skip(1).Select(h => h.WorOrder + " " + (int)h.RealWorkHours));
+                Assert.Equal("i6-T", svc.PlAssemblyManHours_GetData(null, "admin").Single().WorOrder);
             });
         }
 
@@ -160,6 +166,12 @@ namespace ralmevik.mes.tests
             Assert.Equal(new[] { "Scratch 10/2/8 80", "Short 10/1/9 90" }, report(plan.MaterialID, "2"));
             Assert.Equal(new[] { "i6-Mount 10/2/8 20", "i6-Test 10/1/9 10" }, report(plan.MaterialID, "3")); // by station: the bad share
             Assert.Null(svc.ZTLReport_LoadByCondition("2031-05-07", "2031-05-07", plan.MaterialID, 0, 0, "1"));
+            // A station with defects but no passes of its own in the range has no input.
+            PlAssemblyPlanDetailEx other = Plan(Line("i6-ZU", false), "i6-ZUWO", 2, "i6-ZUP");
+            OpPlanExecutMainEx[] two = Units(other, "i6-ZU", steps.Take(1).ToArray(), "2031-05-06 10:00:00", "2031-05-06 10:00:00");
+            Add(steps.Select((s, i) => new QlBadAcquisitionEx { InternalCode = two[i].InternalCode, ProcedureID = s.ID, ProcedureCode = s.Code,
+                ProcedureName = s.Name, SecondPoor = defects[i].ID, CreateDate = "2031-05-06 10:30:00" }).ToArray());
+            Assert.Equal(new[] { "i6-Mount 2/1/1 50", "i6-Test 0/1/-1 " }, report(other.MaterialID, "3"));
 
             Func<DataTable, string, string> col = (t, c) => string.Join(",", t.Rows.Cast<DataRow>().Where(r => (r["InternalCode"] as string ?? "").StartsWith("i6-ZT")).Select(r => r[c]));
             Assert.Equal("Scratch,Scratch,Short", col(svc.GetRepairReportData("i6-ZTP", "i6-ZTWO", "2031-05-06", "2031-05-06"), "BadName"));

@@ -184,6 +184,7 @@ namespace ralmevik.mes.tests
 
             Filter today = Filter("StartDate", now, "EndDate", now, "InternalCode", "NE6I50042");
             BaInternalAndSNCodeEx bound = svc.ChartQuery_LoadInternalAndSNCode(today, Op).Single();
+            Assert.Contains(svc.ChartQuery_LoadInternalAndSNCode(null, Op), b => b.InternalCode == "NE6I50042");
             Assert.Equal("506 I50 042", bound.IDCode1);
             Assert.Equal(7, bound.CreateUserID);
             OpPlanExecutMainEx print = svc.OpPlanExecutMainEx_GetSNCodePrintData("", plain).Single();
@@ -268,6 +269,7 @@ namespace ralmevik.mes.tests
             svc.ProductWeight_Save("i5-SN30", 2.25m);
             Filter today = Filter("StartDate", DateTime.Now, "EndDate", DateTime.Now, "SNCode", "i5-SN30");
             Assert.Equal(2.25m, svc.OpProductWeightEx_LoadAll(today, Op).Single().Weight);
+            Assert.Contains(svc.OpProductWeightEx_LoadAll(null, Op), w => w.SNCode == "i5-SN30");
         }
 
         [Fact]

@@ -175,6 +175,10 @@ namespace ralmevik.mes.tests
             Temp_ShowEx[] history = svc.Temp_Show_LoadbySN(Filter("SNCode", "i4-tr-SN1"), l.Op);
             Assert.Contains(history, h => h.InternalCode == c && h.InfoName == "Test-测试结果" && h.InfoValue == "PASS");
             Assert.Equal("i4-tr-WO", svc.plAssemblyPlanDetail_Load(c).WorOrder);
+            OpPlanExecutMainEx byHand = Add(new OpPlanExecutMainEx { InternalCode = "i4-tr-IC2" })[0]; // a step with no operator
+            Add(new OpPlanExecutDetailEx { PlanExecutMainID = byHand.ID, ProcedureName = "Hand check", IsPass = true, OperatorDate = Today + " 08:00:00" });
+            Assert.Equal("Hand check", svc.OpPlanExecutDetail_LoadBy("i4-tr-IC2", "").Single().Procedure);
+            Assert.Contains(svc.Temp_Show_LoadbySN(Filter("InternalCode", "i4-tr-IC2"), l.Op), h => h.InfoValue == "Hand check");
 
             QlBadAcquisitionEx bad = Defect(l, c);
             Assert.Equal("Test", svc.Bad_LoadBy(c, "").Single()._Bad_GX);
@@ -265,6 +269,7 @@ namespace ralmevik.mes.tests
                 new QlCheckParEx { InternalCode = "i4-oqc-IC2", SNCode = "i4-oqc-SN2", IsCheckOk = false } });
             Filter f = Filter("StartDate", DateTime.Today, "EndDate", DateTime.Today, "PalletCode", "i4-PAL", "AssembleLine", l.AssemblyLine);
             Assert.Equal(new[] { "i4-oqc-SN1", "i4-oqc-SN2" }, svc.QlCheckParEx_LoadAll(f, l.Op).Select(p => p.SNCode));
+            Assert.Contains(svc.QlCheckParEx_LoadAll(null, l.Op), p => p.SNCode == "i4-oqc-SN1");
             Assert.Equal(2, svc.GetOQC_Bad("", "i4-oqc-IC2").Length);
             Assert.Empty(svc.GetOQC_Bad("", "i4-oqc-IC1"));
         }

@@ -74,6 +74,9 @@ namespace ralmevik.mes.tests
             DateTime day = new DateTime(2020, 5, 4);
             Add(new SyUserLogEx { FunCode = "F-A", TS = day.AddHours(15) });
             Filter filter = new Filter { FilterItems = new[] { new FilterItem { Code = "StartDate", Value = day }, new FilterItem { Code = "EndDate", Value = day } }.ToList() };
+            Filter firstHalfHour = Filter("StartDate", day, "EndDate", day.AddMinutes(30));
+            Assert.Null(svc.UserLog_LoadAll(firstHalfHour, "admin"));
+            svc.UserLogEx_ClearUserLogByDate(firstHalfHour);
             Assert.Equal("Function A", svc.UserLog_LoadAll(filter, "admin").Single().Description);
             svc.UserLogEx_ClearUserLogByDate(filter);
             Assert.Null(svc.UserLog_LoadAll(filter, "admin"));

@@ -25,6 +25,7 @@ namespace ralmevik.mes.tests
                 new BillMaterialInSotreEx { BillNo = "i8-IN2", BillDate = "2031-03-06 10:00:00" })[0];
             Filter filter = Filter("StartDate", "2031-03-03", "EndDate", "2031-03-05", "BillNo", "");
             Assert.Equal(new[] { "i8-IN1" }, svc.BillMaterialInSotreEx_LoadAll(filter, "admin").Select(b => b.BillNo).Where(n => n.StartsWith("i8-")));
+            Assert.Contains(svc.BillMaterialInSotreEx_LoadAll(Filter("StartDate", "2031-03-03", "EndDate", "2031-03-05"), "admin"), b => b.BillNo == "i8-IN1");
             filter.FilterItems[2].Value = "i8-none";
             Assert.Null(svc.BillMaterialInSotreEx_LoadAll(filter, "admin"));
             svc.BillMaterialInSotreDetailEx_SaveToDB(new BillMaterialInSotreDetailEx { Added = true, BillMainID = bill.ID });
@@ -107,12 +108,12 @@ namespace ralmevik.mes.tests
         }
 
         [Fact]
-        public void GenericSql_RunsStatementsAndAnswersEmptyOnErrors()
+        public void GenericSql_RunsStatementsAndReportsErrors()
         {
             Assert.Equal(1, svc.UpdateDataBySql("insert into BaWarehouse (ID) values (8818)"));
             Assert.Equal(8818, Convert.ToInt32(svc.GetDataTableBySql("select ID from BaWarehouse where ID = 8818").Rows[0]["ID"]));
             Assert.Equal(0, svc.UpdateDataBySql("insert into BaWarehouse (ID) values (8818)"));
-            Assert.Equal(0, svc.GetDataTableBySql("select * from NoSuchTable").Rows.Count);
+            Assert.ThrowsAny<Exception>(() => svc.GetDataTableBySql("select * from NoSuchTable"));
             Assert.Equal(0, svc.GetDataTableBySql("select request_session_id ,count(*) as sl from sys.dm_tran_locks where resource_type='OBJECT' group by request_session_id order by sl desc").Columns.Count);
         }
 
@@ -127,6 +128,8 @@ namespace ralmevik.mes.tests
             Assert.Equal(new byte[] { 2 }, File.ReadAllBytes(folder + "/1.0.2.zip"));
             Assert.Equal(new[] { "1.0.2", "1.0.1" }, svc.GetVersions("i8-line"));
             Assert.False(svc.UploadFile(new byte[] { 3 }, "1.zip", @"updater\i8-none"));
+            Assert.False(svc.UploadFile(new byte[] { 4 }, "i8-outside.zip", @"\.."));
+            Assert.False(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "i8-outside.zip")));
         }
 
         [Fact]

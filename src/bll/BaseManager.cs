@@ -517,8 +517,8 @@ namespace ralmevik.mes.bll
             BoShiftsEx boShift = treeNode.Original as BoShiftsEx;
             if (boShift != null)
             {
-                // The shift's ID is passed as the work center or line ID that the loader expects.
-                return new BaShiftGroupEx().LoadAllByWorkCenterIDOrLineID(boShift.ID);
+                // The groups of the line that owns the shift.
+                return new BaShiftGroupEx().LoadAllByWorkCenterIDOrLineID(boShift.LineID);
             }
             return null;
         }

@@ -695,7 +695,7 @@ namespace ralmevik.mes.bll
             if (filter == null || filter.Get("StartDate") == null || filter.Get("EndDate") == null)
             {
                 // With no filter, or with either date missing, both bounds are the current moment.
-                // Unless this runs during hour 0, the range is then a single instant.
+                // Unless this runs at exactly midnight, the range is then a single instant.
                 startTime = endTime = DateTime.Now;
             }
             else
@@ -705,10 +705,9 @@ namespace ralmevik.mes.bll
             }
 
 
-            // An end time whose hour is 0 gets 86399 seconds (one day less one second) added, so
-            // an end of 00:00:00 becomes 23:59:59 of the same day and the whole day is included.
-            // Any end time in hour 0 is moved too: 00:30:00 becomes 00:29:59 of the next day.
-            if (endTime.Hour == 0)
+            // An end time of exactly midnight gets 86399 seconds (one day less one second) added,
+            // so an end of 00:00:00 becomes 23:59:59 of the same day and the whole day is included.
+            if (endTime.TimeOfDay == TimeSpan.Zero)
                 endTime = endTime.AddSeconds(86399);//  将结束时间设置为  23：59：59
 
             // The inner join keeps only log rows whose funcode exists in syfuntable, and it adds
@@ -757,11 +756,11 @@ namespace ralmevik.mes.bll
                     endTime = Convert.ToDateTime(filter.Get("EndDate"));
                 }
 
-                // The same rule as in UserLog_LoadAll: an end time in hour 0 has 86399 seconds
-                // added, so a bare date covers that whole day up to 23:59:59. Both methods must
+                // The same rule as in UserLog_LoadAll: an end time of exactly midnight has 86399
+                // seconds added, so a bare date covers that whole day up to 23:59:59. Both methods must
                 // keep this rule the same, or a purge would cover a different range than the list
                 // shown to the user.
-                if (endTime.Hour == 0)
+                if (endTime.TimeOfDay == TimeSpan.Zero)
                     endTime = endTime.AddSeconds(86399);//  将结束时间设置为  23：59：59
 
                 string sql = string.Empty;

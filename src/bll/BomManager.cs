@@ -69,7 +69,7 @@ namespace ralmevik.mes.bll
             if (matarr == null || matarr.Length == 0) return queryTree;
 
             BoRoutingEx[] routes = new BoRoutingEx().LoadAllRouting();
-            if (routes == null || routes.Length == 0) return null;
+            if (routes == null || routes.Length == 0) return queryTree;
 
             foreach (BaMaterialEx mat in matarr)
             {

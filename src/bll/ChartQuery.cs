@@ -24,11 +24,11 @@ namespace ralmevik.mes.bll
             {
                 startdate = Convert.ToDateTime(filter.Get("StartDate"));
                 enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                InternalCode = filter.Get("InternalCode").DropNullAndEmpty();
+                SNCode = filter.Get("SNCode").DropNullAndEmpty();
             }
             startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
             endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
-            InternalCode = filter.Get("InternalCode").DropNullAndEmpty();
-            SNCode = filter.Get("SNCode").DropNullAndEmpty();
             var list = new BaInternalAndSNCodeEx().LoadByConditions(startDate, endDate, InternalCode, SNCode);
             return list == null ? null : list.ToList();
         }
@@ -50,11 +50,11 @@ namespace ralmevik.mes.bll
             {
                 startdate = Convert.ToDateTime(filter.Get("StartDate"));
                 enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                InternalCode = filter.Get("InternalCode").DropNullAndEmpty();
+                SNCode = filter.Get("SNCode").DropNullAndEmpty();
             }
             startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
             endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
-            InternalCode = filter.Get("InternalCode").DropNullAndEmpty();
-            SNCode = filter.Get("SNCode").DropNullAndEmpty();
             var list = new BaExSNAndInternalEx().LoadByConditions(startDate, endDate, InternalCode, SNCode);
             return list == null ? null : list.ToList();
         }
@@ -77,17 +77,17 @@ namespace ralmevik.mes.bll
             {
                 startdate = Convert.ToDateTime(filter.Get("StartDate"));
                 enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                SNCode = filter.Get("SNCode").DropNullAndEmpty();
+                object line = filter.Get("AssembleLine");
+                if (line != null)
+                {
+                    baLineEx = line as BaAssemblyLineEx;
+                    linename = baLineEx.Name.DropNullAndEmpty();
+                }
+                WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
             }
             startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
             endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
-            SNCode = filter.Get("SNCode").DropNullAndEmpty();
-            object line = filter.Get("AssembleLine");
-            if (line != null)
-            {
-                baLineEx = line as BaAssemblyLineEx;
-                linename = baLineEx.Name.DropNullAndEmpty();
-            }
-            WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
             var list = new OpProductWeightEx().LoadByConditions(startDate, endDate, SNCode, linename,WorOrder);
             return list == null ? null : list.ToList();
         }
@@ -111,17 +111,17 @@ namespace ralmevik.mes.bll
             {
                 startdate = Convert.ToDateTime(filter.Get("StartDate"));
                 enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
+                PalletCode = filter.Get("PalletCode").DropNullAndEmpty();
+                object line = filter.Get("AssembleLine");
+                if (line != null)
+                {
+                    baLineEx = line as BaAssemblyLineEx;
+                    linename = baLineEx.Name.DropNullAndEmpty();
+                }
             }
             startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
             endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
-            WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
-            PalletCode = filter.Get("PalletCode").DropNullAndEmpty();
-            object line = filter.Get("AssembleLine");
-            if (line != null)
-            {
-                baLineEx = line as BaAssemblyLineEx;
-                linename = baLineEx.Name.DropNullAndEmpty();
-            }
             var list = new QlCheckParEx().LoadByConditions(startDate, endDate, WorOrder, PalletCode,linename);
             return list == null ? null : list.ToList();
         }
@@ -132,7 +132,7 @@ namespace ralmevik.mes.bll
             if (dayMain.Added)
             {
                 dayMain.Save();
-                int maxID = new OpDayCheckMainEx().GetMaxID();
+                int maxID = dayMain.ID;
                 new OpDayCheckDetailEx().SaveToDB(dayDetail, maxID);
             }
             else
@@ -162,17 +162,17 @@ namespace ralmevik.mes.bll
             {
                 startdate = Convert.ToDateTime(filter.Get("StartDate"));
                 enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
+                PalletCode = filter.Get("InternalCode").DropNullAndEmpty();
+                object line = filter.Get("AssembleLine");
+                if (line != null)
+                {
+                    baLineEx = line as BaAssemblyLineEx;
+                    linename = baLineEx.Name.DropNullAndEmpty();
+                }
             }
             startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
             endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
-            WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
-            PalletCode = filter.Get("InternalCode").DropNullAndEmpty();
-            object line = filter.Get("AssembleLine");
-            if (line != null)
-            {
-                baLineEx = line as BaAssemblyLineEx;
-                linename = baLineEx.Name.DropNullAndEmpty();
-            }
             var list = new AtetestEx().LoadByInf(startDate, endDate, PalletCode, linename, WorOrder);
             return list == null ? null : list.ToList();
         }

@@ -24,7 +24,7 @@ namespace ralmevik.mes.bll
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
                 return dt;
             }

@@ -165,8 +165,8 @@ namespace ralmevik.mes.bll
         public int UpdateToDB(PlAssemblyPlanDetailEx planDetail, BoRoutingEx currRouting, BoRoutingProcedureEx currRoutingProcedure,
             BoWorkPartEx currWorkPart, string internalCode, string loginid)
         {
-            // Stays 0 when no matching detail rows exist or when any exception occurs. Otherwise
-            // it holds the result of the last Edit2 call.
+            // Stays 0 when no matching detail rows exist. Otherwise it holds the result of the
+            // last Edit2 call.
             int result = 0;
             try
             {
@@ -211,11 +211,10 @@ namespace ralmevik.mes.bll
                     }
                 }
             }
-            catch
+            catch (Exception)
             {
- 
+                throw;
             }
-            // Exceptions are swallowed, so callers only see the outcome through this count.
             return result;
         }
 

@@ -144,13 +144,14 @@ namespace ralmevik.mes.bll
                 {
                     peme.LoadBySql(mySql);
                 }
-                catch (Exception err)
+                catch (Exception)
                 {
-                    // Rethrowing with "throw err" resets the exception's stack trace to this line.
-                    throw err;
+                    throw;
                 }
             }
         }
+        private static readonly object SerialLock = new object();
+
         /// <summary>
         /// Returns the serial number already stored for this barcode, if there is one, so repeated
         /// calls give the same serial. Otherwise it builds a new serial from the material's rule
@@ -202,54 +203,57 @@ namespace ralmevik.mes.bll
             if (mdate.DropNullAndEmpty()=="" || mdate.Trim()=="")
                 return "";
             idcode16 = "";
-            // The material code picks the serial format. These five codes use the monthly-letter
-            // format with a 6-digit counter.
-            if (material == "VZ-80-U" || material == "VZ-80-V" || material == "VZ-88-U" || material == "VZ-88-V" || material == "VZ-9")
+            lock (SerialLock)
             {
-                result = CreateSNCodeForNew(bsr, mdate);
-            }
-            else if (material == "VD005")
-            {
-                result = CreateSn();
-            }
-            else if (material == "UH35" || material == "UH35-2" || material == "UH35-3" || material == "UH35-4")
-            {
-                result = CreateSnFor2017();
-            }
-            else
-            {
-                result = CreateSNCode(bsr, mdate);
-            }
+                // The material code picks the serial format. These five codes use the monthly-letter
+                // format with a 6-digit counter.
+                if (material == "VZ-80-U" || material == "VZ-80-V" || material == "VZ-88-U" || material == "VZ-88-V" || material == "VZ-9")
+                {
+                    result = CreateSNCodeForNew(bsr, mdate);
+                }
+                else if (material == "VD005")
+                {
+                    result = CreateSn();
+                }
+                else if (material == "UH35" || material == "UH35-2" || material == "UH35-3" || material == "UH35-4")
+                {
+                    result = CreateSnFor2017();
+                }
+                else
+                {
+                    result = CreateSNCode(bsr, mdate);
+                }
 
-            BaInternalAndSNCodeEx bianse = new BaInternalAndSNCodeEx();
-            bianse.InternalCode = internalCode;
-            bianse.SNCode = result;
-            bianse.CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            bianse.CreateUserID = loginID;
-            #region 新加
-            // Only rules with IsCreateID also store an ID code built from the barcode. For VD005
-            // that code is saved again in hexadecimal; for others a 9-character code is split into
-            // three groups of 3, for example "123456789" becomes "123 456 789". Any other length
-            // leaves IDCode1 empty.
-            if (bsr.IsCreateID)
-            {
-                string strIdCode = GetCode(internalCode);
-                bianse.IDCode = strIdCode;
-                if (material == "VD005")
+                BaInternalAndSNCodeEx bianse = new BaInternalAndSNCodeEx();
+                bianse.InternalCode = internalCode;
+                bianse.SNCode = result;
+                bianse.CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                bianse.CreateUserID = loginID;
+                #region 新加
+                // Only rules with IsCreateID also store an ID code built from the barcode. For VD005
+                // that code is saved again in hexadecimal; for others a 9-character code is split into
+                // three groups of 3, for example "123456789" becomes "123 456 789". Any other length
+                // leaves IDCode1 empty.
+                if (bsr.IsCreateID)
                 {
-                    idcode16 = Convert10To16(strIdCode);
+                    string strIdCode = GetCode(internalCode);
+                    bianse.IDCode = strIdCode;
+                    if (material == "VD005")
+                    {
+                        idcode16 = Convert10To16(strIdCode);
+                    }
+                    else if (strIdCode.Trim().Length == 9)
+                    {
+                        idcode16 = strIdCode.Trim().Substring(0, 3) + " " + strIdCode.Trim().Substring(3, 3) + " " + strIdCode.Trim().Substring(6, 3);
+                    }
+                    bianse.IDCode1 = idcode16;
                 }
-                else if (strIdCode.Trim().Length == 9)
-                {
-                    idcode16 = strIdCode.Trim().Substring(0, 3) + " " + strIdCode.Trim().Substring(3, 3) + " " + strIdCode.Trim().Substring(6, 3);
-                }
-                bianse.IDCode1 = idcode16;
+                #endregion 
+                // The serial is read as the current maximum and then saved here as a new row, under
+                // one lock, so two calls can't take the same serial.
+                bianse.Added = true;
+                bianse.Save();
             }
-            #endregion 
-            // The serial is read as the current maximum and then saved here as a new row. Two
-            // calls that run between those steps can produce the same serial.
-            bianse.Added = true;
-            bianse.Save();
             return result;
         }
 

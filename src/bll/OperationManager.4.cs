@@ -415,10 +415,10 @@ namespace ralmevik.mes.bll
                 }
                 else
                 {
-                    // The last two digits of the highest existing number for that day are
-                    // incremented; "A16030507" gives "A16030508". After 99 the suffix becomes
+                    // The digits after the day's code of the highest existing number for that day
+                    // are incremented; "A16030507" gives "A16030508". After 99 the suffix becomes
                     // three digits.
-                    id = Convert.ToInt32(StringExtend.DropNullAndEmpty(entities[0].PackListNo).Substring((StringExtend.DropNullAndEmpty(entities[0].PackListNo).Length - 2), 2)) + 1;
+                    id = Convert.ToInt32(StringExtend.DropNullAndEmpty(entities[0].PackListNo).Substring(pcode.Length)) + 1;
                     idForDate = id.ToString("00");
                 }
             }

@@ -467,7 +467,7 @@ namespace ralmevik.mes.bll
 
             if (filter == null)
             {
-                strDateSql = " RealStartDate>='" + System.DateTime.Now.ToString("yyyy-MM-dd") + "' and  RealEndDate<='" + System.DateTime.Now.ToString("yyyy-MM-dd") + "'";
+                strDateSql = " RealStartDate>='" + System.DateTime.Now.ToString("yyyy-MM-dd") + "' and  RealEndDate<'" + System.DateTime.Now.AddDays(1).ToString("yyyy-MM-dd") + "'";
             }
             else
             {
@@ -628,10 +628,16 @@ namespace ralmevik.mes.bll
             bool isend = false;
             while (!isend)
             {
+                // A cursor before the day's first segment, after its last end or on a non-work day
+                // moves to the next segment start.
+                sdt = System.DateTime.Parse(GetExpectStartDateEx(sdt.ToString("yyyy-MM-dd HH:mm:ss"), worktime));
                 for (int i = 0; i < worktime.Count; i++)
                 {
                     System.DateTime start = System.DateTime.Parse(sdt.ToString("yyyy-MM-dd") + " " + worktime[i].Split('-')[0]);
                     System.DateTime end = System.DateTime.Parse(sdt.ToString("yyyy-MM-dd") + " " + worktime[i].Split('-')[1]);
+                    // A cursor in the gap before this segment counts from the segment start.
+                    if (sdt < start)
+                        sdt = start;
                     if (sdt >= edt)
                     {
                         isend = true;
@@ -653,8 +659,10 @@ namespace ralmevik.mes.bll
                                 System.TimeSpan minuteSpan = end - sdt;
                                 decMinute += decimal.Parse(minuteSpan.TotalMinutes.ToString());
                                 // Moves the cursor to the start of the next working segment,
-                                // skipping non-work days.
+                                // skipping non-work days, and looks at that day's segments from
+                                // the first.
                                 sdt = System.DateTime.Parse(GetExpectStartDateEx(end.ToString("yyyy-MM-dd HH:mm:ss"), worktime));
+                                break;
                             }
                         }
                     }

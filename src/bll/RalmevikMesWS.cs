@@ -268,9 +268,7 @@ namespace ralmevik.mes.bll
             }
             StartDate = MinDate.ToString("yyyy-MM-dd");
             EndDate = MaxDate.ToString("yyyy-MM-dd");
-            // Unlike the other queries, BillNo uses ToString, so a filter without "BillNo" throws
-            // here instead of falling back to an empty string.
-            BillNo = filter == null ? "" : filter.Get("BillNo").ToString();
+            BillNo = filter == null ? "" : filter.Get("BillNo").DropNullAndEmpty();
 
             BillMaterialInSotreEx[] data = new BillMaterialInSotreEx().GetInf(StartDate, EndDate
                         ,BillNo);

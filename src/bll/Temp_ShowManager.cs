@@ -222,7 +222,7 @@ namespace ralmevik.mes.bll
                         lstPass1.Add(bo);
 
                         SyUserEx OperatorIDEx = new SyUserEx();
-                        OperatorIDEx.ID = DetailEx[i].OperatorID.Value;
+                        OperatorIDEx.ID = DetailEx[i].OperatorID.GetValueOrDefault();
                         if (OperatorIDEx.Exist("ID"))
                         {
                             OperatorIDEx.Load("ID");
@@ -312,7 +312,7 @@ namespace ralmevik.mes.bll
                     bBProcedure.Part = bOpPlanExecutDetailExArr[i].WorkPartName;
                     bBProcedure.Pass = bOpPlanExecutDetailExArr[i].IsPass == true ? "是" : "否";
                     SyUserEx bSyUserEx = new SyUserEx();
-                    bSyUserEx.ID = bOpPlanExecutDetailExArr[i].OperatorID.Value;
+                    bSyUserEx.ID = bOpPlanExecutDetailExArr[i].OperatorID.GetValueOrDefault();
                     if (bSyUserEx.Exist("ID"))
                     {
                         bSyUserEx.Load("ID");

@@ -340,6 +340,8 @@ namespace ralmevik.mes.bll
             // Only the date parts are compared, so the times of day do not affect the day count.
             TimeSpan ts = (new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day)) - (new DateTime(dtStart.Year, dtStart.Month, dtStart.Day));
             dal.BoShiftsRestTimeEx[] bArr = (new dal.BoShiftsRestTimeEx()).BoShiftsRestTimeEx_LoadByLineId(iLine);
+            // A line with no working intervals has no working seconds.
+            if (bArr == null) return 0;
 
             
             // This is the number of whole days strictly between the start day and the end day. For

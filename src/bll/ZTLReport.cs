@@ -196,8 +196,7 @@ namespace ralmevik.mes.bll
                         inputQty = ObjectExtend.DropNullAndEmpty(bads[i].ProcedureID) == "0" ? 0 : Convert.ToInt32(ObjectExtend.DropNullAndEmpty(bads[i].ProcedureID));
                         OpPlanExecutDetailEx[] execDetails =
                             new OpPlanExecutDetailEx().OpPlanExecutMainEx_LoadForZTL(productid, customID, startdate, enddate, inputQty);
-                        if (execDetails != null && execDetails.Length > 0)
-                            workQuantity = execDetails[0].WorkQuantity;
+                        workQuantity = execDetails != null && execDetails.Length > 0 ? execDetails[0].WorkQuantity : 0;
                         int badQty = bads[i].BadQuantity;
                         int outQty = workQuantity - badQty;
                         clsReport.InputQty = workQuantity;

@@ -1,4 +1,3 @@
-using System;
 using ga.dal;
 
 namespace ralmevik.mes.dal
@@ -12,14 +11,6 @@ namespace ralmevik.mes.dal
 
         /// <summary>巡检日期，"yyyy-MM-dd" 或 "yyyy-MM-dd HH:mm:ss"</summary>
         public string CheckDate { get; set; }
-
-        /// <summary>
-        /// 表中最大的 ID（刚新增的巡检主表），没有记录时为 0
-        /// </summary>
-        public int GetMaxID()
-        {
-            return Convert.ToInt32(Scalar("SELECT COALESCE(MAX(ID), 0) FROM OpDayCheckMain"));
-        }
 
         /// <summary>
         /// 删除巡检主表 id 及其明细

@@ -317,6 +317,7 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption = System.EnterpriseServices.TransactionOption.Disabled)]
         public virtual object[] WS_SaveMore(string ipAddr, string PID, string user, string pwd, object[] objs)
         {
+            if (objs.Length == 0) return new object[0];
             this.ValidateIdentity(ipAddr, PID, user, pwd, objs[0]);
             this.Validate(ipAddr, PID, user, pwd, objs[0]);
             this.Begin(ipAddr, PID, user, pwd, "SaveMore", objs);
@@ -350,6 +351,7 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption = System.EnterpriseServices.TransactionOption.Disabled)]
         public virtual object[] WS_AddMore(string ipAddr, string PID, string user, string pwd, object[] objs)
         {
+            if (objs.Length == 0) return new object[0];
             this.ValidateIdentity(ipAddr, PID, user, pwd, objs[0]);
             this.Validate(ipAddr, PID, user, pwd, objs[0]);
             this.Begin(ipAddr, PID, user, pwd, "AddMore", objs);
@@ -383,6 +385,7 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption = System.EnterpriseServices.TransactionOption.Disabled)]
         public virtual void WS_EditMore(string ipAddr, string PID, string user, string pwd, object[] objs)
         {
+            if (objs.Length == 0) return;
             this.ValidateIdentity(ipAddr, PID, user, pwd, objs[0]);
             this.Validate(ipAddr, PID, user, pwd, objs[0]);
             this.Begin(ipAddr, PID, user, pwd, "EditMore", objs);
@@ -412,6 +415,7 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption = System.EnterpriseServices.TransactionOption.Disabled)]
         public virtual void WS_DeleteMore(string ipAddr, string PID, string user, string pwd, object[] objs)
         {
+            if (objs.Length == 0) return;
             this.ValidateIdentity(ipAddr, PID, user, pwd, objs[0]);
             this.Validate(ipAddr, PID, user, pwd, objs[0]);
             this.Begin(ipAddr, PID, user, pwd, "DeleteMore", objs);

@@ -106,8 +106,9 @@ namespace ralmevik.mes.web.service
             {
                 userid = new OperationManager().UpdateToDB(planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode, loginid);
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                Log.WriteException(exception);
                 userid = 0;
             }
             return userid;

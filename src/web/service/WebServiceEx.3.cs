@@ -168,8 +168,10 @@ namespace ralmevik.mes.web.service
             {
                 ((ReadOnlyDataObject<BaInternalAndSNCodeEx>) value).LoadBySql(string.Format("delete  from BaInternalAndSNCode where SNCODE='{0}'", EscapeSqlLiteral(((BaInternalAndSNCode<BaInternalAndSNCodeEx>) value).SNCode)));
             }
-            catch
+            catch (Exception exceptionLog)
             {
+                Log.WriteException(exceptionLog);
+                throw exceptionLog;
             }
         }
 
@@ -180,8 +182,10 @@ namespace ralmevik.mes.web.service
             {
                 ((ReadOnlyDataObject<BaInternalAndSNCodeEx>) value).LoadBySql(string.Format("delete  from BaInternalAndSNCode where INTERNALCODE='{0}'", EscapeSqlLiteral(((BaInternalAndSNCode<BaInternalAndSNCodeEx>) value).InternalCode)));
             }
-            catch
+            catch (Exception exceptionLog)
             {
+                Log.WriteException(exceptionLog);
+                throw exceptionLog;
             }
         }
 

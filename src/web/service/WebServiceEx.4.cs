@@ -299,7 +299,8 @@ namespace ralmevik.mes.web.service
         public List<string> GetVersions(string linename)
         {
             List<string> list = new List<string>();
-            string svr_path = AppDomain.CurrentDomain.BaseDirectory + @"updater\" + linename + @"\";
+            string svr_path = Path.GetFullPath((AppDomain.CurrentDomain.BaseDirectory + @"updater\" + linename + @"\").Replace('\\', Path.DirectorySeparatorChar));
+            if (!svr_path.StartsWith(Path.GetFullPath((AppDomain.CurrentDomain.BaseDirectory + @"updater\").Replace('\\', Path.DirectorySeparatorChar)))) return list;
             string[] files = Directory.GetFiles(svr_path);
 
             foreach (string file in files)
@@ -423,7 +424,8 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                string filePath = AppDomain.CurrentDomain.BaseDirectory + folder + "\\" + fileName;//文件保存路径,folder：文件夹名
+                string filePath = Path.GetFullPath((AppDomain.CurrentDomain.BaseDirectory + folder + "\\" + fileName).Replace('\\', Path.DirectorySeparatorChar));//文件保存路径,folder：文件夹名
+                if (!filePath.StartsWith(AppDomain.CurrentDomain.BaseDirectory)) return false;//不在站点目录内
 
                 File.WriteAllBytes(filePath, fileContent);//保存到服务器
                 return true;//保存成功
@@ -521,7 +523,7 @@ namespace ralmevik.mes.web.service
 
                 Console.WriteLine(ret);
 
-                ret = ret.Substring(ret.IndexOf("innerBarCode") + 15, 24);
+                ret = (string)Newtonsoft.Json.Linq.JToken.Parse(ret).SelectTokens("..innerBarCode").FirstOrDefault() ?? throw new Exception(ret);
             }
             catch (Exception ex)
             {
@@ -649,7 +651,7 @@ namespace ralmevik.mes.web.service
 
                 ret = GetResponseString(response);
 
-                ret1 = ret.Substring(ret.IndexOf("barcode") + 10, 18);
+                ret1 = (string)Newtonsoft.Json.Linq.JToken.Parse(ret).SelectTokens("..barcode").FirstOrDefault() ?? throw new Exception(ret);
                 Console.WriteLine(ret);
             }
             catch (Exception ex)
