@@ -132,8 +132,7 @@ namespace ralmevik.mes.bll
             if (dayMain.Added)
             {
                 dayMain.Save();
-                int maxID = dayMain.ID;
-                new OpDayCheckDetailEx().SaveToDB(dayDetail, maxID);
+                new OpDayCheckDetailEx().SaveToDB(dayDetail, dayMain.ID);
             }
             else
             {
