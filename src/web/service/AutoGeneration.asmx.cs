@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Linq;
-using System.Web;
 using System.Web.Services;
 using System.Reflection;
 using System.Xml.Serialization;
-
-using Newtonsoft.Json;
 
 using ralmevik.mes.dal;
 using ralmevik.mes.bll;
@@ -48,7 +42,6 @@ namespace ralmevik.mes.web.service
     [XmlInclude(typeof(ralmevik.mes.dal.QlRepairRegistrationEx))]
     [XmlInclude(typeof(ralmevik.mes.dal.BaInternalAndSNCodeEx))]
     [XmlInclude(typeof(ralmevik.mes.dal.BaBarcodeFieldEx))]
-    [XmlInclude(typeof(ralmevik.mes.dal.BaBarcodeTemplateEx))]
     [XmlInclude(typeof(ralmevik.mes.dal.BaProductTemplateEx))]
     [XmlInclude(typeof(ralmevik.mes.dal.BaBarcodeTypeEx))]
     [XmlInclude(typeof(ralmevik.mes.dal.OpProductWeightEx))]
@@ -115,43 +108,43 @@ namespace ralmevik.mes.web.service
         { }
 
         private static object sLock = new object();
-        private static Hashtable hashTable = new Hashtable();
+        private static Hashtable memberCache = new Hashtable();
 
-        private MethodInfo GetHashMethod(string key, Type type)
+        private MethodInfo GetCachedMethod(string methodName, Type type)
         {
-            return GetHashMethod(key, type, new Type[] { });
+            return GetCachedMethod(methodName, type, new Type[] { });
         }
-        private MethodInfo GetHashMethod(string key, Type type, Type[] args) 
+        private MethodInfo GetCachedMethod(string methodName, Type type, Type[] parameterTypes) 
         {
-            string keyType = key + type.Name;
+            string cacheKey = methodName + type.Name;
             MethodInfo rv = null;
 
-            if (hashTable.ContainsKey(keyType))
-                rv = hashTable[keyType] as MethodInfo;
+            if (memberCache.ContainsKey(cacheKey))
+                rv = memberCache[cacheKey] as MethodInfo;
             else
             {
-                rv = type.GetMethod(key, args);
+                rv = type.GetMethod(methodName, parameterTypes);
                 lock (sLock)
                 {
-                    hashTable[keyType] = rv;
+                    memberCache[cacheKey] = rv;
                 }
             }
 
             return rv;
         }
-        private PropertyInfo GetHashProperty(string key, Type type) 
+        private PropertyInfo GetCachedProperty(string propertyName, Type type) 
         {
-            string keyType = key + type.Name;
+            string cacheKey = propertyName + type.Name;
             PropertyInfo rv = null;
 
-            if (hashTable.ContainsKey(keyType))
-                rv = hashTable[keyType] as PropertyInfo;
+            if (memberCache.ContainsKey(cacheKey))
+                rv = memberCache[cacheKey] as PropertyInfo;
             else
             {
-                rv = type.GetProperty(key);
+                rv = type.GetProperty(propertyName);
                 lock (sLock)
                 {
-                    hashTable[keyType] = rv;
+                    memberCache[cacheKey] = rv;
                 }
             }
 
@@ -174,7 +167,7 @@ namespace ralmevik.mes.web.service
 
             Type type = obj.GetType();
             const string methodName = "Load";
-            MethodInfo loadMethod = this.GetHashMethod(methodName, type);
+            MethodInfo loadMethod = this.GetCachedMethod(methodName, type);
 
             loadMethod.Invoke(obj, null);
             this.End(ipAddr, PID, user, pwd, "LoadByID", new object[] { obj });
@@ -197,7 +190,7 @@ namespace ralmevik.mes.web.service
             this.Begin(ipAddr, PID, user, pwd, "LoadAll", new object[] { obj });
             Type type = obj.GetType();
             const string methodName = "LoadAll";
-            MethodInfo method = this.GetHashMethod(methodName, type);
+            MethodInfo method = this.GetCachedMethod(methodName, type);
 
             object retObjs = method.Invoke(obj, null);
 
@@ -223,7 +216,7 @@ namespace ralmevik.mes.web.service
 
             Type type = obj.GetType();
             const string methodName = "LoadByStoredProcedure";
-            MethodInfo method = this.GetHashMethod(methodName, type, new Type[] { typeof(string), typeof(int), typeof(int), typeof(string[]) });
+            MethodInfo method = this.GetCachedMethod(methodName, type, new Type[] { typeof(string), typeof(int), typeof(int), typeof(string[]) });
 
             object retObjs = method.Invoke(obj, new object[] { "pr" + type.Name, curPage, rowsPerPage, fieldValue });
 
@@ -246,12 +239,11 @@ namespace ralmevik.mes.web.service
             this.Begin(ipAddr, PID, user, pwd, "CountByStoredProcedure", new object[] { obj });
             Type type = obj.GetType();
             const string methodName = "CountByStoredProcedure";
-            MethodInfo method = this.GetHashMethod(methodName, type, new Type[] { typeof(string), typeof(string[]) });
+            MethodInfo method = this.GetCachedMethod(methodName, type, new Type[] { typeof(string), typeof(string[]) });
 
-            object ret = method.Invoke((object)obj, new object[] { "pr" + type.Name, fieldValue });
+            object ret = method.Invoke(obj, new object[] { "pr" + type.Name, fieldValue });
             this.End(ipAddr, PID, user, pwd, "CountByStoredProcedure", new object[] { obj });
-            int rv = ObjectExtend.ToInt32(ret);
-            return rv;
+            return ObjectExtend.ToInt32(ret);
         }
 
         ///<Title>
@@ -272,9 +264,7 @@ namespace ralmevik.mes.web.service
 
             object ret = method.Invoke(obj, new object[] { describes });
             this.End(ipAddr, PID, user, pwd, "CountByDescribe", new object[] { obj });
-            int rv = ObjectExtend.ToInt32(ret);
-
-            return rv;
+            return ObjectExtend.ToInt32(ret);
         }
 
         ///<Title>
@@ -326,8 +316,8 @@ namespace ralmevik.mes.web.service
             const string methodName = "Save";
             const string propertyName = "Deleted";
 
-            MethodInfo saveMethod = this.GetHashMethod(methodName, type);
-            PropertyInfo deletedMember = this.GetHashProperty(propertyName, type);
+            MethodInfo saveMethod = this.GetCachedMethod(methodName, type);
+            PropertyInfo deletedMember = this.GetCachedProperty(propertyName, type);
 
             foreach (object obj in objs)
             {
@@ -360,8 +350,8 @@ namespace ralmevik.mes.web.service
             const string markMethodName = "MarkAdded";
             const string saveMethodName = "Save";
 
-            MethodInfo markMethod = this.GetHashMethod(markMethodName, type);
-            MethodInfo saveMethod = this.GetHashMethod(saveMethodName, type);
+            MethodInfo markMethod = this.GetCachedMethod(markMethodName, type);
+            MethodInfo saveMethod = this.GetCachedMethod(saveMethodName, type);
 
             foreach (object obj in objs)
             {
@@ -393,8 +383,8 @@ namespace ralmevik.mes.web.service
             const string markMethodName = "MarkEdited";
             const string saveMethodName = "Save";
 
-            MethodInfo markMethod = this.GetHashMethod(markMethodName, type);
-            MethodInfo saveMethod = this.GetHashMethod(saveMethodName, type);
+            MethodInfo markMethod = this.GetCachedMethod(markMethodName, type);
+            MethodInfo saveMethod = this.GetCachedMethod(saveMethodName, type);
 
             foreach (object obj in objs)
             {
@@ -423,8 +413,8 @@ namespace ralmevik.mes.web.service
             const string markMethodName = "MarkDeleted";
             const string saveMethodName = "Save";
 
-            MethodInfo markMethod = this.GetHashMethod(markMethodName, type);
-            MethodInfo saveMethod = this.GetHashMethod(saveMethodName, type);
+            MethodInfo markMethod = this.GetCachedMethod(markMethodName, type);
+            MethodInfo saveMethod = this.GetCachedMethod(saveMethodName, type);
 
             foreach (object obj in objs)
             {

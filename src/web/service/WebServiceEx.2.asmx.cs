@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Web;
-using System.Web.UI;
-using System.Web.UI.HtmlControls;
 using System.Web.Services;
-using System.Web.Services.Protocols;
 using ralmevik.mes.dal;
 using ralmevik.mes.bll;
 
@@ -29,7 +24,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -40,12 +35,11 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                BaPalletCodeEx Pack = new BaPalletCodeEx();
-                return Pack.CreatePalletCode();
+                return new BaPalletCodeEx().CreatePalletCode();
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -59,7 +53,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -73,7 +67,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -87,7 +81,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -102,7 +96,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -116,7 +110,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -131,7 +125,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -145,7 +139,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -159,7 +153,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -173,7 +167,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -187,7 +181,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -201,7 +195,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -215,7 +209,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -229,7 +223,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -243,7 +237,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -257,7 +251,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -271,7 +265,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -285,7 +279,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -300,7 +294,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -314,7 +308,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -328,7 +322,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -342,7 +336,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -356,7 +350,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -370,7 +364,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -385,7 +379,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -399,7 +393,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -418,7 +412,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -432,7 +426,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -451,7 +445,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -471,7 +465,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -485,7 +479,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -500,7 +494,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -514,7 +508,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -528,7 +522,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -542,7 +536,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -557,7 +551,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -571,7 +565,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -585,7 +579,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -599,7 +593,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -614,7 +608,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -628,7 +622,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
 
@@ -643,7 +637,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
 
@@ -658,7 +652,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -672,7 +666,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -686,7 +680,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -700,7 +694,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -714,7 +708,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -727,7 +721,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -742,7 +736,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -756,7 +750,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -770,7 +764,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -784,7 +778,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -794,11 +788,11 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                ((DataObject<SyDZKBFreshTimeEx>)value).Save();
+                value.Save();
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -812,7 +806,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -826,7 +820,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -840,7 +834,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -855,7 +849,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -869,7 +863,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -888,7 +882,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -903,7 +897,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -922,7 +916,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -936,7 +930,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -950,7 +944,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -965,7 +959,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -979,7 +973,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -994,7 +988,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }
@@ -1008,7 +1002,7 @@ namespace ralmevik.mes.web.service
             }
             catch (Exception ex)
             {
-                Log.WriteException(ex); ;
+                Log.WriteException(ex);
                 throw ex;
             }
         }

@@ -14,18 +14,18 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption=TransactionOption.Disabled)]
         public int OperationManager_SaveToDB10(PlAssemblyPlanDetailEx planDetail, BoRoutingEx currRouting, BoRoutingProcedureEx currRoutingProcedure, BoWorkPartEx currWorkPart, string internalCode, string loginid)
         {
-            int num = 1;
+            int result = 1;
             try
             {
                 new OperationManager().SaveToDB10(planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode, loginid);
             }
             catch (Exception exception)
             {
-                num = 0;
+                result = 0;
                 Log.WriteException(exception);
                 throw exception;
             }
-            return num;
+            return result;
         }
 
         [WebMethod(TransactionOption=TransactionOption.Disabled)]
@@ -101,17 +101,17 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption=TransactionOption.Disabled)]
         public int OperationManager_UpdateToDB(PlAssemblyPlanDetailEx planDetail, BoRoutingEx currRouting, BoRoutingProcedureEx currRoutingProcedure, BoWorkPartEx currWorkPart, string internalCode, string loginid)
         {
-            int userid = 1;
+            int result = 1;
             try
             {
-                userid = new OperationManager().UpdateToDB(planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode, loginid);
+                result = new OperationManager().UpdateToDB(planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode, loginid);
             }
             catch (Exception exception)
             {
                 Log.WriteException(exception);
-                userid = 0;
+                result = 0;
             }
-            return userid;
+            return result;
         }
 
         [WebMethod(TransactionOption=TransactionOption.Disabled)]
@@ -231,8 +231,7 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                SyQPoorEx ex = new SyQPoorEx();
-                return ex.LoadByLayerAndPID(layer, pid);
+                return new SyQPoorEx().LoadByLayerAndPID(layer, pid);
             }
             catch (Exception exception)
             {
@@ -275,8 +274,7 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                SyRPoorEx ex = new SyRPoorEx();
-                return ex.LoadByLayerAndPID(layer, pid);
+                return new SyRPoorEx().LoadByLayerAndPID(layer, pid);
             }
             catch (Exception exception)
             {

@@ -23,8 +23,7 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                PlAssemblyPlanDetailEx p = new PlAssemblyPlanDetailEx();
-                p.PlAssemblyPlanDetailEx_ModifyTimeById(iId);
+                new PlAssemblyPlanDetailEx().PlAssemblyPlanDetailEx_ModifyTimeById(iId);
             }
             catch (Exception ex)
             {
@@ -241,9 +240,7 @@ namespace ralmevik.mes.web.service
             try
             {
                 PlanManager2 _pm = new PlanManager2();
-                plAssemblyExpectEx[] resQueryArr = _pm.GetPlAssemblyExpectEx_LoadAll(filter, loginid);
-               
-                return resQueryArr;
+                return _pm.GetPlAssemblyExpectEx_LoadAll(filter, loginid);
 
             }
             catch (Exception ex)
@@ -291,8 +288,7 @@ namespace ralmevik.mes.web.service
             {
                 PlanManager2 _pm = new PlanManager2();
 
-                plAssemblyManHoursEx[] resQueryArr = _pm.GetPlAssemblyManHours_LoadAll(filter, loginid);
-                return resQueryArr;
+                return _pm.GetPlAssemblyManHours_LoadAll(filter, loginid);
             }
             catch (Exception ex)
             {

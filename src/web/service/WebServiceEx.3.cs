@@ -157,8 +157,8 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption=TransactionOption.Disabled)]
         public void BaInternalAndSNCodeEx_Save(BaInternalAndSNCodeEx value)
         {
-            ((BaInternalAndSNCode<BaInternalAndSNCodeEx>) value).CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            ((DataObject<BaInternalAndSNCodeEx>) value).Save();
+            value.CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            value.Save();
         }
 
         [WebMethod(TransactionOption=TransactionOption.Disabled)]
@@ -166,7 +166,7 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                ((ReadOnlyDataObject<BaInternalAndSNCodeEx>) value).LoadBySql(string.Format("delete  from BaInternalAndSNCode where SNCODE='{0}'", EscapeSqlLiteral(((BaInternalAndSNCode<BaInternalAndSNCodeEx>) value).SNCode)));
+                value.LoadBySql(string.Format("delete  from BaInternalAndSNCode where SNCODE='{0}'", EscapeSqlLiteral(value.SNCode)));
             }
             catch (Exception exceptionLog)
             {
@@ -180,7 +180,7 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                ((ReadOnlyDataObject<BaInternalAndSNCodeEx>) value).LoadBySql(string.Format("delete  from BaInternalAndSNCode where INTERNALCODE='{0}'", EscapeSqlLiteral(((BaInternalAndSNCode<BaInternalAndSNCodeEx>) value).InternalCode)));
+                value.LoadBySql(string.Format("delete  from BaInternalAndSNCode where INTERNALCODE='{0}'", EscapeSqlLiteral(value.InternalCode)));
             }
             catch (Exception exceptionLog)
             {
@@ -632,7 +632,7 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                ((DataObject<QlBadRegisterEx>) iqcdetail).Save();
+                iqcdetail.Save();
             }
             catch (Exception exceptionLog)
             {
@@ -646,9 +646,9 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                foreach (QlBadRegisterEx ex in iqcdetails)
+                foreach (QlBadRegisterEx badRegister in iqcdetails)
                 {
-                    ((DataObject<QlBadRegisterEx>) ex).Save();
+                    badRegister.Save();
                 }
             }
             catch (Exception exceptionLog)
@@ -663,16 +663,16 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                List<ShowValue> list = new List<ShowValue>();
-                List<string> list2 = new List<string> { " ", "空板", "成品" };
-                foreach (string str in list2)
+                List<ShowValue> yields = new List<ShowValue>();
+                List<string> yieldNames = new List<string> { " ", "空板", "成品" };
+                foreach (string yieldName in yieldNames)
                 {
                     ShowValue item = new ShowValue {
-                        showValue = str
+                        showValue = yieldName
                     };
-                    list.Add(item);
+                    yields.Add(item);
                 }
-                return list;
+                return yields;
             }
             catch (Exception exceptionLog)
             {
@@ -714,7 +714,7 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                ((DataObject<QlFullBoardMainEx>) iqcdetail).Save();
+                iqcdetail.Save();
             }
             catch (Exception exceptionLog)
             {
@@ -787,7 +787,7 @@ namespace ralmevik.mes.web.service
             try
             {
                 BaWarehouseEx warehouseEx = new BaWarehouseEx();
-                return ((ReadOnlyDataObject<BaWarehouseEx>) warehouseEx).LoadAll();
+                return warehouseEx.LoadAll();
             }
             catch (Exception exceptionLog)
             {

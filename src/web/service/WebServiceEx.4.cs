@@ -30,8 +30,8 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                BaProductTemplateEx m_Entity = new BaProductTemplateEx();
-                return m_Entity.LoadByCustomerCode(TypeCode, CustomerCode);
+                BaProductTemplateEx entity = new BaProductTemplateEx();
+                return entity.LoadByCustomerCode(TypeCode, CustomerCode);
             }
             catch (Exception ex)
             {
@@ -50,8 +50,8 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                SdManager entity = new SdManager();
-                return entity.BillMaterialInSotreEx_LoadAll(filter, loginid);
+                SdManager manager = new SdManager();
+                return manager.BillMaterialInSotreEx_LoadAll(filter, loginid);
             }
             catch (Exception ex)
             {
@@ -65,8 +65,8 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                SdManager entity = new SdManager();
-                return entity.BillMaterialInSotreDetailEx_LoadAll(routingProcedure, loginid);
+                SdManager manager = new SdManager();
+                return manager.BillMaterialInSotreDetailEx_LoadAll(routingProcedure, loginid);
             }
             catch (Exception ex)
             {
@@ -298,20 +298,20 @@ namespace ralmevik.mes.web.service
         [WebMethod]
         public List<string> GetVersions(string linename)
         {
-            List<string> list = new List<string>();
+            List<string> versions = new List<string>();
             string svr_path = Path.GetFullPath((AppDomain.CurrentDomain.BaseDirectory + @"updater\" + linename + @"\").Replace('\\', Path.DirectorySeparatorChar));
-            if (!svr_path.StartsWith(Path.GetFullPath((AppDomain.CurrentDomain.BaseDirectory + @"updater\").Replace('\\', Path.DirectorySeparatorChar)))) return list;
+            if (!svr_path.StartsWith(Path.GetFullPath((AppDomain.CurrentDomain.BaseDirectory + @"updater\").Replace('\\', Path.DirectorySeparatorChar)))) return versions;
             string[] files = Directory.GetFiles(svr_path);
 
             foreach (string file in files)
             {
-                list.Add(Path.GetFileNameWithoutExtension(file));
+                versions.Add(Path.GetFileNameWithoutExtension(file));
             }
 
-            list.Sort();
-            list.Reverse();
+            versions.Sort();
+            versions.Reverse();
 
-            return list;
+            return versions;
         }
 
         #endregion
@@ -340,12 +340,8 @@ namespace ralmevik.mes.web.service
         [WebMethod]
         public string UnPack(string orderid, string boxbarcode)
         {
-            string ret = string.Empty;
-
             OperationManager manager = new OperationManager();
-            ret = manager.UnPack(orderid, boxbarcode);
-
-            return ret;
+            return manager.UnPack(orderid, boxbarcode);
         }
 
         [WebMethod]
@@ -443,11 +439,11 @@ namespace ralmevik.mes.web.service
             string ret = "";
             try
             {
-                string HuaWeilToken = GetToken();
+                string tokenJson = GetToken();
 
-                Token Token1 = JsonConvert.DeserializeObject<Token>(HuaWeilToken);
+                Token token = JsonConvert.DeserializeObject<Token>(tokenJson);
 
-                string URL = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/api/service/asn/bindInnerLabel/1.0.0";
+                string url = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/api/service/asn/bindInnerLabel/1.0.0";
 
 
                 string jsonstring = "{\r\n"
@@ -465,7 +461,7 @@ namespace ralmevik.mes.web.service
                 jsonstring = jsonstring.Substring(0, jsonstring.Length - 4);//去除最后一个 \r\n
                 jsonstring += "\r\n     ]\r\n}";
 
-                HttpWebResponse response = CreateToGalvoRioPostHttp(URL, Token1.Access_token, jsonstring, null); //绑定内部码
+                HttpWebResponse response = CreateToGalvoRioPostHttp(url, token.Access_token, jsonstring, null); //绑定内部码
 
                 ret = GetResponseString(response);
 
@@ -487,11 +483,11 @@ namespace ralmevik.mes.web.service
             try
             {
 
-                string HuaWeilToken = GetToken();
+                string tokenJson = GetToken();
 
-                Token Token1 = JsonConvert.DeserializeObject<Token>(HuaWeilToken);
+                Token token = JsonConvert.DeserializeObject<Token>(tokenJson);
 
-                string URL = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/api/service/asn/createOrUpdateInnerLabel/1.0.0";
+                string url = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/api/service/asn/createOrUpdateInnerLabel/1.0.0";
 
                 string jsonstring = "{\r\n  \"vendorCode\":\"VENDOR_CODE\",  "
                         + "\"operateType\": \"CREATE\",\r\n"
@@ -517,7 +513,7 @@ namespace ralmevik.mes.web.service
                         + "    \"operatorBy\": \"scs_VENDOR_CODE\"\r\n"
                         + "}";
 
-                HttpWebResponse response = CreateToGalvoRioPostHttp(URL, Token1.Access_token, jsonstring, null); //创建唯一内部码
+                HttpWebResponse response = CreateToGalvoRioPostHttp(url, token.Access_token, jsonstring, null); //创建唯一内部码
 
                 ret = GetResponseString(response);
 
@@ -538,15 +534,15 @@ namespace ralmevik.mes.web.service
         public string HW_UpdateLabel(string item,string itemDescCN,string itemDescEN,string packingQty,string netWeight,string grossWeight,string wk,string date,string tailFlag)
         {
             string ret = "";
-            string ret1 = "";
+            string barcode = "";
             try
             {
 
-                string HuaWeilToken = GetToken();
+                string tokenJson = GetToken();
 
-                Token Token1 = JsonConvert.DeserializeObject<Token>(HuaWeilToken);
+                Token token = JsonConvert.DeserializeObject<Token>(tokenJson);
 
-                string URL = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/api/service/asn/createLabel/1.0.0";
+                string url = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/api/service/asn/createLabel/1.0.0";
 
                 string jsonstring = "{\r\n    \"asnPackingLogId\": null,\r\n    \"packingItemId\": \"481230\","
                             +"\r\n    \"tailFlag\": \""+ tailFlag + "\","
@@ -646,12 +642,12 @@ namespace ralmevik.mes.web.service
                             + "\r\n    ]"
                             + "\r\n}";
 
-                HttpWebResponse response = CreateToGalvoRioPostHttp(URL, Token1.Access_token, jsonstring, null); //创建标签
+                HttpWebResponse response = CreateToGalvoRioPostHttp(url, token.Access_token, jsonstring, null); //创建标签
 
 
                 ret = GetResponseString(response);
 
-                ret1 = (string)Newtonsoft.Json.Linq.JToken.Parse(ret).SelectTokens("..barcode").FirstOrDefault() ?? throw new Exception(ret);
+                barcode = (string)Newtonsoft.Json.Linq.JToken.Parse(ret).SelectTokens("..barcode").FirstOrDefault() ?? throw new Exception(ret);
                 Console.WriteLine(ret);
             }
             catch (Exception ex)
@@ -660,7 +656,7 @@ namespace ralmevik.mes.web.service
                 throw new Exception(ex.Message);
             }
 
-            return ret1;
+            return barcode;
         }
 
         private static HttpWebResponse CreateToGalvoRioPostHttp(string url, string token, string paramStr, CookieCollection cookies)
@@ -703,16 +699,16 @@ namespace ralmevik.mes.web.service
             HttpWebRequest request = null;
 
 
-            string url1 = string.Format("{0}?client_id={1}&client_secret={2}", url, appid, appkey);
+            string requestUrl = string.Format("{0}?client_id={1}&client_secret={2}", url, appid, appkey);
 
 
             if (url.StartsWith("https", StringComparison.OrdinalIgnoreCase))
             {
-                request = WebRequest.Create(url1) as HttpWebRequest;
+                request = WebRequest.Create(requestUrl) as HttpWebRequest;
             }
             else
             {
-                request = WebRequest.Create(url1) as HttpWebRequest;
+                request = WebRequest.Create(requestUrl) as HttpWebRequest;
             }
 
             request.Method = "POST";
@@ -729,26 +725,23 @@ namespace ralmevik.mes.web.service
         private static string GetToken()
         {
 
-            string TokenUrl = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/oauth/token";
+            string tokenUrl = System.Configuration.ConfigurationManager.AppSettings["LabelServiceUrl"] + "/oauth/token";
             string clientUserName = "CLIENT_ID";
             string clientPassword = "CLIENT_SECRET";
 
 
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-            HttpWebResponse webresponse = CreateTokenHttpResponse(TokenUrl, clientUserName, clientPassword, null);
-            string returnvalue = GetResponseString(webresponse);
-
-
-            return returnvalue;
+            HttpWebResponse webresponse = CreateTokenHttpResponse(tokenUrl, clientUserName, clientPassword, null);
+            return GetResponseString(webresponse);
         }
 
         private static string GetResponseString(HttpWebResponse webresponse)
         {
-            using (Stream s = webresponse.GetResponseStream())
+            using (Stream stream = webresponse.GetResponseStream())
             {
-                StreamReader sr = new StreamReader(s, System.Text.Encoding.UTF8);
-                return sr.ReadToEnd();
+                StreamReader reader = new StreamReader(stream, System.Text.Encoding.UTF8);
+                return reader.ReadToEnd();
             }
         }
         #endregion

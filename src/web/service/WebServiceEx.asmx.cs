@@ -1,6 +1,5 @@
 using ralmevik.mes.bll;
 using ralmevik.mes.dal;
-using ralmevik.mes.web.service;
 using ga.log;
 using System;
 using System.Collections.Generic;
@@ -275,10 +274,10 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption = TransactionOption.Disabled)]
         public BoProcedureEx[] BoProcedure_LoadAll()
         {
-            BoProcedureEx[] t = new BoProcedureEx().LoadAll();
-            if (t == null || t.Length == 0)
+            BoProcedureEx[] procedures = new BoProcedureEx().LoadAll();
+            if (procedures == null || procedures.Length == 0)
                 return null;
-            return t.OrderBy(item => item.Code).ToArray();
+            return procedures.OrderBy(item => item.Code).ToArray();
         }
         [WebMethod(TransactionOption = TransactionOption.Disabled)]
         public BoProcedureEx GetProcedureByCode(string strCode)
@@ -604,10 +603,9 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                BaAssemblyLineEx[] bf = new BaAssemblyLineEx().LoadAll();
-                if (bf.IsEmptyOrNull()) return null;
-                List<BaAssemblyLineEx> bc = bf.ToList();
-                return bc;
+                BaAssemblyLineEx[] lines = new BaAssemblyLineEx().LoadAll();
+                if (lines.IsEmptyOrNull()) return null;
+                return lines.ToList();
             }
             catch (Exception ex)
             {
@@ -620,11 +618,11 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                BaAssemblyLineEx[] bf = new BaAssemblyLineEx().LoadAll();
-                if (bf.IsEmptyOrNull()) return null;
-                List<BaAssemblyLineEx> bc = bf.ToList();
-                bc.Insert(0, new BaAssemblyLineEx { ID = -1, Code = "", Name = "" });
-                return bc;
+                BaAssemblyLineEx[] lines = new BaAssemblyLineEx().LoadAll();
+                if (lines.IsEmptyOrNull()) return null;
+                List<BaAssemblyLineEx> lineList = lines.ToList();
+                lineList.Insert(0, new BaAssemblyLineEx { ID = -1, Code = "", Name = "" });
+                return lineList;
             }
             catch (Exception ex)
             {
@@ -637,10 +635,9 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                BaAssemblyLineEx[] bf = new BaAssemblyLineEx().LoadAll();
-                if (bf.IsEmptyOrNull()) return null;
-                List<BaAssemblyLineEx> bc = bf.ToList();
-                return bc;
+                BaAssemblyLineEx[] lines = new BaAssemblyLineEx().LoadAll();
+                if (lines.IsEmptyOrNull()) return null;
+                return lines.ToList();
             }
             catch (Exception ex)
             {

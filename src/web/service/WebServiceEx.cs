@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using System.ComponentModel;
-using System.Data.SqlClient;
 using ga.dal;
 using ralmevik.mes.dal;
 using ralmevik.mes.bll;
@@ -855,12 +853,12 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption = System.EnterpriseServices.TransactionOption.Disabled)]
         public int BaAssemblyLine_ExistCode(string code)
         {
-            BaAssemblyLineEx __BaAssemblyLineEx = new BaAssemblyLineEx();
-            __BaAssemblyLineEx.Code = code;
-            if (__BaAssemblyLineEx.Exist("Code"))
+            BaAssemblyLineEx _BaAssemblyLineEx = new BaAssemblyLineEx();
+            _BaAssemblyLineEx.Code = code;
+            if (_BaAssemblyLineEx.Exist("Code"))
             {
-                __BaAssemblyLineEx.Load("Code");
-                return __BaAssemblyLineEx.ID;
+                _BaAssemblyLineEx.Load("Code");
+                return _BaAssemblyLineEx.ID;
             }
             else
                 return -1;
@@ -870,12 +868,12 @@ namespace ralmevik.mes.web.service
         [WebMethod(TransactionOption = System.EnterpriseServices.TransactionOption.Disabled)]
         public int BaAssemblyLine_ExistName(string name)
         {
-            BaAssemblyLineEx __BaAssemblyLineEx = new BaAssemblyLineEx();
-            __BaAssemblyLineEx.Name = name;
-            if (__BaAssemblyLineEx.Exist("Name"))
+            BaAssemblyLineEx _BaAssemblyLineEx = new BaAssemblyLineEx();
+            _BaAssemblyLineEx.Name = name;
+            if (_BaAssemblyLineEx.Exist("Name"))
             {
-                __BaAssemblyLineEx.Load("Name");
-                return __BaAssemblyLineEx.ID;
+                _BaAssemblyLineEx.Load("Name");
+                return _BaAssemblyLineEx.ID;
             }
             else
                 return -1;
@@ -887,8 +885,8 @@ namespace ralmevik.mes.web.service
         {
             try
             {
-                BaseManager ar = new BaseManager();
-                return ar.BaAssembleLineTree_LoadAll(loginID);
+                BaseManager manager = new BaseManager();
+                return manager.BaAssembleLineTree_LoadAll(loginID);
             }
             catch (Exception ex)
             {
