@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ralmevik.mes.tests
 {
-    /// <summary>Jobs 15, 20, 27, 37, 38 and WebServiceEx.3.cs's methods of jobs 16, 19, 24, 26, 28, 29, 31, 33.</summary>
+    /// <summary>Jobs 15, 20, 27, 37, 38 and WebServiceEx.Handheld.cs's methods of jobs 16, 19, 24, 26, 28, 29, 31, 33.</summary>
     public class HandheldWarehouseTests : ServiceTest
     {
         private static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ralmevik.mes.tests
 {
-    /// <summary>Jobs 5, 10-14, 16, 19 and 20 as WebServiceEx.asmx.cs offers them: lines, materials,
+    /// <summary>Jobs 5, 10-14, 16, 19 and 20 as WebServiceEx.MasterData.cs offers them: lines, materials,
     /// customers, routings, shifts, plans and the plan lookups of the station and handheld scans.</summary>
     public class MasterDataTests : ServiceTest
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace ralmevik.mes.tests
 {
     /// <summary>Jobs 14, 17, 21, 23, 29, 35, 36 and this piece's lookups of jobs 10, 13, 16, 19, 26
-    /// (WebServiceEx.3.asmx.cs): shifts and calendar, expected times, box routing, packing, reports.</summary>
+    /// (WebServiceEx.PlanningReports.cs): shifts and calendar, expected times, box routing, packing, reports.</summary>
     public class PlanningReportTests : ServiceTest
     {
         /// <summary>A line with shifts 08:00-12:00 (rest 10:00-10:30) and 13:00-17:00: 7.5 working hours a day.</summary>

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ralmevik.mes.tests
 {
-    /// <summary>Jobs 18, 23, 25, 26, 28, 29, 31 and the WebServiceEx.2.cs methods of jobs 9, 10, 19, 30.</summary>
+    /// <summary>Jobs 18, 23, 25, 26, 28, 29, 31 and the WebServiceEx.QualityPacking.cs methods of jobs 9, 10, 19, 30.</summary>
     public class QualityPackingTests : ServiceTest
     {
         private const string Op = "i5-op";

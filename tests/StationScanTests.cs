@@ -8,7 +8,7 @@ using Xunit;
 namespace ralmevik.mes.tests
 {
     /// <summary>Jobs 19, 24, 33 and 34 (station scans, counters, ATE, unit trace) and the methods of
-    /// jobs 11, 13, 16, 25, 26, 28, 29 and 30 in WebServiceEx.2.asmx.cs.</summary>
+    /// jobs 11, 13, 16, 25, 26, 28, 29 and 30 in WebServiceEx.StationScan.cs.</summary>
     public class StationScanTests : ServiceTest
     {
         private static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");

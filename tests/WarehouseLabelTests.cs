@@ -13,7 +13,7 @@ using Xunit;
 
 namespace ralmevik.mes.tests
 {
-    /// <summary>Jobs 39, 32, 22, 40, 2, 29, 13 and 31 of WebServiceEx.4.cs: warehouse in and out,
+    /// <summary>Jobs 39, 32, 22, 40, 2, 29, 13 and 31 of WebServiceEx.WarehouseLabels.cs: warehouse in and out,
     /// customer labels, station test data, generic SQL, client files, unpacking, routing and
     /// product template lookups.</summary>
     public class WarehouseLabelTests : ServiceTest

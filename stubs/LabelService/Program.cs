@@ -1,5 +1,5 @@
 // Stand-in for the customer's HTTPS label service (an OAuth token URL and the supply-chain label
-// API that the HW_* web methods of src/web/service/WebServiceEx.4.cs call), which can't be had
+// API that the HW_* web methods of src/web/service/WebServiceEx.WarehouseLabels.cs call), which can't be had
 // here. A plain HTTP server on 127.0.0.1 (the Url of App.config; web.config's LabelServiceUrl
 // points the service at it), run with mono:
 //   POST /oauth/token?client_id=..&client_secret=..          a bearer token for the client of
