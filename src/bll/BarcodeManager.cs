@@ -14,23 +14,23 @@ namespace ralmevik.mes.bll
         public QueryTree BarcodeTypeTree_LoadAll(string loginid)
         {
 
-            QueryTree rv = new QueryTree();
+            QueryTree tree = new QueryTree();
             //构造根节点
-            rv.TopNode = new QueryTreeNode() { ID = -1, Code = "", Name = "所有标签类型" };
+            tree.TopNode = new QueryTreeNode() { ID = -1, Code = "", Name = "所有标签类型" };
             //构造子节点
-            ralmevik.mes.dal.BaBarcodeTypeEx[] objs = new ralmevik.mes.dal.BaBarcodeTypeEx().LoadAll();
-            if (objs == null || objs.Length == 0) return null;
-            foreach (ralmevik.mes.dal.BaBarcodeTypeEx myBarcodeTypetemp in objs)
+            ralmevik.mes.dal.BaBarcodeTypeEx[] barcodeTypes = new ralmevik.mes.dal.BaBarcodeTypeEx().LoadAll();
+            if (barcodeTypes == null || barcodeTypes.Length == 0) return null;
+            foreach (ralmevik.mes.dal.BaBarcodeTypeEx barcodeType in barcodeTypes)
             {
-                QueryTreeNode newTN = new QueryTreeNode();
-                newTN.ID = myBarcodeTypetemp.ID;
-                newTN.Name = myBarcodeTypetemp.TypeName.DropNullAndEmpty();
-                newTN.Code = myBarcodeTypetemp.TypeCode.DropNullAndEmpty();
-                newTN.Original = myBarcodeTypetemp;
-                newTN.IsLastLayer = true;
-                rv.ChildNodes.Add(newTN);
+                QueryTreeNode node = new QueryTreeNode();
+                node.ID = barcodeType.ID;
+                node.Name = barcodeType.TypeName.DropNullAndEmpty();
+                node.Code = barcodeType.TypeCode.DropNullAndEmpty();
+                node.Original = barcodeType;
+                node.IsLastLayer = true;
+                tree.ChildNodes.Add(node);
             }
-            return rv;
+            return tree;
         }
         /// <summary>
         /// 加载标签模板
@@ -40,27 +40,27 @@ namespace ralmevik.mes.bll
         /// <returns></returns>
         public List<dal.BaBarcodeTemplateEx> BarcodeTemplateEx_LoadAll(QueryTreeNode queryTreeNode, string loginid)
         {
-            int n = 0;
-            dal.BaBarcodeTypeEx myBaBarcodeTypeEx = null;
+            int typeID = 0;
+            dal.BaBarcodeTypeEx barcodeType = null;
             if (queryTreeNode == null) return null;
             if (queryTreeNode.ID > 0 && queryTreeNode.Original != null)
             {
-                myBaBarcodeTypeEx = queryTreeNode.Original as dal.BaBarcodeTypeEx;
-                if (myBaBarcodeTypeEx != null && myBaBarcodeTypeEx.ID > 0)
+                barcodeType = queryTreeNode.Original as dal.BaBarcodeTypeEx;
+                if (barcodeType != null && barcodeType.ID > 0)
                 {
-                    n = myBaBarcodeTypeEx.ID;
+                    typeID = barcodeType.ID;
                 }
                 else return null;
             }
             else return null;
-            dal.BaBarcodeTemplateEx[] objs = new dal.BaBarcodeTemplateEx().GetByTypeID(n);
-            if (objs == null || objs.Length < 1) return null;
-            List<dal.BaBarcodeTemplateEx> rv = new List<dal.BaBarcodeTemplateEx>();
-            foreach (dal.BaBarcodeTemplateEx obj in objs)
+            dal.BaBarcodeTemplateEx[] templates = new dal.BaBarcodeTemplateEx().GetByTypeID(typeID);
+            if (templates == null || templates.Length < 1) return null;
+            List<dal.BaBarcodeTemplateEx> list = new List<dal.BaBarcodeTemplateEx>();
+            foreach (dal.BaBarcodeTemplateEx template in templates)
             {
-                rv.Add(obj);
+                list.Add(template);
             }
-            return rv;
+            return list;
         }
         /// <summary>
         /// 加载标签模板对应共享类型
@@ -70,26 +70,26 @@ namespace ralmevik.mes.bll
         /// <returns></returns>
         public List<dal.BaProductTemplateEx> BaProductTemplateEx_LoadAll(QueryTreeNode queryTreeNode, string loginid)
         {
-            int n = 0;
-            dal.BaBarcodeTypeEx myBaBarcodeTypeEx = null;
+            int typeID = 0;
+            dal.BaBarcodeTypeEx barcodeType = null;
             if (queryTreeNode == null) return null;
             if (queryTreeNode.ID > 0 && queryTreeNode.Original != null)
             {
-                myBaBarcodeTypeEx = queryTreeNode.Original as dal.BaBarcodeTypeEx;
-                if (myBaBarcodeTypeEx != null && myBaBarcodeTypeEx.ID > 0)
+                barcodeType = queryTreeNode.Original as dal.BaBarcodeTypeEx;
+                if (barcodeType != null && barcodeType.ID > 0)
                 {
-                    n = myBaBarcodeTypeEx.ID;
+                    typeID = barcodeType.ID;
                 }
                 else return null;
             }
-            dal.BaProductTemplateEx[] objs = new dal.BaProductTemplateEx().GetByTypeID(n);
-            if (objs == null || objs.Length < 1) return null;
-            List<dal.BaProductTemplateEx> rv = new List<dal.BaProductTemplateEx>();
-            foreach (dal.BaProductTemplateEx obj in objs)
+            dal.BaProductTemplateEx[] templates = new dal.BaProductTemplateEx().GetByTypeID(typeID);
+            if (templates == null || templates.Length < 1) return null;
+            List<dal.BaProductTemplateEx> list = new List<dal.BaProductTemplateEx>();
+            foreach (dal.BaProductTemplateEx template in templates)
             {
-                rv.Add(obj);
+                list.Add(template);
             }
-            return rv;
+            return list;
         }
     }
 }

@@ -54,13 +54,13 @@ namespace ralmevik.mes.bll
 
             // The root is the single category whose TypeCode equals TopLayerCode. If no such row
             // exists, the whole tree is reported as null, even when other categories were loaded.
-            BaMaterialTypeEx topmaterialType = baMaterialTypes.FirstOrDefault(item => item.TypeCode == TopLayerCode);
-            if (topmaterialType == null)
+            BaMaterialTypeEx topMaterialType = baMaterialTypes.FirstOrDefault(item => item.TypeCode == TopLayerCode);
+            if (topMaterialType == null)
                 return null;
             // The top node keeps the category row in Original. Later calls such as
             // BaMaterialType_LoadAllByLevel and BaMaterial_LoadAll read the category back from
             // Original.
-            queryTree.TopNode = new QueryTreeNode() { ID = topmaterialType.ID, Code = topmaterialType.TypeCode, Name = topmaterialType.TypeName, Original = topmaterialType };
+            queryTree.TopNode = new QueryTreeNode() { ID = topMaterialType.ID, Code = topMaterialType.TypeCode, Name = topMaterialType.TypeName, Original = topMaterialType };
             BuildNextLevel(queryTree.TopNode, baMaterialTypes);
             // The result's ChildNodes is a separate list holding the root's children. The root
             // itself is exposed only through TopNode, so a caller walking ChildNodes starts one
@@ -81,11 +81,11 @@ namespace ralmevik.mes.bll
         public void BuildNextLevel(QueryTreeNode node, IEnumerable<BaMaterialTypeEx> matTypes)
         {
             // Where is deferred. The Count() below and the foreach each enumerate matTypes again.
-            var singlebaMaterialTypes = matTypes.Where(item => item.PID == node.ID);
+            var children = matTypes.Where(item => item.PID == node.ID);
             node.ChildNodes = new List<QueryTreeNode>();
             // Where never yields null, so an empty match is the real leaf test. A leaf still gets
             // an empty ChildNodes list rather than null.
-            if (singlebaMaterialTypes == null || singlebaMaterialTypes.Count() == 0)
+            if (children == null || children.Count() == 0)
             {
                 node.IsLastLayer = true;
                 return;
@@ -93,7 +93,7 @@ namespace ralmevik.mes.bll
             node.IsLastLayer = false;
 
             QueryTreeNode subnode;
-            foreach (var item in singlebaMaterialTypes)
+            foreach (var item in children)
             {
                 subnode = new QueryTreeNode() { ID = item.ID, Code = item.TypeCode, Name = item.TypeName, Original = item };
                 BuildNextLevel(subnode, matTypes);
@@ -462,43 +462,43 @@ namespace ralmevik.mes.bll
 
             queryTree.TopNode = new QueryTreeNode() { ID = -1, Code = "", Name = "所有生产线" };
 
-            BaAssemblyLineEx[] baAssemblyLine = new BaAssemblyLineEx().LoadAllLine();
-            if (baAssemblyLine == null || baAssemblyLine.Length == 0)
+            BaAssemblyLineEx[] lines = new BaAssemblyLineEx().LoadAllLine();
+            if (lines == null || lines.Length == 0)
                 return queryTree;
 
-            foreach (var item1 in baAssemblyLine)
+            foreach (var line in lines)
             {
-                QueryTreeNode node1 = new QueryTreeNode();
-                node1.ID = item1.ID;
+                QueryTreeNode lineNode = new QueryTreeNode();
+                lineNode.ID = line.ID;
                 // In the shift tree, line nodes keep Name as the name and Code as the code, unlike
                 // the production line tree.
-                node1.Name = item1.Name.DropNullAndEmpty();
-                node1.Code = item1.Code.DropNullAndEmpty();
-                node1.Original = item1;
-                node1.IsLastLayer = false;
-                node1.ChildNodes = new List<QueryTreeNode>();
+                lineNode.Name = line.Name.DropNullAndEmpty();
+                lineNode.Code = line.Code.DropNullAndEmpty();
+                lineNode.Original = line;
+                lineNode.IsLastLayer = false;
+                lineNode.ChildNodes = new List<QueryTreeNode>();
                 // The shifts of each line are loaded with a separate query per line.
-                BoShiftsEx[] baShifts2 = new BoShiftsEx().LoadByLineID(item1.ID);
-                if (baShifts2 != null && baShifts2.Length > 0)
+                BoShiftsEx[] shifts = new BoShiftsEx().LoadByLineID(line.ID);
+                if (shifts != null && shifts.Length > 0)
                 {
-                    foreach (var item2 in baShifts2)
+                    foreach (var shift in shifts)
                     {
-                        QueryTreeNode node2 = new QueryTreeNode();
-                        node2.ID = item2.ID;
-                        node2.Name = item2.Name.Trim();
+                        QueryTreeNode shiftNode = new QueryTreeNode();
+                        shiftNode.ID = shift.ID;
+                        shiftNode.Name = shift.Name.Trim();
                         // Code shows the shift window as start and end joined by a dash, for
                         // example "08:00" and "16:00" give "08:00-16:00". Both times must be
                         // non-null for Trim to work.
-                        node2.Code = item2.StartTime.Trim() + "-" + item2.EndTime.Trim();
-                        node2.Original = item2;
+                        shiftNode.Code = shift.StartTime.Trim() + "-" + shift.EndTime.Trim();
+                        shiftNode.Original = shift;
                         // Tag keeps the owning production line, so a selected shift node also
                         // carries its line.
-                        node2.Tag = item1;
-                        node2.IsLastLayer = true;
-                        node1.ChildNodes.Add(node2);
+                        shiftNode.Tag = line;
+                        shiftNode.IsLastLayer = true;
+                        lineNode.ChildNodes.Add(shiftNode);
                     }
                 }
-                queryTree.ChildNodes.Add(node1);
+                queryTree.ChildNodes.Add(lineNode);
             }
             return queryTree;
         }
@@ -536,12 +536,12 @@ namespace ralmevik.mes.bll
 
         #region 班组人员加载
 
-        public BaShiftDetailEx[] BaShiftDetail_LoadAll(BaShiftGroupEx gruop, string LoginID)
+        public BaShiftDetailEx[] BaShiftDetail_LoadAll(BaShiftGroupEx group, string LoginID)
         {
-            if (gruop == null)
+            if (group == null)
                 return null;
             // A null group yields null instead of an empty array.
-            return new BaShiftDetailEx().BaShiftDetail_LoadByGroupID(gruop.ID);
+            return new BaShiftDetailEx().BaShiftDetail_LoadByGroupID(group.ID);
         }
 
 
@@ -579,12 +579,12 @@ namespace ralmevik.mes.bll
             QueryTree queryTree = new QueryTree();
 
             queryTree.TopNode = new QueryTreeNode() { ID = -1, Code = "", Name = "所有仓库" };
-            BaWarehouseEx[] product = new BaWarehouseEx().LoadAll();
-            if (product == null || product.Length == 0)
+            BaWarehouseEx[] warehouses = new BaWarehouseEx().LoadAll();
+            if (warehouses == null || warehouses.Length == 0)
                 return queryTree;
 
             queryTree.ChildNodes = new List<QueryTreeNode>();
-            foreach (var item in product)
+            foreach (var item in warehouses)
             {
                 QueryTreeNode node = new QueryTreeNode();
                 node.ID = item.ID;
@@ -604,15 +604,15 @@ namespace ralmevik.mes.bll
         public BaWarehousePositionEx[] BaWarehousePosition_LoadAll(QueryTreeNode queryTreeNode, string loginid)
         {
             string levelCode = "";
-            BaWarehouseEx Lv_BaWareHouse = null;
+            BaWarehouseEx warehouse = null;
             if (queryTreeNode.ID > 0 && queryTreeNode.Original != null)
             {
-                Lv_BaWareHouse = queryTreeNode.Original as BaWarehouseEx;
-                if (Lv_BaWareHouse != null)
+                warehouse = queryTreeNode.Original as BaWarehouseEx;
+                if (warehouse != null)
                 {
                     // The warehouse code acts as the level code for position lookup. The synthetic
                     // root, or any node that does not hold a warehouse, passes "".
-                    levelCode = Lv_BaWareHouse.Code.Trim();
+                    levelCode = warehouse.Code.Trim();
                 }
             }
             return new BaWarehousePositionEx().GetInf(levelCode);

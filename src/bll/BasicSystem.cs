@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web;
 using ralmevik.mes.dal;
-using System.Linq.Expressions;
 
 namespace ralmevik.mes.bll
 {
@@ -50,11 +48,11 @@ namespace ralmevik.mes.bll
         /// 创建下级节点树
         /// </summary>
         /// <param name="node"></param>
-        public void BuildNextLevel(QueryTreeNode node, IEnumerable<SyOrganizationEx> matTypes)
+        public void BuildNextLevel(QueryTreeNode node, IEnumerable<SyOrganizationEx> departments)
         {
             // Where is deferred, so this filter runs again on every Count() and foreach below.
             // Each level rescans the whole list of departments.
-            IEnumerable<SyOrganizationEx> childOnes = matTypes.Where(item => item.PID == node.ID);
+            IEnumerable<SyOrganizationEx> childOnes = departments.Where(item => item.PID == node.ID);
             node.ChildNodes = new List<QueryTreeNode>();
             if (childOnes == null || childOnes.Count() == 0)
             {
@@ -75,7 +73,7 @@ namespace ralmevik.mes.bll
                     // Each child's own subtree is built before the child is added, and recursion
                     // stops where no row has this node's ID as its PID. A row whose PID points
                     // back to one of its own descendants would never reach that stop.
-                    BuildNextLevel(newOneNode, matTypes);
+                    BuildNextLevel(newOneNode, departments);
                     node.ChildNodes.Add(newOneNode);
                 }
             }
@@ -146,12 +144,12 @@ namespace ralmevik.mes.bll
             // and null when there are none.
             SyOrganizationEx[] datas = new SyOrganizationEx().GetByPID(pid);
             if (datas == null || datas.Length < 1) return null;
-            List<SyOrganizationEx> matTypes = new List<SyOrganizationEx>();
+            List<SyOrganizationEx> departments = new List<SyOrganizationEx>();
             foreach (SyOrganizationEx data in datas)
             {
-                matTypes.Add(data);
+                departments.Add(data);
             }
-            return matTypes;
+            return departments;
         }
 
         /// <summary>
@@ -218,14 +216,14 @@ namespace ralmevik.mes.bll
         /// <param name="organizationID"></param>
         public void Organization_DeleteValidate(int organizationID)
         {
-            SyOrganizationEx organsationEx = new SyOrganizationEx { ID = organizationID };
-            if (!organsationEx.Exist())
+            SyOrganizationEx organizationEx = new SyOrganizationEx { ID = organizationID };
+            if (!organizationEx.Exist())
                 throw new Exception("无效的操作");
 
-            organsationEx.Load();
+            organizationEx.Load();
 
             //检查部门是否是最后一级部门
-            if (!organsationEx.LastLayerFlag)
+            if (!organizationEx.LastLayerFlag)
                 throw new Exception("请先删除下级部门");
 
             //如果该组织或部门内包括用户，则提示删除用，删除用户绑定之后在进行删除部门工作
@@ -238,7 +236,7 @@ namespace ralmevik.mes.bll
                 throw new Exception("用户已经关联到该部门，不允许删除");
 
             BaAssemblyLineEx lineEx = new BaAssemblyLineEx();
-            lineEx.OrganizationID =organsationEx.ID;
+            lineEx.OrganizationID =organizationEx.ID;
             if (lineEx.Exist("OrganizationID"))
                 throw new Exception("生产线已经关联到该部门，不允许删除");
         }
@@ -305,8 +303,7 @@ namespace ralmevik.mes.bll
             // node, meaning ID above 0 with an Original attached, even though only the user ID is
             // used.
             if (user.ID < 0) return null;
-            List<SyUserAuthorizationEx> authorizations = new SyUserAuthorizationEx().LoadAllByUserID(user.ID);
-            return authorizations;
+            return new SyUserAuthorizationEx().LoadAllByUserID(user.ID);
         }
 
 
@@ -468,8 +465,7 @@ namespace ralmevik.mes.bll
             SyConfigParEx cond = new SyConfigParEx();
             cond.ItemID = itemID;
 
-            SyConfigParEx[] datas = cond.LoadAll("ItemID");
-            return datas;
+            return cond.LoadAll("ItemID");
         }
 
         /// <summary>
@@ -846,8 +842,7 @@ namespace ralmevik.mes.bll
             // loaded for organization 0.
             BaAssemblyLineEx[] datas = new BaAssemblyLineEx().LoadAllByOrgizationid(orgID);
             if (datas == null || datas.Length == 0) return null;
-            List<BaAssemblyLineEx> lines = datas.ToList();
-            return lines;
+            return datas.ToList();
         }
 
         #endregion

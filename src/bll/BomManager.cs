@@ -18,8 +18,8 @@ namespace ralmevik.mes.bll
         /// <param name="routingID"></param>
         public void BoRouting_DeleteValidate(int routingID)
         {
-            BoRoutingProcedureEx bomdt = new BoRoutingProcedureEx { boRoutingID = routingID };
-            if (bomdt.Exist("boRoutingID")) throw new Exception("工序设置中已使用此工艺，不能删除!");
+            BoRoutingProcedureEx routingProcedure = new BoRoutingProcedureEx { boRoutingID = routingID };
+            if (routingProcedure.Exist("boRoutingID")) throw new Exception("工序设置中已使用此工艺，不能删除!");
         }
 
         /// <summary>
@@ -29,9 +29,9 @@ namespace ralmevik.mes.bll
         public BoRoutingEx[] BoRouting_LoadAllRouting(QueryTreeNode queryTreeNode, string loginID)
         {
             // 判断传入节点是否为待查找的工艺，工艺存在于最后一级节点
-            BaMaterialEx materia = queryTreeNode.Original as BaMaterialEx;
-            if (materia == null || materia.ID <= 0) return null;
-            return new BoRoutingEx().LoadAllByProductID(materia.ID);
+            BaMaterialEx material = queryTreeNode.Original as BaMaterialEx;
+            if (material == null || material.ID <= 0) return null;
+            return new BoRoutingEx().LoadAllByProductID(material.ID);
         }
 
         #endregion
@@ -44,12 +44,12 @@ namespace ralmevik.mes.bll
         /// <param name="procedureID"></param>
         public void BoProcedure_DeleteValidate(int procedureID)
         {
-            BoRoutingProcedureEx bomdt = new BoRoutingProcedureEx { boProcedureID = procedureID };
-            if (bomdt.Exist("boProcedureID"))
+            BoRoutingProcedureEx routingProcedure = new BoRoutingProcedureEx { boProcedureID = procedureID };
+            if (routingProcedure.Exist("boProcedureID"))
                 throw new Exception("工序设置中已使用此工序，不能删除!");
 
-            OpPlanExecutDetailEx opplan = new OpPlanExecutDetailEx { ProcedureID = procedureID };
-            if (opplan.Exist("ProcedureID"))
+            OpPlanExecutDetailEx planExecutDetail = new OpPlanExecutDetailEx { ProcedureID = procedureID };
+            if (planExecutDetail.Exist("ProcedureID"))
                 throw new Exception("产品装配中已使用此工序，不能删除!");
 
             QlBadAcquisitionEx badAcquisition = new QlBadAcquisitionEx { ProcedureID = procedureID };
@@ -65,39 +65,39 @@ namespace ralmevik.mes.bll
         {
             QueryTree queryTree = new QueryTree();
             queryTree.TopNode = new QueryTreeNode { ID = -1, Code = "", Name = "所有产品" };
-            BaMaterialEx[] matarr = new BaMaterialEx().LoadAllCP();
-            if (matarr == null || matarr.Length == 0) return queryTree;
+            BaMaterialEx[] materials = new BaMaterialEx().LoadAllCP();
+            if (materials == null || materials.Length == 0) return queryTree;
 
             BoRoutingEx[] routes = new BoRoutingEx().LoadAllRouting();
             if (routes == null || routes.Length == 0) return queryTree;
 
-            foreach (BaMaterialEx mat in matarr)
+            foreach (BaMaterialEx mat in materials)
             {
                 // 第一级：产品
-                QueryTreeNode material = new QueryTreeNode();
-                material.ID = mat.ID;
-                material.Name = mat.MaterialName;
-                material.Code = mat.MaterialCode;
-                material.Original = mat;
-                material.IsLastLayer = false;
-                material.ChildNodes = new List<QueryTreeNode>();
+                QueryTreeNode materialNode = new QueryTreeNode();
+                materialNode.ID = mat.ID;
+                materialNode.Name = mat.MaterialName;
+                materialNode.Code = mat.MaterialCode;
+                materialNode.Original = mat;
+                materialNode.IsLastLayer = false;
+                materialNode.ChildNodes = new List<QueryTreeNode>();
 
                 var routeDatas = from item in routes where item.ProductID == mat.ID select item;
                 if (routeDatas != null && routeDatas.Count() > 0)
                 {
-                    foreach (BoRoutingEx bo in routeDatas)
+                    foreach (BoRoutingEx routing in routeDatas)
                     {
                         QueryTreeNode node = new QueryTreeNode();
-                        node.ID = bo.ID;
-                        node.Name = bo.RoutingName.Trim();
-                        node.Code = bo.RoutingName.Trim();
-                        node.Original = bo;
-                        node.Tag = bo;
+                        node.ID = routing.ID;
+                        node.Name = routing.RoutingName.Trim();
+                        node.Code = routing.RoutingName.Trim();
+                        node.Original = routing;
+                        node.Tag = routing;
                         node.IsLastLayer = true;
-                        material.ChildNodes.Add(node);
+                        materialNode.ChildNodes.Add(node);
                     }
                 }
-                queryTree.ChildNodes.Add(material);
+                queryTree.ChildNodes.Add(materialNode);
             }
             return queryTree;
         }
@@ -145,8 +145,8 @@ namespace ralmevik.mes.bll
         /// <returns></returns>
         public BoWorkPartEx[] BoWorkdPart_LoadAll(BoRoutingProcedureEx routingProcedure, string loginid)
         {
-            BoWorkPartEx bowp = new BoWorkPartEx { RoutingProcedureID = routingProcedure.ID };
-            return bowp.LoadAll("RoutingProcedureID");
+            BoWorkPartEx workPart = new BoWorkPartEx { RoutingProcedureID = routingProcedure.ID };
+            return workPart.LoadAll("RoutingProcedureID");
         }
 
         /// <summary>
@@ -155,8 +155,8 @@ namespace ralmevik.mes.bll
         /// <param name="boRoutingProcedureID"></param>
         public void BoRoutingProcedure_DeleteValidate(int boRoutingProcedureID)
         {
-            BoWorkPartEx i = new BoWorkPartEx { RoutingProcedureID = boRoutingProcedureID };
-            if (i.Exist("RoutingProcedureID"))
+            BoWorkPartEx workPart = new BoWorkPartEx { RoutingProcedureID = boRoutingProcedureID };
+            if (workPart.Exist("RoutingProcedureID"))
                 throw new Exception("请先删除其对应的工位信息！");
         }
 
@@ -170,12 +170,12 @@ namespace ralmevik.mes.bll
         /// <param name="boworkPartID"></param>
         public void BoWorkPart_DeleteValidate(int boworkPartID)
         {
-            OpPlanExecutDetailEx gd = new OpPlanExecutDetailEx { WorkPartID = boworkPartID };
-            if (gd.Exist("WorkPartID"))
+            OpPlanExecutDetailEx planExecutDetail = new OpPlanExecutDetailEx { WorkPartID = boworkPartID };
+            if (planExecutDetail.Exist("WorkPartID"))
                 throw new Exception("工单装配功能已使用该工位，不能删除！");
 
-            QlBadAcquisitionEx q = new QlBadAcquisitionEx { WorkPartID = boworkPartID };
-            if (q.Exist("WorkPartID"))
+            QlBadAcquisitionEx badAcquisition = new QlBadAcquisitionEx { WorkPartID = boworkPartID };
+            if (badAcquisition.Exist("WorkPartID"))
                 throw new Exception("QC不良信息采集功能已使用该工位，不能删除！");
         }
         #endregion
@@ -192,9 +192,9 @@ namespace ralmevik.mes.bll
         public BoStandardManHoursEx[] BoStandardManHours_LoadAll(QueryTreeNode queryTreeNode, string loginid)
         {
             if (queryTreeNode == null) return null;
-            BaAssemblyLineEx bl = queryTreeNode.Original as BaAssemblyLineEx;
-            if (bl == null) return null;
-            return new BoStandardManHoursEx().LoadAllByLineID(bl.ID);
+            BaAssemblyLineEx line = queryTreeNode.Original as BaAssemblyLineEx;
+            if (line == null) return null;
+            return new BoStandardManHoursEx().LoadAllByLineID(line.ID);
         }
 
         /// <summary>
@@ -235,8 +235,8 @@ namespace ralmevik.mes.bll
         public BoShiftsEx[] BaShifts_LoadAll(QueryTreeNode TreeNode, string LoginID)
         {
             if (TreeNode == null || TreeNode.Original == null) return null;
-            BaAssemblyLineEx mhid = TreeNode.Original as BaAssemblyLineEx;
-            return mhid != null && mhid.ID > 0 ? new BoShiftsEx().LoadByLineID(mhid.ID) : null;
+            BaAssemblyLineEx line = TreeNode.Original as BaAssemblyLineEx;
+            return line != null && line.ID > 0 ? new BoShiftsEx().LoadByLineID(line.ID) : null;
         }
 
         #endregion

@@ -9,60 +9,60 @@ namespace ralmevik.mes.bll
     {
         public List<BaInternalAndSNCodeEx> LoadByConditions(Filter filter, string loginid)
         {
-            DateTime startdate;
+            DateTime dtStart;
             string startDate = "";
-            DateTime enddate;
+            DateTime dtEnd;
             string endDate = "";
             string InternalCode = "";
             string SNCode = "";
             if (filter == null)
             {
-                startdate = System.DateTime.Now;
-                enddate = System.DateTime.Now;
+                dtStart = System.DateTime.Now;
+                dtEnd = System.DateTime.Now;
             }
             else
             {
-                startdate = Convert.ToDateTime(filter.Get("StartDate"));
-                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                dtStart = Convert.ToDateTime(filter.Get("StartDate"));
+                dtEnd = Convert.ToDateTime(filter.Get("EndDate"));
                 InternalCode = filter.Get("InternalCode").DropNullAndEmpty();
                 SNCode = filter.Get("SNCode").DropNullAndEmpty();
             }
-            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
-            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
+            startDate = dtStart.ToString("yyyy-MM-dd 00:00:00");
+            endDate = dtEnd.ToString("yyyy-MM-dd 23:59:59");
             var list = new BaInternalAndSNCodeEx().LoadByConditions(startDate, endDate, InternalCode, SNCode);
             return list == null ? null : list.ToList();
         }
 
         public List<BaExSNAndInternalEx> BaExSNAndInternalEx_Query(Filter filter, string loginid)
         {
-            DateTime startdate;
+            DateTime dtStart;
             string startDate = "";
-            DateTime enddate;
+            DateTime dtEnd;
             string endDate = "";
             string InternalCode = "";
             string SNCode = "";
             if (filter == null)
             {
-                startdate = System.DateTime.Now;
-                enddate = System.DateTime.Now;
+                dtStart = System.DateTime.Now;
+                dtEnd = System.DateTime.Now;
             }
             else
             {
-                startdate = Convert.ToDateTime(filter.Get("StartDate"));
-                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                dtStart = Convert.ToDateTime(filter.Get("StartDate"));
+                dtEnd = Convert.ToDateTime(filter.Get("EndDate"));
                 InternalCode = filter.Get("InternalCode").DropNullAndEmpty();
                 SNCode = filter.Get("SNCode").DropNullAndEmpty();
             }
-            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
-            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
+            startDate = dtStart.ToString("yyyy-MM-dd 00:00:00");
+            endDate = dtEnd.ToString("yyyy-MM-dd 23:59:59");
             var list = new BaExSNAndInternalEx().LoadByConditions(startDate, endDate, InternalCode, SNCode);
             return list == null ? null : list.ToList();
         }
         public List<OpProductWeightEx> OpProductWeightEx_LoadAll(Filter filter, string loginid)
         {
-            DateTime startdate;
+            DateTime dtStart;
             string startDate = "";
-            DateTime enddate;
+            DateTime dtEnd;
             string endDate = "";
             string SNCode = "";
             string linename = "";
@@ -70,13 +70,13 @@ namespace ralmevik.mes.bll
             string WorOrder = "";
             if (filter == null)
             {
-                startdate = System.DateTime.Now;
-                enddate = System.DateTime.Now;
+                dtStart = System.DateTime.Now;
+                dtEnd = System.DateTime.Now;
             }
             else
             {
-                startdate = Convert.ToDateTime(filter.Get("StartDate"));
-                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                dtStart = Convert.ToDateTime(filter.Get("StartDate"));
+                dtEnd = Convert.ToDateTime(filter.Get("EndDate"));
                 SNCode = filter.Get("SNCode").DropNullAndEmpty();
                 object line = filter.Get("AssembleLine");
                 if (line != null)
@@ -86,17 +86,17 @@ namespace ralmevik.mes.bll
                 }
                 WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
             }
-            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
-            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
+            startDate = dtStart.ToString("yyyy-MM-dd 00:00:00");
+            endDate = dtEnd.ToString("yyyy-MM-dd 23:59:59");
             var list = new OpProductWeightEx().LoadByConditions(startDate, endDate, SNCode, linename,WorOrder);
             return list == null ? null : list.ToList();
         }
 
         public List<QlCheckParEx> QlCheckParEx_LoadAll(Filter filter, string loginid)
         {
-            DateTime startdate;
+            DateTime dtStart;
             string startDate = "";
-            DateTime enddate;
+            DateTime dtEnd;
             string endDate = "";
             string WorOrder = "";
             string PalletCode = "";
@@ -104,13 +104,13 @@ namespace ralmevik.mes.bll
             string linename = "";
             if (filter == null)
             {
-                startdate = System.DateTime.Now;
-                enddate = System.DateTime.Now;
+                dtStart = System.DateTime.Now;
+                dtEnd = System.DateTime.Now;
             }
             else
             {
-                startdate = Convert.ToDateTime(filter.Get("StartDate"));
-                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                dtStart = Convert.ToDateTime(filter.Get("StartDate"));
+                dtEnd = Convert.ToDateTime(filter.Get("EndDate"));
                 WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
                 PalletCode = filter.Get("PalletCode").DropNullAndEmpty();
                 object line = filter.Get("AssembleLine");
@@ -120,8 +120,8 @@ namespace ralmevik.mes.bll
                     linename = baLineEx.Name.DropNullAndEmpty();
                 }
             }
-            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
-            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
+            startDate = dtStart.ToString("yyyy-MM-dd 00:00:00");
+            endDate = dtEnd.ToString("yyyy-MM-dd 23:59:59");
             var list = new QlCheckParEx().LoadByConditions(startDate, endDate, WorOrder, PalletCode,linename);
             return list == null ? null : list.ToList();
         }
@@ -144,25 +144,25 @@ namespace ralmevik.mes.bll
 
         public List<AtetestEx> AtetestEx_LoadAll(Filter filter, string loginid)
         {
-            DateTime startdate;
+            DateTime dtStart;
             string startDate = "";
-            DateTime enddate;
+            DateTime dtEnd;
             string endDate = "";
             string WorOrder = "";
-            string PalletCode = "";
+            string InternalCode = "";
             BaAssemblyLineEx baLineEx = null;
             string linename = "";
             if (filter == null)
             {
-                startdate = System.DateTime.Now;
-                enddate = System.DateTime.Now;
+                dtStart = System.DateTime.Now;
+                dtEnd = System.DateTime.Now;
             }
             else
             {
-                startdate = Convert.ToDateTime(filter.Get("StartDate"));
-                enddate = Convert.ToDateTime(filter.Get("EndDate"));
+                dtStart = Convert.ToDateTime(filter.Get("StartDate"));
+                dtEnd = Convert.ToDateTime(filter.Get("EndDate"));
                 WorOrder = filter.Get("WorOrder").DropNullAndEmpty();
-                PalletCode = filter.Get("InternalCode").DropNullAndEmpty();
+                InternalCode = filter.Get("InternalCode").DropNullAndEmpty();
                 object line = filter.Get("AssembleLine");
                 if (line != null)
                 {
@@ -170,9 +170,9 @@ namespace ralmevik.mes.bll
                     linename = baLineEx.Name.DropNullAndEmpty();
                 }
             }
-            startDate = startdate.ToString("yyyy-MM-dd 00:00:00");
-            endDate = enddate.ToString("yyyy-MM-dd 23:59:59");
-            var list = new AtetestEx().LoadByInf(startDate, endDate, PalletCode, linename, WorOrder);
+            startDate = dtStart.ToString("yyyy-MM-dd 00:00:00");
+            endDate = dtEnd.ToString("yyyy-MM-dd 23:59:59");
+            var list = new AtetestEx().LoadByInf(startDate, endDate, InternalCode, linename, WorOrder);
             return list == null ? null : list.ToList();
         }
     }

@@ -23,7 +23,7 @@ namespace ralmevik.mes.bll
 
         private void AddStartTime(DateTime DtStart)
         {
-            System.TimeSpan t;
+            System.TimeSpan startOffset;
             // Clipping runs only when DtStart is after the first segment's start; an earlier start
             // leaves the list unchanged.
             if ((this._WorkPartList[0].PartStart - DtStart).TotalSeconds < 0f)
@@ -42,8 +42,8 @@ namespace ralmevik.mes.bll
                 {
                     return;
                 }
-                t = DtStart - this._WorkPartList[0].PartStart;
-                if (t.TotalSeconds > 0.0)
+                startOffset = DtStart - this._WorkPartList[0].PartStart;
+                if (startOffset.TotalSeconds > 0.0)
                 {
                     // Only the first remaining segment is trimmed, which relies on the list being
                     // sorted by start.
@@ -77,19 +77,19 @@ namespace ralmevik.mes.bll
             }
         }
 
-        public void AddWorkTimePart(DateTime Part1, DateTime Part2)
+        public void AddWorkTimePart(DateTime partStart, DateTime partEnd)
         {
             clsWorkPart item = new clsWorkPart();
-            item.PartStart = Part1;
-            item.PartEnd = Part2;
+            item.PartStart = partStart;
+            item.PartEnd = partEnd;
             // Inserting at the index from GetInsertIndex keeps the list sorted by PartStart, which
             // the clipping methods depend on.
-            this._WorkPartList.Insert(this.GetInsertIndex(Part1), item);
+            this._WorkPartList.Insert(this.GetInsertIndex(partStart), item);
         }
 
         public int CalcWorkTime()
         {
-            int num = 0;
+            int totalSeconds = 0;
             if (this._WorkPartList.Count == 0)
             {
                 return 0;
@@ -99,30 +99,30 @@ namespace ralmevik.mes.bll
                 TimeSpan ts = this._WorkPartList[i].PartEnd - this._WorkPartList[i].PartStart;
                 // Each segment's seconds are truncated before summing, so 10.7 s and 5.6 s give
                 // 15, not 16.
-                num += (int)ts.TotalSeconds;
+                totalSeconds += (int)ts.TotalSeconds;
             }
-            return num;
+            return totalSeconds;
         }
 
-        public int GetInsertIndex(DateTime Part1)
+        public int GetInsertIndex(DateTime partStart)
         {
-            int num;
+            int index;
             if (this._WorkPartList.Count == 0)
             {
                 return 0;
             }
-            // Returns the index of the first segment starting strictly after Part1, so equal
+            // Returns the index of the first segment starting strictly after partStart, so equal
             // starts go after existing ones; with no later start it returns Count and the item is
             // appended.
-            for (num = 0; num < this._WorkPartList.Count; num++)
+            for (index = 0; index < this._WorkPartList.Count; index++)
             {
-                TimeSpan ts = this._WorkPartList[num].PartStart - Part1;
-                if (((float)ts.TotalSeconds) > 0f)
+                TimeSpan ts = this._WorkPartList[index].PartStart - partStart;
+                if (ts.TotalSeconds > 0.0)
                 {
-                    return num;
+                    return index;
                 }
             }
-            return num;
+            return index;
         }
 
         public void Reset()

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Linq;
 using ga.dal;
 
 namespace ralmevik.mes.bll

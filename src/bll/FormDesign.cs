@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ralmevik.mes.dal;
-using System.Data;
 using ga.log;
 
 namespace ralmevik.mes.bll
@@ -140,13 +139,12 @@ namespace ralmevik.mes.bll
             var list = new List<ToolFunction>();
             // Buttons are grouped by GroupOrder. Groups come out in ascending GroupOrder, and
             // buttons within a group in SerialNumber order.
-            var group = funs.GroupBy(item => item.GroupOrder);
-            foreach (var item in group)
+            var groups = funs.GroupBy(item => item.GroupOrder);
+            foreach (var group in groups)
             {
                 var toolfun = new ToolFunction();
-                toolfun.GroupOrder = item.First().GroupOrder;
-                var temp = item.OrderBy(x => x.SerialNumber);
-                foreach (var fun in temp)
+                toolfun.GroupOrder = group.First().GroupOrder;
+                foreach (var fun in group.OrderBy(x => x.SerialNumber))
                 {
                     toolfun.Functions.Add(fun);
                 }
@@ -294,8 +292,8 @@ namespace ralmevik.mes.bll
                 panel.Load("FormID");
                 define.FilterPanel = panel;
 
-                var fipanel = new SyFormFilterItemEx() { FormID = formid };
-                var items = fipanel.LoadAll("FormID");
+                var filterItem = new SyFormFilterItemEx() { FormID = formid };
+                var items = filterItem.LoadAll("FormID");
                 if (items != null && items.Length > 0)
                 {
                     define.FilterItems = items.OrderBy(item => item.OrderNumber).ToList();
@@ -338,11 +336,11 @@ namespace ralmevik.mes.bll
 
         public SyFavoriteEx[] Favorite_LoadByUserID(int userID)
         {
-            var fav = new SyFavoriteEx()
+            var favorites = new SyFavoriteEx()
             .LoadAllByUserID(userID);
             // A user with no favourites gets null, not an empty array.
-            if (fav.IsEmptyOrNull()) return null;
-            return fav.OrderBy(item => item.OrderNumber).ToArray();
+            if (favorites.IsEmptyOrNull()) return null;
+            return favorites.OrderBy(item => item.OrderNumber).ToArray();
         }
 
         /// <summary>
@@ -563,8 +561,8 @@ namespace ralmevik.mes.bll
                 panel.Load("FormID");
                 define.FilterPanel = panel;
 
-                var fipanel = new SyFormFilterItemEx() { FormID = formid };
-                var items = fipanel.LoadAll("FormID");
+                var filterItem = new SyFormFilterItemEx() { FormID = formid };
+                var items = filterItem.LoadAll("FormID");
                 if (items != null && items.Length > 0)
                 {
                     define.FilterItems = items.OrderBy(item => item.OrderNumber).ToList();

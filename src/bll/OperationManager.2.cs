@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ga.dal;
 using ralmevik.mes.dal;
-using Newtonsoft.Json;
 
 namespace ralmevik.mes.bll
 {

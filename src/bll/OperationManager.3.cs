@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using ralmevik.mes.dal;
-using System.Data;
-
-using Newtonsoft.Json;
-using System.Data.SqlClient;
 
 namespace ralmevik.mes.bll
 {
@@ -40,11 +36,10 @@ namespace ralmevik.mes.bll
             strStartDate = startDate.ToString("yyyy-MM-dd 00:00:00");
             strEndDate = endDate.ToString("yyyy-MM-dd 23:59:59"); 
 
-            QlBadAcquisitionEx qbxe=new QlBadAcquisitionEx();
-            QlBadAcquisitionEx[] edx=qbxe.LoadByDate(strStartDate,strEndDate);
-            if (edx == null)
+            QlBadAcquisitionEx[] badAcquisitions=new QlBadAcquisitionEx().LoadByDate(strStartDate,strEndDate);
+            if (badAcquisitions == null)
                 return null;
-            return edx.ToList();
+            return badAcquisitions.ToList();
         }
 
         public List<QlBadAcquisitionEx> QlBadAcquisitionHH_LoadAll(Filter filter, string loginid)
@@ -67,11 +62,10 @@ namespace ralmevik.mes.bll
             strStartDate = startDate.ToString("yyyy-MM-dd 00:00:00");
             strEndDate = endDate.ToString("yyyy-MM-dd 23:59:59"); 
 
-            QlBadAcquisitionEx qbxe=new QlBadAcquisitionEx();
-            QlBadAcquisitionEx[] edx=qbxe.LoadByDateForHH(strStartDate,strEndDate);
-            if (edx == null)
+            QlBadAcquisitionEx[] badAcquisitions=new QlBadAcquisitionEx().LoadByDateForHH(strStartDate,strEndDate);
+            if (badAcquisitions == null)
                 return null;
-            return edx.ToList();
+            return badAcquisitions.ToList();
         }
         /// <summary>
         /// 批量查询维修品不良工序
@@ -105,44 +99,43 @@ namespace ralmevik.mes.bll
             strStartDate = startDate.ToString("yyyy-MM-dd 00:00:00");
             strEndDate = endDate.ToString("yyyy-MM-dd 23:59:59"); 
 
-            BaAssemblyLineEx bale = null;
-            string bname = "";
+            BaAssemblyLineEx assemblyLine = null;
+            string lineName = "";
            
             // A line filter is used only when the value is a BaAssemblyLineEx. Any other non-null
-            // type makes the as-cast return null, and bale.Name then throws.
-            object obj_bale = filter == null ? null : filter.Get("AssembleLine");
-            if (obj_bale != null)
+            // type makes the as-cast return null, and assemblyLine.Name then throws.
+            object lineValue = filter == null ? null : filter.Get("AssembleLine");
+            if (lineValue != null)
             {
-                bale = obj_bale as BaAssemblyLineEx;
-                bname = bale.Name.DropNullAndEmpty();
+                assemblyLine = lineValue as BaAssemblyLineEx;
+                lineName = assemblyLine.Name.DropNullAndEmpty();
             }
            
            
 
-            QlBadAcquisitionEx qbxe = new QlBadAcquisitionEx();
-            QlBadAcquisitionEx[] edx = qbxe.LoadByDateIsRepair(strStartDate, strEndDate, strInternalCode, bname);
-            if (edx == null)
+            QlBadAcquisitionEx[] badAcquisitions = new QlBadAcquisitionEx().LoadByDateIsRepair(strStartDate, strEndDate, strInternalCode, lineName);
+            if (badAcquisitions == null)
                 return null;
-            return edx.ToList();
+            return badAcquisitions.ToList();
         }
 
         public void BarcodeChangeWO(string WorOrder, string InternalCode)
         {
-            PlAssemblyPlanDetailEx Planex = new PlAssemblyPlanDetailEx();
-            Planex.WorOrder = WorOrder;
-            if (!Planex.Exist("WorOrder"))
+            PlAssemblyPlanDetailEx planDetail = new PlAssemblyPlanDetailEx();
+            planDetail.WorOrder = WorOrder;
+            if (!planDetail.Exist("WorOrder"))
                 throw new Exception("工单不存在，请重新输入！");
             else
             {
-                Planex.Load("WorOrder");
+                planDetail.Load("WorOrder");
                 // Moves every execution record with this barcode onto the plan detail of the work
                 // order. Single quotes in the barcode are doubled so they stay inside the SQL
                 // literal, and a null barcode matches an empty one.
-                string mySql = " update opPlanExecutMain set opPlanExecutMain.AssemblyPlanDetailID=" + Planex.ID + " from opPlanExecutMain where opPlanExecutMain.InternalCode='" + (InternalCode ?? "").Replace("'", "''") + "'";
-                OpPlanExecutMainEx peme = new OpPlanExecutMainEx();
+                string mySql = " update opPlanExecutMain set opPlanExecutMain.AssemblyPlanDetailID=" + planDetail.ID + " from opPlanExecutMain where opPlanExecutMain.InternalCode='" + (InternalCode ?? "").Replace("'", "''") + "'";
+                OpPlanExecutMainEx executMain = new OpPlanExecutMainEx();
                 try
                 {
-                    peme.LoadBySql(mySql);
+                    executMain.LoadBySql(mySql);
                 }
                 catch (Exception)
                 {
@@ -162,97 +155,97 @@ namespace ralmevik.mes.bll
         {
             string result = "";
             string mdate = "";
-            BaInternalAndSNCodeEx bsne = new BaInternalAndSNCodeEx();
-            bsne.InternalCode = internalCode;
-            if (bsne.Exist("InternalCode"))
+            BaInternalAndSNCodeEx existingSn = new BaInternalAndSNCodeEx();
+            existingSn.InternalCode = internalCode;
+            if (existingSn.Exist("InternalCode"))
             {
-                bsne.Load("InternalCode");
-                return bsne.SNCode;
+                existingSn.Load("InternalCode");
+                return existingSn.SNCode;
             }
 
-            BaSnRuleEx bsr = new BaSnRuleEx();
-            string material = "";
-            OpPlanExecutMainEx oyme = new OpPlanExecutMainEx();
-            oyme.InternalCode = internalCode;
-            if (oyme.Exist("InternalCode"))
+            BaSnRuleEx snRule = new BaSnRuleEx();
+            string materialCode = "";
+            OpPlanExecutMainEx executMain = new OpPlanExecutMainEx();
+            executMain.InternalCode = internalCode;
+            if (executMain.Exist("InternalCode"))
             {
-                oyme.Load("InternalCode");
-                PlAssemblyPlanDetailEx pape = new PlAssemblyPlanDetailEx();
-                pape.ID = oyme.AssemblyPlanDetailID;
-                if (pape.Exist("ID"))
+                executMain.Load("InternalCode");
+                PlAssemblyPlanDetailEx planDetail = new PlAssemblyPlanDetailEx();
+                planDetail.ID = executMain.AssemblyPlanDetailID;
+                if (planDetail.Exist("ID"))
                 {
-                    pape.Load("ID");
-                    BaSnRuleEx bsrule = new BaSnRuleEx();
-                    bsrule.MaterialID = pape.MaterialID;
-                    material = pape.MaterialCode.DropNullAndEmpty();
-                    if (bsrule.Exist("MaterialID"))
+                    planDetail.Load("ID");
+                    BaSnRuleEx materialRule = new BaSnRuleEx();
+                    materialRule.MaterialID = planDetail.MaterialID;
+                    materialCode = planDetail.MaterialCode.DropNullAndEmpty();
+                    if (materialRule.Exist("MaterialID"))
                     {
-                        bsrule.Load("MaterialID");
-                        bsr = bsrule;
+                        materialRule.Load("MaterialID");
+                        snRule = materialRule;
                     }
                     mdate = DateTime.Now.ToString("yyyy-MM-dd");
                 }
             }
-            string idcode16 = "";
+            string idCode1 = "";
 
-            // bsr starts as a fresh object and is only replaced when a rule exists, so it is never
+            // snRule starts as a fresh object and is only replaced when a rule exists, so it is never
             // null here. A material with no rule therefore reaches the generators with empty rule
             // fields.
-            if (bsr == null)
+            if (snRule == null)
                 return "";
             if (mdate.DropNullAndEmpty()=="" || mdate.Trim()=="")
                 return "";
-            idcode16 = "";
+            idCode1 = "";
             lock (SerialLock)
             {
                 // The material code picks the serial format. These five codes use the monthly-letter
                 // format with a 6-digit counter.
-                if (material == "VZ-80-U" || material == "VZ-80-V" || material == "VZ-88-U" || material == "VZ-88-V" || material == "VZ-9")
+                if (materialCode == "VZ-80-U" || materialCode == "VZ-80-V" || materialCode == "VZ-88-U" || materialCode == "VZ-88-V" || materialCode == "VZ-9")
                 {
-                    result = CreateSNCodeForNew(bsr, mdate);
+                    result = CreateSNCodeForNew(snRule, mdate);
                 }
-                else if (material == "VD005")
+                else if (materialCode == "VD005")
                 {
                     result = CreateSn();
                 }
-                else if (material == "UH35" || material == "UH35-2" || material == "UH35-3" || material == "UH35-4")
+                else if (materialCode == "UH35" || materialCode == "UH35-2" || materialCode == "UH35-3" || materialCode == "UH35-4")
                 {
                     result = CreateSnFor2017();
                 }
                 else
                 {
-                    result = CreateSNCode(bsr, mdate);
+                    result = CreateSNCode(snRule, mdate);
                 }
 
-                BaInternalAndSNCodeEx bianse = new BaInternalAndSNCodeEx();
-                bianse.InternalCode = internalCode;
-                bianse.SNCode = result;
-                bianse.CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                bianse.CreateUserID = loginID;
+                BaInternalAndSNCodeEx snRecord = new BaInternalAndSNCodeEx();
+                snRecord.InternalCode = internalCode;
+                snRecord.SNCode = result;
+                snRecord.CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                snRecord.CreateUserID = loginID;
                 #region 新加
                 // Only rules with IsCreateID also store an ID code built from the barcode. For VD005
                 // that code is saved again in hexadecimal; for others a 9-character code is split into
                 // three groups of 3, for example "123456789" becomes "123 456 789". Any other length
                 // leaves IDCode1 empty.
-                if (bsr.IsCreateID)
+                if (snRule.IsCreateID)
                 {
                     string strIdCode = GetCode(internalCode);
-                    bianse.IDCode = strIdCode;
-                    if (material == "VD005")
+                    snRecord.IDCode = strIdCode;
+                    if (materialCode == "VD005")
                     {
-                        idcode16 = Convert10To16(strIdCode);
+                        idCode1 = Convert10To16(strIdCode);
                     }
                     else if (strIdCode.Trim().Length == 9)
                     {
-                        idcode16 = strIdCode.Trim().Substring(0, 3) + " " + strIdCode.Trim().Substring(3, 3) + " " + strIdCode.Trim().Substring(6, 3);
+                        idCode1 = strIdCode.Trim().Substring(0, 3) + " " + strIdCode.Trim().Substring(3, 3) + " " + strIdCode.Trim().Substring(6, 3);
                     }
-                    bianse.IDCode1 = idcode16;
+                    snRecord.IDCode1 = idCode1;
                 }
                 #endregion 
                 // The serial is read as the current maximum and then saved here as a new row, under
                 // one lock, so two calls can't take the same serial.
-                bianse.Added = true;
-                bianse.Save();
+                snRecord.Added = true;
+                snRecord.Save();
             }
             return result;
         }
@@ -264,29 +257,27 @@ namespace ralmevik.mes.bll
         /// <returns></returns>
         public string CreateSnFor2017()
         {
-            string sn = "";
             string dt = DateTime.Now.ToString("yyMMdd");
             string snCode = dt.Substring(1, 1) + "3";
             string currentNo = "";
             string currSnCode = "";
-            BaInternalAndSNCodeEx[] bansing = new BaInternalAndSNCodeEx().GetMaxSnByCode(snCode);
-            if (bansing == null || bansing.Length < 1)
+            BaInternalAndSNCodeEx[] maxSnRecords = new BaInternalAndSNCodeEx().GetMaxSnByCode(snCode);
+            if (maxSnRecords == null || maxSnRecords.Length < 1)
             {
                 currentNo = "0000001";
             }
-            else if (bansing[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
+            else if (maxSnRecords[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
             {
                 currentNo = "0000001";
             }
             else
             {
-                currSnCode = bansing[0].SNCode.DropNullAndEmpty();
+                currSnCode = maxSnRecords[0].SNCode.DropNullAndEmpty();
                 // Continues from the last 7 characters of the highest serial with this prefix. A
                 // stored serial shorter than 7 characters makes Substring throw.
                 currentNo = GetSerialNoStartFor2017(currSnCode.Substring(currSnCode.Length - 7, 7));
             }
-            sn = snCode + currentNo;
-            return sn;
+            return snCode + currentNo;
         }
 
         /// <summary>
@@ -307,30 +298,28 @@ namespace ralmevik.mes.bll
         /// <returns></returns>
         public string CreateSn()
         {
-            string sn = "";
             string dt = DateTime.Now.ToString("yyMMdd");
             // Prefix is yyMM, so the 6-digit counter restarts each month rather than each day. For
             // example, May 2024 gives "2405" followed by "000001".
             string snCode = dt.Substring(0, 4);//年月日的前4位
             string currentNo = "";
             string currSnCode = "";
-            BaInternalAndSNCodeEx[] bansing = new BaInternalAndSNCodeEx().GetMaxSnByCode(snCode);
-            if (bansing == null || bansing.Length < 1)
+            BaInternalAndSNCodeEx[] maxSnRecords = new BaInternalAndSNCodeEx().GetMaxSnByCode(snCode);
+            if (maxSnRecords == null || maxSnRecords.Length < 1)
             {
                 currentNo = "000001";
             }
-            else if (bansing[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
+            else if (maxSnRecords[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
             {
                 currentNo = "000001";
             }
             else
             {
-                currSnCode = bansing[0].SNCode.DropNullAndEmpty();
+                currSnCode = maxSnRecords[0].SNCode.DropNullAndEmpty();
                 currentNo = GetSerialNoStartForVD(currSnCode.Substring(currSnCode.Length - 6, 6));
             }
 
-            sn = snCode + currentNo;
-            return sn;
+            return snCode + currentNo;
         }
 
         /// <summary>
@@ -342,15 +331,15 @@ namespace ralmevik.mes.bll
         }
 
         /// <summary>
-        /// Replaces the first 3 characters of the barcode with the result of LoadByChart and keeps
+        /// Replaces the first 3 characters of the barcode with the result of DecodeDateCode and keeps
         /// the last 9 characters. The barcode must be at least 3 characters long, and the combined
         /// code must be at least 9 characters, otherwise Substring throws.
         /// </summary>
         public string GetCode(string internalCode)
         {
             string code = "";
-            string Digital = LoadByChart(internalCode.Substring(0, 3));
-            code = Digital + internalCode.Substring(3, internalCode.DropNullAndEmpty().Length - 3);
+            string dateDigits = DecodeDateCode(internalCode.Substring(0, 3));
+            code = dateDigits + internalCode.Substring(3, internalCode.DropNullAndEmpty().Length - 3);
             code = code.Substring(code.DropNullAndEmpty().Length - 9, 9);
             return code;
         }
@@ -363,38 +352,35 @@ namespace ralmevik.mes.bll
         /// <returns></returns>
         public string CreateSNCodeForNew(BaSnRuleEx snrule, string assembldate)
         {
-            string scode = "";
             // The date argument is overwritten here, so the serial always uses today's date.
             assembldate = DateTime.Now.ToString("yyyy-MM-dd");
 
             string str_years = assembldate.Substring(0, 4); //年
             string str_month = assembldate.Substring(5, 2);//月
             string str_day = assembldate.Substring(8, 2);//日
-            string xx = GetSecondNumByMonthForNew(str_month, str_day);
+            string monthLetter = GetSecondNumByMonthForNew(str_month, str_day);
             string currentNo = "";
             string currSnCode = "";
             // The prefix is rule PartA + PartB + the month letter. The year is not part of it, so
             // the same month in a later year continues the earlier counter.
-            string pre_code = snrule.PartA.DropNullAndEmpty() + snrule.PartB.DropNullAndEmpty() + xx;
-            BaInternalAndSNCodeEx[] snlist1 = new BaInternalAndSNCodeEx().GetMaxSnByCode(pre_code);
-            if (snlist1 == null || snlist1.Length < 1)
+            string prefix = snrule.PartA.DropNullAndEmpty() + snrule.PartB.DropNullAndEmpty() + monthLetter;
+            BaInternalAndSNCodeEx[] maxSnRecords = new BaInternalAndSNCodeEx().GetMaxSnByCode(prefix);
+            if (maxSnRecords == null || maxSnRecords.Length < 1)
             {
                 // A new prefix starts its counter at 010001, not 000001.
                 currentNo = "010001";
             }
-            else if (snlist1[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
+            else if (maxSnRecords[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
             {
                 currentNo = "010001";
             }
             else
             {
-                currSnCode = snlist1[0].SNCode.DropNullAndEmpty();
+                currSnCode = maxSnRecords[0].SNCode.DropNullAndEmpty();
                 currentNo = GetSerialNoStartForNew(currSnCode.Substring(currSnCode.Length - 6, 6));
             }
 
-            scode = snrule.PartA.DropNullAndEmpty() + snrule.PartB.DropNullAndEmpty() + xx + currentNo;
-
-            return scode;
+            return snrule.PartA.DropNullAndEmpty() + snrule.PartB.DropNullAndEmpty() + monthLetter + currentNo;
         }
 
         /// <summary>
@@ -409,20 +395,20 @@ namespace ralmevik.mes.bll
             if (snrule.PartA == "Cobra SN")
             {
                 string code = "A"+((DateTime.Now.Year)%10).ToString("D1") + DateTime.Now.Month.ToString("D2");
-                BaInternalAndSNCodeEx[] snlist = new BaInternalAndSNCodeEx().GetMaxSnByCode(code);
+                BaInternalAndSNCodeEx[] cobraMaxSnRecords = new BaInternalAndSNCodeEx().GetMaxSnByCode(code);
                 string currentNo="";
                 string currSnCode="";
-                if (snlist == null || snlist.Length < 1)
+                if (cobraMaxSnRecords == null || cobraMaxSnRecords.Length < 1)
                 {
                     currentNo = "000001";
                 }
-                else if (snlist[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
+                else if (cobraMaxSnRecords[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
                 {
                     currentNo = "000001";
                 }
                 else
                 {
-                    currSnCode = snlist[0].SNCode.DropNullAndEmpty();
+                    currSnCode = cobraMaxSnRecords[0].SNCode.DropNullAndEmpty();
                     // PadLeft only adds zeros and never cuts digits, so going past 999999 makes
                     // the counter 7 digits long.
                     currentNo = (int.Parse(currSnCode.Substring(currSnCode.Length - 6, 6))+1).ToString().PadLeft(6,'0');
@@ -430,41 +416,38 @@ namespace ralmevik.mes.bll
                 return code + currentNo;
             }
 
-            string part_emo = "";
             string str_years = assembldate.Substring(0, 4); //年
             string str_month = assembldate.Substring(5, 2);//月
             string str_day = assembldate.Substring(8, 2);//日
 
-            int yr = Process1(Convert.ToInt32(str_years));
-            string years = GetFistNumByYears(yr.ToString());
-            string xx = GetSecondNumByMonth(str_month, str_day);
-            string n = "";
+            int foldedYear = Process1(Convert.ToInt32(str_years));
+            string yearLetter = GetFistNumByYears(foldedYear.ToString());
+            string halfMonthLetter = GetSecondNumByMonth(str_month, str_day);
+            string serialNo = "";
 
             string currentNo1 = snrule.SerialNoStart;
             string currSnCode1 = "";
             // The prefix is PartA + PartB + the year letter + the half-month letter, followed by a
-            // 4-digit counter. The first serial for a new prefix uses n = "0000".
+            // 4-digit counter. The first serial for a new prefix uses serialNo = "0000".
             // snrule.SerialNoStart is read into currentNo1, but that value never reaches the
             // result.
-            string pre1 = snrule.PartA.DropNullAndEmpty() + snrule.PartB.DropNullAndEmpty() + years + xx ;
-            BaInternalAndSNCodeEx[] sinlist1 = new BaInternalAndSNCodeEx().GetMaxSnByCode(pre1);
-            if (sinlist1 == null || sinlist1.Length < 1)
+            string prefix = snrule.PartA.DropNullAndEmpty() + snrule.PartB.DropNullAndEmpty() + yearLetter + halfMonthLetter ;
+            BaInternalAndSNCodeEx[] maxSnRecords = new BaInternalAndSNCodeEx().GetMaxSnByCode(prefix);
+            if (maxSnRecords == null || maxSnRecords.Length < 1)
             {
-                n = "0000";
+                serialNo = "0000";
             }
-            else if (sinlist1[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
+            else if (maxSnRecords[0].SNCode.DropNullAndEmpty().IsEmptyOrNull())
             {
-                n = "0000";
+                serialNo = "0000";
             }
             else
             {
-                currSnCode1 = sinlist1[0].SNCode.DropNullAndEmpty();
-                n = GetSerialNoStart(currSnCode1.Substring(currSnCode1.Length - 4, 4));
+                currSnCode1 = maxSnRecords[0].SNCode.DropNullAndEmpty();
+                serialNo = GetSerialNoStart(currSnCode1.Substring(currSnCode1.Length - 4, 4));
             }
 
-            part_emo = snrule.PartA.DropNullAndEmpty() + snrule.PartB.DropNullAndEmpty() + years + xx + n;
-
-            return part_emo;
+            return snrule.PartA.DropNullAndEmpty() + snrule.PartB.DropNullAndEmpty() + yearLetter + halfMonthLetter + serialNo;
         }
 
         /// <summary>
@@ -473,105 +456,105 @@ namespace ralmevik.mes.bll
         /// to 1976, giving "A". The recursion always ends because each step moves the year 24
         /// closer to that range.
         /// </summary>
-        public int Process1(int yr)
+        public int Process1(int year)
         {
-            if (yr < 1976)
+            if (year < 1976)
             {
-                yr += 24;
-                return Process1(yr);
+                year += 24;
+                return Process1(year);
             }
-            else if (yr > 1999)
+            else if (year > 1999)
             {
-                yr -= 24;
-                return Process1(yr);
+                year -= 24;
+                return Process1(year);
             }
             else
-                return yr;
+                return year;
         }
 
 
         public string GetFistNumByYears(string years)
         {
-            string xx = "";
+            string letter = "";
             switch (years)
             {
                 case "1976":
-                    xx = "A";
+                    letter = "A";
                     break;
                 case "1977":
-                    xx = "B";
+                    letter = "B";
                     break;
                 case "1978":
-                    xx = "C";
+                    letter = "C";
                     break;
                 case "1979":
-                    xx = "D";
+                    letter = "D";
                     break;
                 case "1980":
-                    xx = "E";
+                    letter = "E";
                     break;
                 case "1981":
-                    xx = "F";
+                    letter = "F";
                     break;
                 case "1982":
-                    xx = "G";
+                    letter = "G";
                     break;
                 case "1983":
-                    xx = "H";
+                    letter = "H";
                     break;
                 case "1984":
-                    xx = "J";
+                    letter = "J";
                     break;
                 case "1985":
-                    xx = "K";
+                    letter = "K";
                     break;
                 case "1986":
-                    xx = "L";
+                    letter = "L";
                     break;
                 case "1987":
-                    xx = "M";
+                    letter = "M";
                     break;
                 case "1988":
-                    xx = "N";
+                    letter = "N";
                     break;
                 case "1989":
-                    xx = "P";
+                    letter = "P";
                     break;
                 case "1990":
-                    xx = "Q";
+                    letter = "Q";
                     break;
                 case "1991":
-                    xx = "R";
+                    letter = "R";
                     break;
                 case "1992":
-                    xx = "S";
+                    letter = "S";
                     break;
                 case "1993":
-                    xx = "T";
+                    letter = "T";
                     break;
                 case "1994":
-                    xx = "U";
+                    letter = "U";
                     break;
                 case "1995":
-                    xx = "V";
+                    letter = "V";
                     break;
                 case "1996":
-                    xx = "W";
+                    letter = "W";
                     break;
                 case "1997":
-                    xx = "X";
+                    letter = "X";
                     break;
                 case "1998":
-                    xx = "Y";
+                    letter = "Y";
                     break;
                 case "1999":
-                    xx = "Z";
+                    letter = "Z";
                     break;
                 default:
-                    xx = "R";
+                    letter = "R";
                     break;
             }
-            return xx;
+            return letter;
         }
 
         /// <summary>

@@ -28,9 +28,9 @@ namespace ralmevik.mes.bll
                 string preText = currID.Substring(0, 2);
                 string subText = currID.Substring(2, 4);
 
-                int i1 = Convert.ToInt32(preText);
-                int i2 = Convert.ToInt32(subText);
-                if (i2 < 2520)
+                int prefixNo = Convert.ToInt32(preText);
+                int counterNo = Convert.ToInt32(subText);
+                if (counterNo < 2520)
                 {
                     // The four digits after the two-digit prefix count up to 2520; for example
                     // "051234" gives "051235". Convert.ToInt32 throws if either part is not
@@ -42,8 +42,8 @@ namespace ralmevik.mes.bll
                     // At 2520 or above the prefix advances and the counter restarts at 0001, so
                     // "052520" gives "060001". Prefix 99 wraps to "000001" instead of a
                     // three-digit "100".
-                    if (i1 == 99) return "000001";
-                    return (i1 + 1).ToString("00") + "0001";
+                    if (prefixNo == 99) return "000001";
+                    return (prefixNo + 1).ToString("00") + "0001";
                 }
             }
         }
@@ -51,249 +51,249 @@ namespace ralmevik.mes.bll
         /// <summary>
         /// 通过日期代码获得日期
         /// </summary>
-        /// <param name="ymd"></param>
+        /// <param name="dateCode"></param>
         /// <returns></returns>
-        private string LoadByChart(string ymd)
+        private string DecodeDateCode(string dateCode)
         {
-            if (StringExtend.IsEmptyOrNull(StringExtend.DropNullAndEmpty(ymd)))
+            if (StringExtend.IsEmptyOrNull(StringExtend.DropNullAndEmpty(dateCode)))
                 return "";
 
             // Reads exactly three characters: year, month and day codes. An input of one or two
             // characters passes the empty check but throws in Substring.
-            string y = ymd.Substring(0, 1);
-            string m = ymd.Substring(1, 1);
-            string d = ymd.Substring(2, 1);
+            string yearCode = dateCode.Substring(0, 1);
+            string monthCode = dateCode.Substring(1, 1);
+            string dayCode = dateCode.Substring(2, 1);
 
-            string sy = "";
-            string sm = "";
-            string sd = "";
+            string year = "";
+            string month = "";
+            string day = "";
 
-            switch (y)
+            switch (yearCode)
             {
                 case "A":
-                    sy = "2012";
+                    year = "2012";
                     break;
                 case "B":
-                    sy = "2013";
+                    year = "2013";
                     break;
                 case "C":
-                    sy = "2014";
+                    year = "2014";
                     break;
                 case "D":
-                    sy = "2015";
+                    year = "2015";
                     break;
                 case "E":
-                    sy = "2016";
+                    year = "2016";
                     break;
                 case "F":
-                    sy = "2017";
+                    year = "2017";
                     break;
                 case "G":
-                    sy = "2018";
+                    year = "2018";
                     break;
                 case "H":
-                    sy = "2019";
+                    year = "2019";
                     break;
                 case "J":
-                    sy = "2020";
+                    year = "2020";
                     break;
                 case "K":
-                    sy = "2021";
+                    year = "2021";
                     break;
                 case "L":
-                    sy = "2022";
+                    year = "2022";
                     break;
                 case "M":
-                    sy = "2023";
+                    year = "2023";
                     break;
                 case "N":
-                    sy = "2024";
+                    year = "2024";
                     break;
                 case "P":
-                    sy = "2025";
+                    year = "2025";
                     break;
                 case "Q":
-                    sy = "2026";
+                    year = "2026";
                     break;
                 case "R":
-                    sy = "2027";
+                    year = "2027";
                     break;
                 case "S":
-                    sy = "2028";
+                    year = "2028";
                     break;
                 case "T":
-                    sy = "2029";
+                    year = "2029";
                     break;
                 case "U":
-                    sy = "2030";
+                    year = "2030";
                     break;
                 case "V":
-                    sy = "2031";
+                    year = "2031";
                     break;
                 case "W":
-                    sy = "2032";
+                    year = "2032";
                     break;
                 case "X":
-                    sy = "2033";
+                    year = "2033";
                     break;
                 case "Y":
-                    sy = "2034";
+                    year = "2034";
                     break;
                 case "Z":
-                    sy = "2035";
+                    year = "2035";
                     break;
                 default:
-                    sy = "2016";
+                    year = "2016";
                     break;
             }
 
             // Month letters A to M map to 01 to 12, skipping I. Any other character falls back to
             // 04.
-            switch (m)
+            switch (monthCode)
             {
                 case "A":
-                    sm = "01";
+                    month = "01";
                     break;
                 case "B":
-                    sm = "02";
+                    month = "02";
                     break;
                 case "C":
-                    sm = "03";
+                    month = "03";
                     break;
                 case "D":
-                    sm = "04";
+                    month = "04";
                     break;
                 case "E":
-                    sm = "05";
+                    month = "05";
                     break;
                 case "F":
-                    sm = "06";
+                    month = "06";
                     break;
                 case "G":
-                    sm = "07";
+                    month = "07";
                     break;
                 case "H":
-                    sm = "08";
+                    month = "08";
                     break;
                 case "J":
-                    sm = "09";
+                    month = "09";
                     break;
                 case "K":
-                    sm = "10";
+                    month = "10";
                     break;
                 case "L":
-                    sm = "11";
+                    month = "11";
                     break;
                 case "M":
-                    sm = "12";
+                    month = "12";
                     break;
                 default:
-                    sm = "04";
+                    month = "04";
                     break;
             }
 
-            switch (d)
+            switch (dayCode)
             {
                 case "1":
-                    sd = "01";
+                    day = "01";
                     break;
                 case "2":
-                    sd = "02";
+                    day = "02";
                     break;
                 case "3":
-                    sd = "03";
+                    day = "03";
                     break;
                 case "4":
-                    sd = "04";
+                    day = "04";
                     break;
                 case "5":
-                    sd = "05";
+                    day = "05";
                     break;
                 case "6":
-                    sd = "06";
+                    day = "06";
                     break;
                 case "7":
-                    sd = "07";
+                    day = "07";
                     break;
                 case "8":
-                    sd = "08";
+                    day = "08";
                     break;
                 case "9":
-                    sd = "09";
+                    day = "09";
                     break;
                 case "0":
-                    sd = "10";
+                    day = "10";
                     break;
                 case "A":
-                    sd = "11";
+                    day = "11";
                     break;
                 case "B":
-                    sd = "12";
+                    day = "12";
                     break;
                 case "C":
-                    sd = "13";
+                    day = "13";
                     break;
                 case "D":
-                    sd = "14";
+                    day = "14";
                     break;
                 case "E":
-                    sd = "15";
+                    day = "15";
                     break;
                 case "F":
-                    sd = "16";
+                    day = "16";
                     break;
                 case "G":
-                    sd = "17";
+                    day = "17";
                     break;
                 case "H":
-                    sd = "18";
+                    day = "18";
                     break;
                 case "J":
-                    sd = "19";
+                    day = "19";
                     break;
                 case "K":
-                    sd = "20";
+                    day = "20";
                     break;
                 case "L":
-                    sd = "21";
+                    day = "21";
                     break;
                 case "M":
-                    sd = "22";
+                    day = "22";
                     break;
                 case "N":
-                    sd = "23";
+                    day = "23";
                     break;
                 case "P":
-                    sd = "24";
+                    day = "24";
                     break;
                 case "Q":
-                    sd = "25";
+                    day = "25";
                     break;
                 case "R":
-                    sd = "26";
+                    day = "26";
                     break;
                 case "S":
-                    sd = "27";
+                    day = "27";
                     break;
                 case "T":
-                    sd = "28";
+                    day = "28";
                     break;
                 case "U":
-                    sd = "29";
+                    day = "29";
                     break;
                 case "V":
-                    sd = "30";
+                    day = "30";
                     break;
                 case "W":
-                    sd = "31";
+                    day = "31";
                     break;
                 default:
-                    sd = "14";
+                    day = "14";
                     break;
             }
 
             // The result is an eight-digit yyyyMMdd string; for example "FC5" gives "20170305".
-            return sy + sm + sd;
+            return year + month + day;
         }
         #endregion
 
@@ -321,13 +321,13 @@ namespace ralmevik.mes.bll
             {
                 // A new instance is used for the insert so that only the fields set here are
                 // saved.
-                OpProductWeightEx tmpDAL = new OpProductWeightEx();
-                tmpDAL.SNCode = sncode;
-                tmpDAL.Weight = weight;
-                tmpDAL.IsPass = true;
-                tmpDAL.CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                tmpDAL.Added = true;
-                tmpDAL.Save();
+                OpProductWeightEx newProductWeight = new OpProductWeightEx();
+                newProductWeight.SNCode = sncode;
+                newProductWeight.Weight = weight;
+                newProductWeight.IsPass = true;
+                newProductWeight.CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                newProductWeight.Added = true;
+                newProductWeight.Save();
             }
             
             return 0;
@@ -341,7 +341,7 @@ namespace ralmevik.mes.bll
         /// <returns></returns>
         public List<PlAssemblyPlanDetailEx> PlanDetailForPackage_LoadAll(Filter filter,string loginid)
         {
-            BaAssemblyLineEx assLine = null;
+            BaAssemblyLineEx assemblyLine = null;
             string date = "";
             int AssemblyLineID = 0;
             if (filter == null)
@@ -366,13 +366,13 @@ namespace ralmevik.mes.bll
             }
             // With no filter, or no line chosen, the line ID stays 0. The plan query is given 0 as
             // the line ID in that case.
-            object obj = filter != null ? filter.Get("AssembleLine") : null;
-            if (obj != null)
+            object lineValue = filter != null ? filter.Get("AssembleLine") : null;
+            if (lineValue != null)
             {
                 // The AssembleLine value must be a BaAssemblyLineEx; any other type makes the
                 // as-cast yield null, and reading ID then throws.
-                assLine = obj as BaAssemblyLineEx;
-                AssemblyLineID = assLine.ID;
+                assemblyLine = lineValue as BaAssemblyLineEx;
+                AssemblyLineID = assemblyLine.ID;
             }
 
             PlAssemblyPlanDetailEx[] entities = new PlAssemblyPlanDetailEx().LoadPlanByDateAndLineForPackage(date, AssemblyLineID);
@@ -397,7 +397,6 @@ namespace ralmevik.mes.bll
             string currDate = StringExtend.DropNullAndEmpty(date);
             string idForDate = "";
             int id = 0;
-            string packNo = "";
 
             // The code is "A" + yyMMdd; for example "2016-03-05" gives "A160305".
             string pcode = "A" + currDate.Substring(2, 2) + currDate.Substring(5, 2) + currDate.Substring(8, 2);
@@ -424,8 +423,7 @@ namespace ralmevik.mes.bll
             }
             // This only reads the current maximum and reserves nothing. Two calls made before
             // either number is saved return the same number.
-            packNo = pcode + idForDate;
-            return packNo; 
+            return pcode + idForDate;
         }
 
         /// <summary>
@@ -445,7 +443,7 @@ namespace ralmevik.mes.bll
 
         public List<OpPackageMainEx> OpPackageMain_LoadAll(Filter filter, string loginid)
         {
-            BaAssemblyLineEx assLine = null;
+            BaAssemblyLineEx assemblyLine = null;
             string date = "";
             int AssemblyLineID = 0;
             if (filter == null)
@@ -466,11 +464,11 @@ namespace ralmevik.mes.bll
                     date = dt.ToString("yyyy-MM-dd");
                 }
             }
-            object obj = filter != null ? filter.Get("AssembleLine") : null;
-            if (obj != null)
+            object lineValue = filter != null ? filter.Get("AssembleLine") : null;
+            if (lineValue != null)
             {
-                assLine = obj as BaAssemblyLineEx;
-                AssemblyLineID = assLine.ID;
+                assemblyLine = lineValue as BaAssemblyLineEx;
+                AssemblyLineID = assemblyLine.ID;
             }
             OpPackageMainEx[] entities = new OpPackageMainEx().LoadPlanByDateAndLine(date, AssemblyLineID);
             if (entities == null) return null;
@@ -479,7 +477,7 @@ namespace ralmevik.mes.bll
 
         public List<OpPackageMainEx> OpPackageMain_LoadAll1(Filter filter, string loginid)
         {
-            BaAssemblyLineEx assLine = null;
+            BaAssemblyLineEx assemblyLine = null;
             string date = "";
             int AssemblyLineID = 0;
             if (filter == null)
@@ -499,11 +497,11 @@ namespace ralmevik.mes.bll
                     date = dt.ToString("yyyy-MM-dd");
                 }
             }
-            object obj = filter != null ? filter.Get("AssembleLine") : null;
-            if (obj != null)
+            object lineValue = filter != null ? filter.Get("AssembleLine") : null;
+            if (lineValue != null)
             {
-                assLine = obj as BaAssemblyLineEx;
-                AssemblyLineID = assLine.ID;
+                assemblyLine = lineValue as BaAssemblyLineEx;
+                AssemblyLineID = assemblyLine.ID;
             }
             OpPackageMainEx[] entities = new OpPackageMainEx().LoadPlanByDateAndLine1(date, AssemblyLineID);
             if (entities == null) return null;
@@ -531,25 +529,24 @@ namespace ralmevik.mes.bll
             if (remainder > 0)
                 boxCount++;
 
-            OpPackageDetailEx tmpDAL11 = new OpPackageDetailEx();
             // Existing box details for this order are deleted first, so running this again
             // rebuilds the boxes rather than adding to them.
-            tmpDAL11.DeleteByID(packmain.ID);
+            new OpPackageDetailEx().DeleteByID(packmain.ID);
 
             for (int i = 1; i <= boxCount; i++)
             {
-                OpPackageDetailEx tmpDAL2 = new OpPackageDetailEx();
-                tmpDAL2.PackMainID = packmain.ID;
-                tmpDAL2.BoxNumber = i;
+                OpPackageDetailEx boxDetail = new OpPackageDetailEx();
+                boxDetail.PackMainID = packmain.ID;
+                boxDetail.BoxNumber = i;
                 // Only the last box holds the remainder; in the 25/10 example the boxes hold 10,
                 // 10 and 5. A fractional remainder below 1 truncates to 0, no extra box is added,
                 // and the leftover is dropped.
                 if (i == boxCount && remainder > 0)
                     boxQty = remainder;
-                tmpDAL2.ProductCount = (int)boxQty;
-                tmpDAL2.PalletCode = "";           
-                tmpDAL2.Added = true;
-                tmpDAL2.Save(); 
+                boxDetail.ProductCount = (int)boxQty;
+                boxDetail.PalletCode = "";           
+                boxDetail.Added = true;
+                boxDetail.Save(); 
             }
             return 0;
         }
@@ -578,25 +575,25 @@ namespace ralmevik.mes.bll
         /// <summary>
         /// 修改或新增一个包装明细信息
         /// </summary>
-        /// <param name="packchild"></param>
+        /// <param name="packDetail"></param>
         /// <param name="isAdd"></param>
-        public void opPackageDetail_SaveOne(OpPackageDetailEx packchild, bool isAdd)
+        public void opPackageDetail_SaveOne(OpPackageDetailEx packDetail, bool isAdd)
         {
             // Only edits are saved here. When isAdd is true the method does nothing.
             if (!isAdd)
             {               
-                packchild.Edited = true;
-                packchild.Save();
+                packDetail.Edited = true;
+                packDetail.Save();
             }
         }
         #endregion
         public int WorkRouting_Validate(string barcode, BoRoutingEx currRouting)
         {
-            WorkRoutingEx dal = new WorkRoutingEx();
-            dal.InternalCode = barcode;
+            WorkRoutingEx workRouting = new WorkRoutingEx();
+            workRouting.InternalCode = barcode;
             // Returns 1 if any routing record already exists for the barcode, otherwise 0.
             // currRouting is not used.
-            if (dal.Exist("InternalCode"))
+            if (workRouting.Exist("InternalCode"))
             {
                 return 1;
             }
@@ -609,53 +606,53 @@ namespace ralmevik.mes.bll
         public void SaveWorkRouting_ToDB(PlAssemblyPlanDetailEx planDetail, BoRoutingEx currRouting, BoRoutingProcedureEx currRoutingProcedure, BoWorkPartEx currWorkPart, string barCode, string loginid, bool isPass, QlBadAcquisitionEx qc)
         {
             int operatorID = 0;
-            SyUserEx use = new SyUserEx();
-            use.LoginID = loginid;
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
             // If the login ID is not found, the record is saved with operator ID 0.
-            if (use.Exist("LoginID"))
+            if (user.Exist("LoginID"))
             {
-                use.Load("LoginID");
-                operatorID = use.ID; //登陆人ID
+                user.Load("LoginID");
+                operatorID = user.ID; //登陆人ID
             }
-            WorkRoutingEx dal = new WorkRoutingEx();
-            dal.InternalCode = barCode;
-            dal.AssemblyPlanDetailID = planDetail.ID;
-            dal.ProcedureID = currRoutingProcedure.boProcedureID;
-            dal.ProcedureCode = currRoutingProcedure.ProcedureCode;
-            dal.ProcedureName = currRoutingProcedure.ProcedureName;
-            dal.OrderNum = currRoutingProcedure.OrderNum;
+            WorkRoutingEx workRouting = new WorkRoutingEx();
+            workRouting.InternalCode = barCode;
+            workRouting.AssemblyPlanDetailID = planDetail.ID;
+            workRouting.ProcedureID = currRoutingProcedure.boProcedureID;
+            workRouting.ProcedureCode = currRoutingProcedure.ProcedureCode;
+            workRouting.ProcedureName = currRoutingProcedure.ProcedureName;
+            workRouting.OrderNum = currRoutingProcedure.OrderNum;
             //20150307| 添加工艺路线中的工段信息
-            dal.WorkPartID = currWorkPart.ID;
-            dal.WorkPartCode = currWorkPart.WorkPartCode;
-            dal.WorkPartName = currWorkPart.WorkPartName;
-            dal.RepairMarket = "";
-            dal.ExtendOne = "0";
-            dal.ExtendTwo = "0";
+            workRouting.WorkPartID = currWorkPart.ID;
+            workRouting.WorkPartCode = currWorkPart.WorkPartCode;
+            workRouting.WorkPartName = currWorkPart.WorkPartName;
+            workRouting.RepairMarket = "";
+            workRouting.ExtendOne = "0";
+            workRouting.ExtendTwo = "0";
             // Both branches add a new record. A failed result leaves PassTime empty and also saves
             // the bad-acquisition record when one is supplied.
             if (isPass)
             {
-                dal.IsPass = true;
-                dal.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                dal.CheckResult = true;
-                dal.OperatorID = operatorID;
-                dal.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                dal.IsRepair = false;
-                dal.IsUsed = false;      
-                dal.Added = true;
-                dal.Save();
+                workRouting.IsPass = true;
+                workRouting.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                workRouting.CheckResult = true;
+                workRouting.OperatorID = operatorID;
+                workRouting.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                workRouting.IsRepair = false;
+                workRouting.IsUsed = false;      
+                workRouting.Added = true;
+                workRouting.Save();
             }
             else
             {
-                dal.IsPass = false;
-                dal.PassTime = "";
-                dal.CheckResult = true;
-                dal.OperatorID = operatorID;
-                dal.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                dal.IsRepair = false;
-                dal.IsUsed = false;      
-                dal.Added = true;
-                dal.Save();
+                workRouting.IsPass = false;
+                workRouting.PassTime = "";
+                workRouting.CheckResult = true;
+                workRouting.OperatorID = operatorID;
+                workRouting.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                workRouting.IsRepair = false;
+                workRouting.IsUsed = false;      
+                workRouting.Added = true;
+                workRouting.Save();
                 if (qc != null)
                 {
                     qc.Save();
@@ -724,16 +721,16 @@ namespace ralmevik.mes.bll
         public int CountFinishQuantityHH(string internalCode, int loginID)
         {
             OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
-            int PlId = -1;
+            int planDetailID = -1;
             hhMain.InternalCode = internalCode;
             if (hhMain.Exist("InternalCode"))
             {
                 hhMain.Load("InternalCode");
                 PlAssemblyPlanDetailEx plan = new PlAssemblyPlanDetailEx();
-                PlId = hhMain.AssemblyPlanDetailID;
+                planDetailID = hhMain.AssemblyPlanDetailID;
                 // Counts internal codes recorded for the plan tied to this internal code, not for
                 // the code itself.
-                return new BaInternalAndSNCodeEx().GetLineInternalCount(PlId);
+                return new BaInternalAndSNCodeEx().GetLineInternalCount(planDetailID);
             }
             return 0;
         }
@@ -805,7 +802,7 @@ namespace ralmevik.mes.bll
 
         public string WorkOrderAssy_Validate1HH(string internalCode, int orderNum)
         {
-            string aa = "";
+            string strErr = "";
             // This is the same check as WorkOrderAssy_ValidateHH but without throwing; an empty
             // string means all earlier steps are passed.
             OpPlanExecutDetailHHEx[] currDetailHH = new OpPlanExecutDetailHHEx().LoadByInternalCode(internalCode, orderNum);
@@ -813,10 +810,10 @@ namespace ralmevik.mes.bll
             {
                 for (int i = 0; i < currDetailHH.Length; i++)
                 {
-                    aa += "前工序【" + currDetailHH[i].ProcedureName + "】未过序\r\n";
+                    strErr += "前工序【" + currDetailHH[i].ProcedureName + "】未过序\r\n";
                 }
             }
-            return aa;
+            return strErr;
         }
 
      

@@ -10,130 +10,130 @@ namespace ralmevik.mes.bll
         {
             // Set to false once the entry for the current procedure is copied. Entries met before
             // it are treated as passed steps, and entries after it as steps still to do. This
-            // relies on the order of the array returned on line 37.
-            bool isCreat = true;
+            // relies on the order of the array loaded below.
+            bool isBeforeCurrentProcedure = true;
             // Stays 0 when no user has this login ID, so the new entries are then saved with
             // operator 0.
             int userID = 0;
-            SyUserEx us = new SyUserEx();
-            us.LoginID = loginid;
-            if (us.Exist("LoginID"))
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
+            if (user.Exist("LoginID"))
             {
-                us.Load("LoginID");
-                userID = us.ID;
+                user.Load("LoginID");
+                userID = user.ID;
             }
             // If no execution record has this internal code, the method does nothing at all.
-            OpPlanExecutMainHHEx opCollectMas = new OpPlanExecutMainHHEx();
-            opCollectMas.InternalCode = internalCode;
-            if (opCollectMas.Exist("InternalCode"))
+            OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
+            hhMain.InternalCode = internalCode;
+            if (hhMain.Exist("InternalCode"))
             {
-                opCollectMas.Load("InternalCode");
+                hhMain.Load("InternalCode");
                 //FromDB
                 //生产批次信息表
-                OpPlanExecutDetailHHEx opCollectDelete = new OpPlanExecutDetailHHEx();
-                opCollectDelete.PlanExecutMainID = opCollectMas.ID;
-                if (opCollectDelete.Exist("PlanExecutMainID"))
+                OpPlanExecutDetailHHEx detailQuery = new OpPlanExecutDetailHHEx();
+                detailQuery.PlanExecutMainID = hhMain.ID;
+                if (detailQuery.Exist("PlanExecutMainID"))
                 {
                     // Example: entries A, B, C, D, with C's procedure as the current one. A and B
                     // are copied as passed and keep their original times. C is copied as passed
                     // with the current time. D is copied as not passed.
-                    OpPlanExecutDetailHHEx[] opCollcetDelete= new OpPlanExecutDetailHHEx().OpPlanExecutDetailHHEx_By_pPlanExecutMainID(opCollectMas.ID);
-                    if (opCollcetDelete != null)
+                    OpPlanExecutDetailHHEx[] details= new OpPlanExecutDetailHHEx().OpPlanExecutDetailHHEx_By_pPlanExecutMainID(hhMain.ID);
+                    if (details != null)
                     {
-                        if (opCollcetDelete.Length > 0)
+                        if (details.Length > 0)
                         {
-                            for (int i = 0; i < opCollcetDelete.Length; i++)
+                            for (int i = 0; i < details.Length; i++)
                             {
                                 // ExtendOne "0" marks an entry as current and "1" marks it as
                                 // superseded. Only current entries are retired and copied, so
                                 // entries superseded earlier are left alone.
-                                if (StringExtend.DropNullAndEmpty(opCollcetDelete[i].ExtendOne) == "0")
+                                if (StringExtend.DropNullAndEmpty(details[i].ExtendOne) == "0")
                                 {
                                     // The old entry is kept and only flagged, never deleted, so
                                     // step history survives each save.
-                                    opCollcetDelete[i].ExtendOne = "1";
-                                    opCollcetDelete[i].Edited = true;
-                                    opCollcetDelete[i].Save();
+                                    details[i].ExtendOne = "1";
+                                    details[i].Edited = true;
+                                    details[i].Save();
                                     //复制一条
-                                    if (isCreat)
+                                    if (isBeforeCurrentProcedure)
                                     {
-                                        OpPlanExecutDetailHHEx opCollectSecondDetail=new OpPlanExecutDetailHHEx();
+                                        OpPlanExecutDetailHHEx detailCopy=new OpPlanExecutDetailHHEx();
                                         // The copy keeps the source entry's TS, procedure, order
                                         // and work part fields. Only the operator, the flags and
                                         // possibly the times change.
-                                        opCollectSecondDetail.TS = opCollcetDelete[i].TS;
-                                        opCollectSecondDetail.PlanExecutMainID = opCollcetDelete[i].PlanExecutMainID;
-                                        opCollectSecondDetail.ProcedureID = opCollcetDelete[i].ProcedureID;
-                                        opCollectSecondDetail.ProcedureCode = opCollcetDelete[i].ProcedureCode;
-                                        opCollectSecondDetail.ProcedureName = opCollcetDelete[i].ProcedureName;
-                                        opCollectSecondDetail.OrderNum = opCollcetDelete[i].OrderNum;
-                                        opCollectSecondDetail.WorkPartID = opCollcetDelete[i].WorkPartID;
-                                        opCollectSecondDetail.WorkPartCode = opCollcetDelete[i].WorkPartCode;
-                                        opCollectSecondDetail.WorkPartName = opCollcetDelete[i].WorkPartName;
-                                        opCollectSecondDetail.LowerFPY = opCollcetDelete[i].LowerFPY;
-                                        opCollectSecondDetail.IsDataCollect = opCollcetDelete[i].IsDataCollect;
-                                        opCollectSecondDetail.IsAutoReadLocalFile = opCollcetDelete[i].IsAutoReadLocalFile;
+                                        detailCopy.TS = details[i].TS;
+                                        detailCopy.PlanExecutMainID = details[i].PlanExecutMainID;
+                                        detailCopy.ProcedureID = details[i].ProcedureID;
+                                        detailCopy.ProcedureCode = details[i].ProcedureCode;
+                                        detailCopy.ProcedureName = details[i].ProcedureName;
+                                        detailCopy.OrderNum = details[i].OrderNum;
+                                        detailCopy.WorkPartID = details[i].WorkPartID;
+                                        detailCopy.WorkPartCode = details[i].WorkPartCode;
+                                        detailCopy.WorkPartName = details[i].WorkPartName;
+                                        detailCopy.LowerFPY = details[i].LowerFPY;
+                                        detailCopy.IsDataCollect = details[i].IsDataCollect;
+                                        detailCopy.IsAutoReadLocalFile = details[i].IsAutoReadLocalFile;
                                         // The copy records the operator making this save, not the
                                         // operator of the source entry.
-                                        opCollectSecondDetail.OperatorID = userID;
+                                        detailCopy.OperatorID = userID;
                                         // Each fresh copy starts with no repair mark, not a
                                         // repair, and with ExtendOne and ExtendTwo reset to "0".
-                                        opCollectSecondDetail.RepairMarket = "";
-                                        opCollectSecondDetail.ExtendOne = "0";
-                                        opCollectSecondDetail.ExtendTwo = "0";
-                                        opCollectSecondDetail.IsPass = true;
-                                        opCollectSecondDetail.CheckResult = true;
-                                        opCollectSecondDetail.IsRepair = false;
+                                        detailCopy.RepairMarket = "";
+                                        detailCopy.ExtendOne = "0";
+                                        detailCopy.ExtendTwo = "0";
+                                        detailCopy.IsPass = true;
+                                        detailCopy.CheckResult = true;
+                                        detailCopy.IsRepair = false;
                                         //第一道工序
-                                        if (opCollcetDelete[i].ProcedureID == currRoutingProcedure.boProcedureID)
+                                        if (details[i].ProcedureID == currRoutingProcedure.boProcedureID)
                                         {
                                             // This timestamp format is the text form used for
                                             // every date field in this file.
-                                            opCollectSecondDetail.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                                            opCollectSecondDetail.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                                            detailCopy.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                                            detailCopy.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                             // After this point, the remaining current entries are
                                             // copied as not yet passed.
-                                            isCreat = false;
+                                            isBeforeCurrentProcedure = false;
                                         }
                                         else
                                         {
                                             // A step passed before the current one keeps its
                                             // original operation and pass times.
-                                            opCollectSecondDetail.OperatorDate = opCollcetDelete[i].OperatorDate;
-                                            opCollectSecondDetail.PassTime = opCollcetDelete[i].PassTime;
+                                            detailCopy.OperatorDate = details[i].OperatorDate;
+                                            detailCopy.PassTime = details[i].PassTime;
                                         }
-                                        opCollectSecondDetail.Added = true;
-                                        opCollectSecondDetail.Save();
+                                        detailCopy.Added = true;
+                                        detailCopy.Save();
                                     }
                                     else
                                     {
-                                        OpPlanExecutDetailHHEx opCollectSecondDetail = new OpPlanExecutDetailHHEx();
-                                        opCollectSecondDetail.TS = opCollcetDelete[i].TS;
-                                        opCollectSecondDetail.PlanExecutMainID = opCollcetDelete[i].PlanExecutMainID;
-                                        opCollectSecondDetail.ProcedureID = opCollcetDelete[i].ProcedureID;
-                                        opCollectSecondDetail.ProcedureCode = opCollcetDelete[i].ProcedureCode;
-                                        opCollectSecondDetail.ProcedureName = opCollcetDelete[i].ProcedureName;
-                                        opCollectSecondDetail.OrderNum = opCollcetDelete[i].OrderNum;
-                                        opCollectSecondDetail.WorkPartID = opCollcetDelete[i].WorkPartID;
-                                        opCollectSecondDetail.WorkPartCode = opCollcetDelete[i].WorkPartCode;
-                                        opCollectSecondDetail.WorkPartName = opCollcetDelete[i].WorkPartName;
-                                        opCollectSecondDetail.LowerFPY = opCollcetDelete[i].LowerFPY;
-                                        opCollectSecondDetail.IsDataCollect = opCollcetDelete[i].IsDataCollect;
-                                        opCollectSecondDetail.IsAutoReadLocalFile = opCollcetDelete[i].IsAutoReadLocalFile;
-                                        opCollectSecondDetail.OperatorID = userID;
+                                        OpPlanExecutDetailHHEx detailCopy = new OpPlanExecutDetailHHEx();
+                                        detailCopy.TS = details[i].TS;
+                                        detailCopy.PlanExecutMainID = details[i].PlanExecutMainID;
+                                        detailCopy.ProcedureID = details[i].ProcedureID;
+                                        detailCopy.ProcedureCode = details[i].ProcedureCode;
+                                        detailCopy.ProcedureName = details[i].ProcedureName;
+                                        detailCopy.OrderNum = details[i].OrderNum;
+                                        detailCopy.WorkPartID = details[i].WorkPartID;
+                                        detailCopy.WorkPartCode = details[i].WorkPartCode;
+                                        detailCopy.WorkPartName = details[i].WorkPartName;
+                                        detailCopy.LowerFPY = details[i].LowerFPY;
+                                        detailCopy.IsDataCollect = details[i].IsDataCollect;
+                                        detailCopy.IsAutoReadLocalFile = details[i].IsAutoReadLocalFile;
+                                        detailCopy.OperatorID = userID;
                                         // A step after the current one gets the current time as
                                         // its operation date, but has no pass time and no check
                                         // result.
-                                        opCollectSecondDetail.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                                        opCollectSecondDetail.RepairMarket = "";
-                                        opCollectSecondDetail.IsPass = false;
-                                        opCollectSecondDetail.PassTime = null;
-                                        opCollectSecondDetail.CheckResult = false;
-                                        opCollectSecondDetail.IsRepair = false;
-                                        opCollectSecondDetail.ExtendOne = "0";
-                                        opCollectSecondDetail.ExtendTwo = "0";
-                                        opCollectSecondDetail.Added = true;
-                                        opCollectSecondDetail.Save();
+                                        detailCopy.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                                        detailCopy.RepairMarket = "";
+                                        detailCopy.IsPass = false;
+                                        detailCopy.PassTime = null;
+                                        detailCopy.CheckResult = false;
+                                        detailCopy.IsRepair = false;
+                                        detailCopy.ExtendOne = "0";
+                                        detailCopy.ExtendTwo = "0";
+                                        detailCopy.Added = true;
+                                        detailCopy.Save();
                                     }                                   
                                 }
                             }
@@ -148,28 +148,28 @@ namespace ralmevik.mes.bll
         public void ModifyAndNewHH(PlAssemblyPlanDetailEx planDetail, BoRoutingEx currRouting, BoRoutingProcedureEx currRoutingProcedure, BoWorkPartEx currWorkPart, string internalCode,string loginid)
         {
             int userID = 0;
-            SyUserEx us = new SyUserEx();
-            us.LoginID = loginid;
-            if (us.Exist("LoginID"))
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
+            if (user.Exist("LoginID"))
             {
-                us.Load("LoginID");
-                userID = us.ID;
+                user.Load("LoginID");
+                userID = user.ID;
             }
             // Same lookup as in ModifyDetail_ToDB_AssemblyHH. Nothing happens unless the record
             // already exists.
-            OpPlanExecutMainHHEx opCollectMas = new OpPlanExecutMainHHEx();
-            opCollectMas.InternalCode = internalCode;
-            if (opCollectMas.Exist("InternalCode"))
+            OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
+            hhMain.InternalCode = internalCode;
+            if (hhMain.Exist("InternalCode"))
             {
-                opCollectMas.Load("InternalCode");
+                hhMain.Load("InternalCode");
                 //FromDB
                 //生产批次信息表
  
-                    ModifyDetail_ToDBHH(opCollectMas.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
+                    ModifyDetail_ToDBHH(hhMain.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
                     
                     // This must run after ModifyDetail_ToDBHH. Otherwise entries just added with
                     // ExtendOne "0" would be retired along with the old ones.
-                    SaveDetail_ToDB1HH(opCollectMas.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
+                    SaveDetail_ToDB1HH(hhMain.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
             }
         }
 
@@ -178,31 +178,31 @@ namespace ralmevik.mes.bll
         {
             // The record is looked up again by internal code, so the entries retired belong to the
             // record with internalCode, not to the mainid argument.
-            OpPlanExecutMainHHEx opCollectMas = new OpPlanExecutMainHHEx();
-            opCollectMas.InternalCode = internalCode;
-            if (opCollectMas.Exist("InternalCode"))
+            OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
+            hhMain.InternalCode = internalCode;
+            if (hhMain.Exist("InternalCode"))
             {
-                opCollectMas.Load("InternalCode");
+                hhMain.Load("InternalCode");
                 //FromDB
                 //生产批次信息表
-                OpPlanExecutDetailHHEx opCollectDelete = new OpPlanExecutDetailHHEx();
-                opCollectDelete.PlanExecutMainID = opCollectMas.ID;
-                if (opCollectDelete.Exist("PlanExecutMainID"))
+                OpPlanExecutDetailHHEx detailQuery = new OpPlanExecutDetailHHEx();
+                detailQuery.PlanExecutMainID = hhMain.ID;
+                if (detailQuery.Exist("PlanExecutMainID"))
                 {
                     // Unlike ModifyDetail_ToDB_AssemblyHH, this only retires the current entries
                     // and adds no copies.
-                    OpPlanExecutDetailHHEx[] opCollcetDelete = opCollectDelete.LoadAll("PlanExecutMainID");
-                    if (opCollcetDelete != null)
+                    OpPlanExecutDetailHHEx[] details = detailQuery.LoadAll("PlanExecutMainID");
+                    if (details != null)
                     {
-                        if (opCollcetDelete.Length > 0)
+                        if (details.Length > 0)
                         {
-                            for (int i = 0; i < opCollcetDelete.Length; i++)
+                            for (int i = 0; i < details.Length; i++)
                             {
-                                if (StringExtend.DropNullAndEmpty(opCollcetDelete[i].ExtendOne) == "0")
+                                if (StringExtend.DropNullAndEmpty(details[i].ExtendOne) == "0")
                                 {
-                                    opCollcetDelete[i].ExtendOne = "1";
-                                    opCollcetDelete[i].Edited = true;
-                                    opCollcetDelete[i].Save();
+                                    details[i].ExtendOne = "1";
+                                    details[i].Edited = true;
+                                    details[i].Save();
                                 }
                             }
 
@@ -218,22 +218,22 @@ namespace ralmevik.mes.bll
         public void SaveToDB1HH(PlAssemblyPlanDetailEx planDetail, BoRoutingEx currRouting, BoRoutingProcedureEx currRoutingProcedure, BoWorkPartEx currWorkPart, string internalCode,string loginid)
         {
             int userID = 0;
-            SyUserEx us = new SyUserEx();
-            us.LoginID = loginid;
-            if (us.Exist("LoginID"))
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
+            if (user.Exist("LoginID"))
             {
-                us.Load("LoginID");
-                userID = us.ID;
+                user.Load("LoginID");
+                userID = user.ID;
             }
             // The execution record is created before the lookup below, so the following Exist call
             // can find it and the detail entries can be attached.
             SaveMain_ToDB(planDetail, currRouting, internalCode,userID);
-            OpPlanExecutMainHHEx opCollectMas = new OpPlanExecutMainHHEx();
-            opCollectMas.InternalCode = internalCode;
-            if (opCollectMas.Exist("InternalCode"))
+            OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
+            hhMain.InternalCode = internalCode;
+            if (hhMain.Exist("InternalCode"))
             {
-                opCollectMas.Load("InternalCode");
-                SaveDetail_ToDB1HH(opCollectMas.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
+                hhMain.Load("InternalCode");
+                SaveDetail_ToDB1HH(hhMain.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
             }
         }
 
@@ -249,22 +249,22 @@ namespace ralmevik.mes.bll
         {
 
             int userID = 0;
-            SyUserEx us = new SyUserEx();
-            us.LoginID = loginid;
-            if (us.Exist("LoginID"))
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
+            if (user.Exist("LoginID"))
             {
-                us.Load("LoginID");
-                userID = us.ID;
+                user.Load("LoginID");
+                userID = user.ID;
             }
             // Creates the execution record, then adds this step's entries through
             // SaveDetail_ToDB2HH.
             SaveMain_ToDBHH(planDetail, currRouting, internalCode,userID);
-            OpPlanExecutMainHHEx opCollectMas = new OpPlanExecutMainHHEx();
-            opCollectMas.InternalCode = internalCode;
-            if (opCollectMas.Exist("InternalCode"))
+            OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
+            hhMain.InternalCode = internalCode;
+            if (hhMain.Exist("InternalCode"))
             {
-                opCollectMas.Load("InternalCode");
-                SaveDetail_ToDB2HH(opCollectMas.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
+                hhMain.Load("InternalCode");
+                SaveDetail_ToDB2HH(hhMain.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
             }
         }
 
@@ -279,25 +279,25 @@ namespace ralmevik.mes.bll
         public void SaveToDB3HH(PlAssemblyPlanDetailEx planDetail, BoRoutingEx currRouting, BoRoutingProcedureEx currRoutingProcedure, BoWorkPartEx currWorkPart, string internalCode,string loginid)
         {
             int userID = 0;
-            SyUserEx us = new SyUserEx();
-            us.LoginID = loginid;
-            if (us.Exist("LoginID"))
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
+            if (user.Exist("LoginID"))
             {
-                us.Load("LoginID");
-                userID = us.ID;
+                user.Load("LoginID");
+                userID = user.ID;
             }
             //FromDB
             //生产批次信息表
-            OpPlanExecutMainHHEx opCollectMas = new OpPlanExecutMainHHEx();
-            opCollectMas.InternalCode = internalCode;
-            if (opCollectMas.Exist("InternalCode"))
+            OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
+            hhMain.InternalCode = internalCode;
+            if (hhMain.Exist("InternalCode"))
             {
-                opCollectMas.Load("InternalCode");
+                hhMain.Load("InternalCode");
                 // The current entries are retired before the new one is saved, so only the entry
                 // added by SaveDetail_ToDB3HH is left with ExtendOne "0". No execution record is
                 // created here, so the internal code must already have one.
-                ModifyDetail_ToDBHH(opCollectMas.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
-                SaveDetail_ToDB3HH(opCollectMas.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
+                ModifyDetail_ToDBHH(hhMain.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
+                SaveDetail_ToDB3HH(hhMain.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
             }
         }
 
@@ -312,22 +312,22 @@ namespace ralmevik.mes.bll
         public void SaveToDBHH(PlAssemblyPlanDetailEx planDetail, BoRoutingEx currRouting, BoRoutingProcedureEx currRoutingProcedure, BoWorkPartEx currWorkPart, string internalCode,string loginid)
         {
             int userID = 0;
-            SyUserEx us = new SyUserEx();
-            us.LoginID = loginid;
-            if (us.Exist("LoginID"))
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
+            if (user.Exist("LoginID"))
             {
-                us.Load("LoginID");
-                userID = us.ID;
+                user.Load("LoginID");
+                userID = user.ID;
             }
             // Same sequence as SaveToDB2HH, but it adds the detail entries through
             // SaveDetail_ToDBHH.
             SaveMain_ToDBHH(planDetail, currRouting, internalCode,userID);
-            OpPlanExecutMainHHEx opCollectMas = new OpPlanExecutMainHHEx();
-            opCollectMas.InternalCode = internalCode;
-            if (opCollectMas.Exist("InternalCode"))
+            OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
+            hhMain.InternalCode = internalCode;
+            if (hhMain.Exist("InternalCode"))
             {
-                opCollectMas.Load("InternalCode");
-                SaveDetail_ToDBHH(opCollectMas.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
+                hhMain.Load("InternalCode");
+                SaveDetail_ToDBHH(hhMain.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
             }
         }
         /// <summary>
@@ -338,19 +338,19 @@ namespace ralmevik.mes.bll
         {
 
             int userID = 0;
-            SyUserEx us = new SyUserEx();
-            us.LoginID = loginid;
-            if (us.Exist("LoginID"))
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
+            if (user.Exist("LoginID"))
             {
-                us.Load("LoginID");
-                userID = us.ID;
+                user.Load("LoginID");
+                userID = user.ID;
             }
-            OpPlanExecutMainHHEx opCollectMas = new OpPlanExecutMainHHEx();
-            opCollectMas.InternalCode = internalCode;
-            if (opCollectMas.Exist("InternalCode"))
+            OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
+            hhMain.InternalCode = internalCode;
+            if (hhMain.Exist("InternalCode"))
             {
-                opCollectMas.Load("InternalCode");
-                SaveDetail_ToDBHH(opCollectMas.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
+                hhMain.Load("InternalCode");
+                SaveDetail_ToDBHH(hhMain.ID, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode,userID);
             }
         }
 
@@ -360,19 +360,19 @@ namespace ralmevik.mes.bll
         /// </summary>
         public void SaveMain_ToDBHH(PlAssemblyPlanDetailEx planDetail, BoRoutingEx currRouting, string internalCode,int userID)
         {
-            OpPlanExecutMainHHEx opCollectMas = new OpPlanExecutMainHHEx();
-            opCollectMas.AssemblyPlanDetailID = planDetail.ID;
-            opCollectMas.InternalCode = internalCode;
-            opCollectMas.RoutingID = currRouting.ID;
-            opCollectMas.CreateUserID = userID;
+            OpPlanExecutMainHHEx hhMain = new OpPlanExecutMainHHEx();
+            hhMain.AssemblyPlanDetailID = planDetail.ID;
+            hhMain.InternalCode = internalCode;
+            hhMain.RoutingID = currRouting.ID;
+            hhMain.CreateUserID = userID;
             // CreateDate is stored as text in the same "yyyy-MM-dd HH:mm:ss" form used for the
             // detail times.
-            opCollectMas.CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            hhMain.CreateDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // A new record starts as not cross-repaired, with zero repairs.
-            opCollectMas.IsCrossRepair = false;
-            opCollectMas.RepairTimes = 0;
-            opCollectMas.Added = true;
-            opCollectMas.Save();
+            hhMain.IsCrossRepair = false;
+            hhMain.RepairTimes = 0;
+            hhMain.Added = true;
+            hhMain.Save();
         }
     }
 }

@@ -17,51 +17,50 @@ namespace ralmevik.mes.bll
             // error is raised.
             if (mainid <= 0)
                 return;
-            BoRoutingProcedureEx BoRoutingProcedureData = new BoRoutingProcedureEx();
             // The routing of the unit decides which rows exist. A route with no procedures writes
             // nothing.
-            BoRoutingProcedureEx[] BoRoutingProcedureDatas = BoRoutingProcedureData.LoadAllByRoutingID(currRouting.ID);
-            if (BoRoutingProcedureDatas == null || BoRoutingProcedureDatas.Length < 1)
+            BoRoutingProcedureEx[] routingDetails = new BoRoutingProcedureEx().LoadAllByRoutingID(currRouting.ID);
+            if (routingDetails == null || routingDetails.Length < 1)
                 return;
-            foreach (BoRoutingProcedureEx item in BoRoutingProcedureDatas)
+            foreach (BoRoutingProcedureEx item in routingDetails)
             {
-                OpPlanExecutDetailHHEx OpPlanExecutDetailData = new OpPlanExecutDetailHHEx();
-                OpPlanExecutDetailData.PlanExecutMainID = mainid;
-                OpPlanExecutDetailData.ProcedureID = item.boProcedureID;
-                OpPlanExecutDetailData.ProcedureCode = item.ProcedureCode;
-                OpPlanExecutDetailData.ProcedureName = item.ProcedureName;
-                OpPlanExecutDetailData.OrderNum = item.OrderNum;
-                OpPlanExecutDetailData.WorkPartID = item.WorkPartID;
-                OpPlanExecutDetailData.WorkPartCode = item.WorkPartCode;
-                OpPlanExecutDetailData.WorkPartName = item.WorkPartName;
-                OpPlanExecutDetailData.LowerFPY = item.LowerFPY;
-                OpPlanExecutDetailData.IsDataCollect = item.IsDataCollect;
-                OpPlanExecutDetailData.IsAutoReadLocalFile = item.IsAutoReadLocalFile;
+                OpPlanExecutDetailHHEx execDetail = new OpPlanExecutDetailHHEx();
+                execDetail.PlanExecutMainID = mainid;
+                execDetail.ProcedureID = item.boProcedureID;
+                execDetail.ProcedureCode = item.ProcedureCode;
+                execDetail.ProcedureName = item.ProcedureName;
+                execDetail.OrderNum = item.OrderNum;
+                execDetail.WorkPartID = item.WorkPartID;
+                execDetail.WorkPartCode = item.WorkPartCode;
+                execDetail.WorkPartName = item.WorkPartName;
+                execDetail.LowerFPY = item.LowerFPY;
+                execDetail.IsDataCollect = item.IsDataCollect;
+                execDetail.IsAutoReadLocalFile = item.IsAutoReadLocalFile;
                 // The match is by work part, not procedure. If several procedures share the
                 // current work part, each of them gets the passed or repair flag.
                 if (item.WorkPartID == currWorkPart.ID)
                 {
-                    OpPlanExecutDetailData.IsPass = true;
+                    execDetail.IsPass = true;
                     // Times are stored as text in yyyy-MM-dd HH:mm:ss local time, so they sort in
                     // order as strings. For example, 2:05 pm is written as 14:05:00.
-                    OpPlanExecutDetailData.PassTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                    OpPlanExecutDetailData.CheckResult = true;
+                    execDetail.PassTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                    execDetail.CheckResult = true;
                 }
                 else
                 {
-                    OpPlanExecutDetailData.IsPass = false;
+                    execDetail.IsPass = false;
                 }
-                OpPlanExecutDetailData.OperatorID = CreateUserID;
-                OpPlanExecutDetailData.OperatorDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                OpPlanExecutDetailData.IsRepair = false;
-                OpPlanExecutDetailData.RepairMarket = "";
+                execDetail.OperatorID = CreateUserID;
+                execDetail.OperatorDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                execDetail.IsRepair = false;
+                execDetail.RepairMarket = "";
                 // Both extension fields start as the text "0", not as empty.
-                OpPlanExecutDetailData.ExtendOne = "0";
-                OpPlanExecutDetailData.ExtendTwo = "0";
+                execDetail.ExtendOne = "0";
+                execDetail.ExtendTwo = "0";
                 // Added marks the object for insertion, so Save() inserts a new row. Calling any
                 // of these methods twice for the same main ID creates duplicate rows.
-                OpPlanExecutDetailData.Added = true;
-                OpPlanExecutDetailData.Save();
+                execDetail.Added = true;
+                execDetail.Save();
             }
         }
 
@@ -74,41 +73,40 @@ namespace ralmevik.mes.bll
         {
             if (mainid <= 0)
                 return;
-            BoRoutingProcedureEx BoRoutingProcedureData = new BoRoutingProcedureEx();
-            BoRoutingProcedureEx[] BoRoutingProcedureDatas = BoRoutingProcedureData.LoadAllByRoutingID(currRouting.ID);
-            if (BoRoutingProcedureDatas == null || BoRoutingProcedureDatas.Length < 1)
+            BoRoutingProcedureEx[] routingDetails = new BoRoutingProcedureEx().LoadAllByRoutingID(currRouting.ID);
+            if (routingDetails == null || routingDetails.Length < 1)
                 return;
-            foreach (BoRoutingProcedureEx item in BoRoutingProcedureDatas)
+            foreach (BoRoutingProcedureEx item in routingDetails)
             {
-                OpPlanExecutDetailHHEx OpPlanExecutDetailData = new OpPlanExecutDetailHHEx();
-                OpPlanExecutDetailData.PlanExecutMainID = mainid;
-                OpPlanExecutDetailData.ProcedureID = item.boProcedureID;
-                OpPlanExecutDetailData.ProcedureCode = item.ProcedureCode;
-                OpPlanExecutDetailData.ProcedureName = item.ProcedureName;
-                OpPlanExecutDetailData.OrderNum = item.OrderNum;
-                OpPlanExecutDetailData.WorkPartID = item.WorkPartID;
-                OpPlanExecutDetailData.WorkPartCode = item.WorkPartCode;
-                OpPlanExecutDetailData.WorkPartName = item.WorkPartName;
-                OpPlanExecutDetailData.LowerFPY = item.LowerFPY;
-                OpPlanExecutDetailData.IsDataCollect = item.IsDataCollect;
-                OpPlanExecutDetailData.IsAutoReadLocalFile = item.IsAutoReadLocalFile;
-                OpPlanExecutDetailData.IsPass = false;
-                OpPlanExecutDetailData.OperatorID = CreateUserID;
-                OpPlanExecutDetailData.OperatorDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                OpPlanExecutDetailData.PassTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                OpPlanExecutDetailHHEx execDetail = new OpPlanExecutDetailHHEx();
+                execDetail.PlanExecutMainID = mainid;
+                execDetail.ProcedureID = item.boProcedureID;
+                execDetail.ProcedureCode = item.ProcedureCode;
+                execDetail.ProcedureName = item.ProcedureName;
+                execDetail.OrderNum = item.OrderNum;
+                execDetail.WorkPartID = item.WorkPartID;
+                execDetail.WorkPartCode = item.WorkPartCode;
+                execDetail.WorkPartName = item.WorkPartName;
+                execDetail.LowerFPY = item.LowerFPY;
+                execDetail.IsDataCollect = item.IsDataCollect;
+                execDetail.IsAutoReadLocalFile = item.IsAutoReadLocalFile;
+                execDetail.IsPass = false;
+                execDetail.OperatorID = CreateUserID;
+                execDetail.OperatorDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                execDetail.PassTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 if (item.WorkPartID == currWorkPart.ID)
                 {
-                    OpPlanExecutDetailData.IsRepair = true;
+                    execDetail.IsRepair = true;
                 }
                 else
                 {
-                    OpPlanExecutDetailData.IsRepair = false;
+                    execDetail.IsRepair = false;
                 }
-                OpPlanExecutDetailData.RepairMarket = "";
-                OpPlanExecutDetailData.ExtendOne = "0";
-                OpPlanExecutDetailData.ExtendTwo = "0";
-                OpPlanExecutDetailData.Added = true;
-                OpPlanExecutDetailData.Save();
+                execDetail.RepairMarket = "";
+                execDetail.ExtendOne = "0";
+                execDetail.ExtendTwo = "0";
+                execDetail.Added = true;
+                execDetail.Save();
             }
         }
 
@@ -121,42 +119,41 @@ namespace ralmevik.mes.bll
         {
             if (mainid <= 0)
                 return;
-            BoRoutingProcedureEx BoRoutingProcedureData = new BoRoutingProcedureEx();
-            BoRoutingProcedureEx[] BoRoutingProcedureDatas = BoRoutingProcedureData.LoadAllByRoutingID(currRouting.ID);
-            if (BoRoutingProcedureDatas == null || BoRoutingProcedureDatas.Length < 1)
+            BoRoutingProcedureEx[] routingDetails = new BoRoutingProcedureEx().LoadAllByRoutingID(currRouting.ID);
+            if (routingDetails == null || routingDetails.Length < 1)
                 return;
-            foreach (BoRoutingProcedureEx item in BoRoutingProcedureDatas)
+            foreach (BoRoutingProcedureEx item in routingDetails)
             {
-                OpPlanExecutDetailHHEx OpPlanExecutDetailData = new OpPlanExecutDetailHHEx();
-                OpPlanExecutDetailData.PlanExecutMainID = mainid;
-                OpPlanExecutDetailData.ProcedureID = item.boProcedureID;
-                OpPlanExecutDetailData.ProcedureCode = item.ProcedureCode;
-                OpPlanExecutDetailData.ProcedureName = item.ProcedureName;
-                OpPlanExecutDetailData.OrderNum = item.OrderNum;
-                OpPlanExecutDetailData.WorkPartID = item.WorkPartID;
-                OpPlanExecutDetailData.WorkPartCode = item.WorkPartCode;
-                OpPlanExecutDetailData.WorkPartName = item.WorkPartName;
-                OpPlanExecutDetailData.LowerFPY = item.LowerFPY;
-                OpPlanExecutDetailData.IsDataCollect = item.IsDataCollect;
-                OpPlanExecutDetailData.IsAutoReadLocalFile = item.IsAutoReadLocalFile;
-                OpPlanExecutDetailData.OperatorID = CreateUserID;
-                OpPlanExecutDetailData.OperatorDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                OpPlanExecutDetailData.IsRepair = false;
+                OpPlanExecutDetailHHEx execDetail = new OpPlanExecutDetailHHEx();
+                execDetail.PlanExecutMainID = mainid;
+                execDetail.ProcedureID = item.boProcedureID;
+                execDetail.ProcedureCode = item.ProcedureCode;
+                execDetail.ProcedureName = item.ProcedureName;
+                execDetail.OrderNum = item.OrderNum;
+                execDetail.WorkPartID = item.WorkPartID;
+                execDetail.WorkPartCode = item.WorkPartCode;
+                execDetail.WorkPartName = item.WorkPartName;
+                execDetail.LowerFPY = item.LowerFPY;
+                execDetail.IsDataCollect = item.IsDataCollect;
+                execDetail.IsAutoReadLocalFile = item.IsAutoReadLocalFile;
+                execDetail.OperatorID = CreateUserID;
+                execDetail.OperatorDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                execDetail.IsRepair = false;
                 if (item.WorkPartID == currWorkPart.ID)
                 {
-                    OpPlanExecutDetailData.IsPass = true;
-                    OpPlanExecutDetailData.PassTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                    OpPlanExecutDetailData.CheckResult = true;
+                    execDetail.IsPass = true;
+                    execDetail.PassTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                    execDetail.CheckResult = true;
                 }
                 else
                 {
-                    OpPlanExecutDetailData.IsPass = false;
+                    execDetail.IsPass = false;
                 }
-                OpPlanExecutDetailData.RepairMarket = "";
-                OpPlanExecutDetailData.ExtendOne = "0";
-                OpPlanExecutDetailData.ExtendTwo = "0";
-                OpPlanExecutDetailData.Added = true;
-                OpPlanExecutDetailData.Save();
+                execDetail.RepairMarket = "";
+                execDetail.ExtendOne = "0";
+                execDetail.ExtendTwo = "0";
+                execDetail.Added = true;
+                execDetail.Save();
             }
         }
 
@@ -168,40 +165,39 @@ namespace ralmevik.mes.bll
         {
             if (mainid <= 0)
                 return;
-            BoRoutingProcedureEx BoRoutingProcedureData = new BoRoutingProcedureEx();
-            BoRoutingProcedureEx[] BoRoutingProcedureDatas = BoRoutingProcedureData.LoadAllByRoutingID(currRouting.ID);
-            if (BoRoutingProcedureDatas == null || BoRoutingProcedureDatas.Length < 1)
+            BoRoutingProcedureEx[] routingDetails = new BoRoutingProcedureEx().LoadAllByRoutingID(currRouting.ID);
+            if (routingDetails == null || routingDetails.Length < 1)
                 return;
-            foreach (BoRoutingProcedureEx item in BoRoutingProcedureDatas)
+            foreach (BoRoutingProcedureEx item in routingDetails)
             {
-                OpPlanExecutDetailHHEx OpPlanExecutDetailData = new OpPlanExecutDetailHHEx();
-                OpPlanExecutDetailData.PlanExecutMainID = mainid;
-                OpPlanExecutDetailData.ProcedureID = item.boProcedureID;
-                OpPlanExecutDetailData.ProcedureCode = item.ProcedureCode;
-                OpPlanExecutDetailData.ProcedureName = item.ProcedureName;
-                OpPlanExecutDetailData.OrderNum = item.OrderNum;
-                OpPlanExecutDetailData.WorkPartID = item.WorkPartID;
-                OpPlanExecutDetailData.WorkPartCode = item.WorkPartCode;
-                OpPlanExecutDetailData.WorkPartName = item.WorkPartName;
-                OpPlanExecutDetailData.LowerFPY = item.LowerFPY;
-                OpPlanExecutDetailData.IsDataCollect = item.IsDataCollect;
-                OpPlanExecutDetailData.IsAutoReadLocalFile = item.IsAutoReadLocalFile;
-                OpPlanExecutDetailData.OperatorID = CreateUserID;
-                OpPlanExecutDetailData.OperatorDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                OpPlanExecutDetailHHEx execDetail = new OpPlanExecutDetailHHEx();
+                execDetail.PlanExecutMainID = mainid;
+                execDetail.ProcedureID = item.boProcedureID;
+                execDetail.ProcedureCode = item.ProcedureCode;
+                execDetail.ProcedureName = item.ProcedureName;
+                execDetail.OrderNum = item.OrderNum;
+                execDetail.WorkPartID = item.WorkPartID;
+                execDetail.WorkPartCode = item.WorkPartCode;
+                execDetail.WorkPartName = item.WorkPartName;
+                execDetail.LowerFPY = item.LowerFPY;
+                execDetail.IsDataCollect = item.IsDataCollect;
+                execDetail.IsAutoReadLocalFile = item.IsAutoReadLocalFile;
+                execDetail.OperatorID = CreateUserID;
+                execDetail.OperatorDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 if (item.WorkPartID == currWorkPart.ID)
                 {
-                    OpPlanExecutDetailData.IsRepair = true;
+                    execDetail.IsRepair = true;
                 }
                 else
                 {
-                    OpPlanExecutDetailData.IsRepair = false;
+                    execDetail.IsRepair = false;
                 }
-                OpPlanExecutDetailData.IsPass = false;
-                OpPlanExecutDetailData.RepairMarket = "";
-                OpPlanExecutDetailData.ExtendOne = "0";
-                OpPlanExecutDetailData.ExtendTwo = "0";
-                OpPlanExecutDetailData.Added = true;
-                OpPlanExecutDetailData.Save();
+                execDetail.IsPass = false;
+                execDetail.RepairMarket = "";
+                execDetail.ExtendOne = "0";
+                execDetail.ExtendTwo = "0";
+                execDetail.Added = true;
+                execDetail.Save();
             }
         }
 
@@ -215,30 +211,30 @@ namespace ralmevik.mes.bll
             // Stays 0 when loginid matches no user, and rows are then saved with operator 0; the
             // update is not refused.
             int userID = 0;
-            int OpPlanExecutMainID = 0;
-            SyUserEx SyUserData = new SyUserEx();
-            SyUserData.LoginID = loginid;
-            if (SyUserData.Exist("LoginID"))
+            int opPlanMainID = 0;
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
+            if (user.Exist("LoginID"))
             {
-                SyUserData.Load("LoginID");
-                userID = SyUserData.ID;
+                user.Load("LoginID");
+                userID = user.ID;
             }
-            OpPlanExecutMainHHEx OpPlanExecutMainData = new OpPlanExecutMainHHEx();
-            OpPlanExecutMainData.InternalCode = internalCode;
-            if (OpPlanExecutMainData.Exist("InternalCode"))
+            OpPlanExecutMainHHEx main = new OpPlanExecutMainHHEx();
+            main.InternalCode = internalCode;
+            if (main.Exist("InternalCode"))
             {
-                OpPlanExecutMainData.Load("InternalCode");
-                OpPlanExecutMainID = OpPlanExecutMainData.ID;
+                main.Load("InternalCode");
+                opPlanMainID = main.ID;
             }
 
-            // When no main row matches internalCode, OpPlanExecutMainID stays 0, so the lookup
+            // When no main row matches internalCode, opPlanMainID stays 0, so the lookup
             // runs with main ID 0 rather than being skipped as in SaveRepair_ToDBHH.
-            OpPlanExecutDetailHHEx[] OpPlanExecutDetailDatas = new OpPlanExecutDetailHHEx().LoadbyInf(OpPlanExecutMainID, currRoutingProcedure.boProcedureID, currWorkPart.ID);
+            OpPlanExecutDetailHHEx[] executDetails = new OpPlanExecutDetailHHEx().LoadbyInf(opPlanMainID, currRoutingProcedure.boProcedureID, currWorkPart.ID);
             // A null result means no matching row, so nothing is updated and no new row is created
             // here.
-            if (OpPlanExecutDetailDatas != null)
+            if (executDetails != null)
             {
-                foreach (OpPlanExecutDetailHHEx item in OpPlanExecutDetailDatas)
+                foreach (OpPlanExecutDetailHHEx item in executDetails)
                 {
                     item.IsPass = true;
                     // PassTime and OperatorDate each call Now separately, so they can differ when
@@ -264,24 +260,24 @@ namespace ralmevik.mes.bll
         {
             // Stays 0 when the login is unknown, and that 0 is recorded as the operator.
             int userID = 0;
-            SyUserEx SyUserData = new SyUserEx();
-            SyUserData.LoginID = loginid;
-            if (SyUserData.Exist("LoginID"))
+            SyUserEx user = new SyUserEx();
+            user.LoginID = loginid;
+            if (user.Exist("LoginID"))
             {
-                SyUserData.Load("LoginID");
-                userID = SyUserData.ID;
+                user.Load("LoginID");
+                userID = user.ID;
             }
-            OpPlanExecutMainHHEx OpPlanExecutMainData = new OpPlanExecutMainHHEx();
-            OpPlanExecutMainData.InternalCode = internalCode;
-            if (OpPlanExecutMainData.Exist("InternalCode"))
+            OpPlanExecutMainHHEx main = new OpPlanExecutMainHHEx();
+            main.InternalCode = internalCode;
+            if (main.Exist("InternalCode"))
             {
-                OpPlanExecutMainData.Load("InternalCode");
+                main.Load("InternalCode");
                 // The lookup is scoped to the loaded main row, so rows belonging to other units
                 // with the same procedure are never touched.
-                OpPlanExecutDetailHHEx[] OpPlanExecutDetailDatas = new OpPlanExecutDetailHHEx().LoadbyInf(OpPlanExecutMainData.ID, currRoutingProcedure.boProcedureID, currWorkPart.ID);
-                if (OpPlanExecutDetailDatas != null)
+                OpPlanExecutDetailHHEx[] executDetails = new OpPlanExecutDetailHHEx().LoadbyInf(main.ID, currRoutingProcedure.boProcedureID, currWorkPart.ID);
+                if (executDetails != null)
                 {
-                    foreach (OpPlanExecutDetailHHEx item in OpPlanExecutDetailDatas)
+                    foreach (OpPlanExecutDetailHHEx item in executDetails)
                     {
                         item.IsPass = true;
                         item.PassTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -297,7 +293,7 @@ namespace ralmevik.mes.bll
                     // A null result from LoadbyInf means no detail row exists for this procedure
                     // and work part, so the repair detail rows are created from the loaded main
                     // row instead of being updated.
-                    SaveRepairDetail_ToDBHH(OpPlanExecutMainData, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode, userID);
+                    SaveRepairDetail_ToDBHH(main, planDetail, currRouting, currRoutingProcedure, currWorkPart, internalCode, userID);
                 }
             }
         }

@@ -4,8 +4,6 @@ using System.Linq;
 using ralmevik.mes.dal;
 using ga.dal;
 using System.Data;
-using System.Windows;
-using System.Xml.Serialization;
 
 namespace ralmevik.mes.bll
 {
@@ -20,31 +18,31 @@ namespace ralmevik.mes.bll
             // A main record with no saved ID (0 or negative) has nothing to attach to, so nothing
             // is written.
             if (main.ID <= 0) return;
-            OpPlanExecutDetailHHEx o_newdetail = new OpPlanExecutDetailHHEx();
-            o_newdetail.PlanExecutMainID = main.ID;
-            o_newdetail.ProcedureID = currRoutingProcedure.boProcedureID;
-            o_newdetail.ProcedureCode = currRoutingProcedure.ProcedureCode;
-            o_newdetail.ProcedureName = currRoutingProcedure.ProcedureName;
-            o_newdetail.OrderNum = currRoutingProcedure.OrderNum;
-            o_newdetail.WorkPartID = currWorkPart.ID;
-            o_newdetail.WorkPartCode = currWorkPart.WorkPartCode;
-            o_newdetail.WorkPartName = currWorkPart.WorkPartName;
-            o_newdetail.LowerFPY = currRoutingProcedure.LowerFPY;
-            o_newdetail.IsDataCollect = currRoutingProcedure.IsDataCollect;
-            o_newdetail.IsAutoReadLocalFile = currRoutingProcedure.IsAutoReadLocalFile;
-            o_newdetail.IsPass = true;
+            OpPlanExecutDetailHHEx execDetail = new OpPlanExecutDetailHHEx();
+            execDetail.PlanExecutMainID = main.ID;
+            execDetail.ProcedureID = currRoutingProcedure.boProcedureID;
+            execDetail.ProcedureCode = currRoutingProcedure.ProcedureCode;
+            execDetail.ProcedureName = currRoutingProcedure.ProcedureName;
+            execDetail.OrderNum = currRoutingProcedure.OrderNum;
+            execDetail.WorkPartID = currWorkPart.ID;
+            execDetail.WorkPartCode = currWorkPart.WorkPartCode;
+            execDetail.WorkPartName = currWorkPart.WorkPartName;
+            execDetail.LowerFPY = currRoutingProcedure.LowerFPY;
+            execDetail.IsDataCollect = currRoutingProcedure.IsDataCollect;
+            execDetail.IsAutoReadLocalFile = currRoutingProcedure.IsAutoReadLocalFile;
+            execDetail.IsPass = true;
             // Times are stored as "yyyy-MM-dd HH:mm:ss" strings, for example "2020-03-05
             // 14:07:09". Any code that compares or parses them relies on this format.
-            o_newdetail.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            o_newdetail.CheckResult = true;
-            o_newdetail.OperatorID = CreateUserID;
-            o_newdetail.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            o_newdetail.IsRepair = true;
-            o_newdetail.RepairMarket = "";
-            o_newdetail.ExtendOne = "0";
-            o_newdetail.ExtendTwo = "0";
+            execDetail.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            execDetail.CheckResult = true;
+            execDetail.OperatorID = CreateUserID;
+            execDetail.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            execDetail.IsRepair = true;
+            execDetail.RepairMarket = "";
+            execDetail.ExtendOne = "0";
+            execDetail.ExtendTwo = "0";
 
-            o_newdetail.Added = true; o_newdetail.Save();
+            execDetail.Added = true; execDetail.Save();
 
         }
 
@@ -57,32 +55,32 @@ namespace ralmevik.mes.bll
         {
             // Stays 0 when no user has this login ID, and every detail updated below is then
             // stamped with operator 0.
-            int CreateUserID = 0;
+            int userID = 0;
             SyUserEx user = new SyUserEx();
             user.LoginID = loginid;
             if (user.Exist("LoginID"))
             {
                 user.Load("LoginID");
-                CreateUserID = user.ID;
+                userID = user.ID;
             }
-            OpPlanExecutMainHHEx o_main = new OpPlanExecutMainHHEx();
-            o_main.InternalCode = internalCode;
-            if (o_main.Exist("InternalCode"))
+            OpPlanExecutMainHHEx main = new OpPlanExecutMainHHEx();
+            main.InternalCode = internalCode;
+            if (main.Exist("InternalCode"))
             {
-                o_main.Load("InternalCode");
+                main.Load("InternalCode");
                 //找到工序 
-                OpPlanExecutDetailHHEx[] detailArry = new OpPlanExecutDetailHHEx().LoadbyInf(o_main.ID, currRoutingProcedure.boProcedureID, currWorkPart.ID);
+                OpPlanExecutDetailHHEx[] details = new OpPlanExecutDetailHHEx().LoadbyInf(main.ID, currRoutingProcedure.boProcedureID, currWorkPart.ID);
                 // Every detail row matching the execution record, procedure and work part is
                 // updated, not just the first one.
-                if (detailArry != null)
+                if (details != null)
                 {
-                    foreach (var item in detailArry)
+                    foreach (var item in details)
                     {
                         item.IsPass = true;
                         item.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                         item.CheckResult = true;
                         item.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                        item.OperatorID = CreateUserID;
+                        item.OperatorID = userID;
                         // Clears the repair flag that SaveRepairDetail_ToDBHH sets, so a row
                         // passed here reads as a normal pass.
                         item.IsRepair = false;
@@ -101,21 +99,21 @@ namespace ralmevik.mes.bll
                 if (baSNCode.Exist("SNCode"))
                 {
                     baSNCode.Load("SNCode");
-                    OpPlanExecutMainHHEx RepairMain = new OpPlanExecutMainHHEx();
-                    RepairMain.InternalCode = baSNCode.InternalCode.DropNullAndEmpty();
-                    if (RepairMain.Exist("InternalCode"))
+                    OpPlanExecutMainHHEx repairMain = new OpPlanExecutMainHHEx();
+                    repairMain.InternalCode = baSNCode.InternalCode.DropNullAndEmpty();
+                    if (repairMain.Exist("InternalCode"))
                     {
-                        RepairMain.Load("InternalCode");                        
-                        OpPlanExecutDetailHHEx[] detailArry = new OpPlanExecutDetailHHEx().LoadbyInf(RepairMain.ID, currRoutingProcedure.boProcedureID, currWorkPart.ID);
-                        if (detailArry != null)
+                        repairMain.Load("InternalCode");                        
+                        OpPlanExecutDetailHHEx[] details = new OpPlanExecutDetailHHEx().LoadbyInf(repairMain.ID, currRoutingProcedure.boProcedureID, currWorkPart.ID);
+                        if (details != null)
                         {
-                            foreach (var item in detailArry)
+                            foreach (var item in details)
                             {
                                 item.IsPass = true;
                                 item.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                 item.CheckResult = true;
                                 item.OperatorDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                                item.OperatorID = CreateUserID;
+                                item.OperatorID = userID;
                                 item.IsRepair = false;
                                 item.Edited = true; item.Save();
                             }
@@ -131,20 +129,20 @@ namespace ralmevik.mes.bll
         }
 
         //组箱
-        public void SaveToDBPack(OpPackageMainEx packmain, OpPackageDetailEx[] opckArr)
+        public void SaveToDBPack(OpPackageMainEx packmain, OpPackageDetailEx[] packDetails)
         {
-            OpPackageMainEx o_main = new OpPackageMainEx();
-            o_main.AssemblyPlanDetailID = packmain.AssemblyPlanDetailID;
-            if (o_main.Exist("AssemblyPlanDetailID"))
+            OpPackageMainEx packHeader = new OpPackageMainEx();
+            packHeader.AssemblyPlanDetailID = packmain.AssemblyPlanDetailID;
+            if (packHeader.Exist("AssemblyPlanDetailID"))
             {
-                o_main.Load("AssemblyPlanDetailID");
+                packHeader.Load("AssemblyPlanDetailID");
                 // Old details are deleted before the new ones are added. Without this, repeated
                 // packing would leave duplicate rows under the same header.
-                new OpPackageDetailEx().DelbyPack(o_main.ID);
+                new OpPackageDetailEx().DelbyPack(packHeader.ID);
 
-                foreach (var item in opckArr)
+                foreach (var item in packDetails)
                 {
-                    item.PackMainID = o_main.ID;
+                    item.PackMainID = packHeader.ID;
                     item.Added = true;
                     item.Save();
                 }
@@ -154,13 +152,13 @@ namespace ralmevik.mes.bll
                 // The header's ID is assigned by the database. The header is looked up again by
                 // AssemblyPlanDetailID so the new details get that ID.
                 packmain.Save();                 
-                if (o_main.Exist("AssemblyPlanDetailID"))
+                if (packHeader.Exist("AssemblyPlanDetailID"))
                 {
-                    o_main.Load("AssemblyPlanDetailID");
-                    new OpPackageDetailEx().DelbyPack(o_main.ID);
-                    foreach (var item in opckArr)
+                    packHeader.Load("AssemblyPlanDetailID");
+                    new OpPackageDetailEx().DelbyPack(packHeader.ID);
+                    foreach (var item in packDetails)
                     {
-                        item.PackMainID = o_main.ID;
+                        item.PackMainID = packHeader.ID;
                         item.Added = true;
                         item.Save();
                     }
@@ -173,20 +171,20 @@ namespace ralmevik.mes.bll
         public string UnPack(string orderid, string boxbarcode)
         {
             string message = string.Empty;
-            DbOperationHelper dh = new DbOperationHelper();
+            DbOperationHelper dbHelper = new DbOperationHelper();
             // Single quotes are doubled so the barcode can sit inside the SQL string literal. A
             // null barcode is matched as an empty string.
-            string sqlhistory = string.Format("select d.ID from opPackageMain m,opPackageDetail d  where  d.PackMainID=m.ID  and d.BoxBarcode='{0}'", (boxbarcode ?? string.Empty).Replace("'", "''"));
-            DataTable historytable = dh.ExecuteDataTableQuery(sqlhistory);
-            if (historytable != null && historytable.Rows.Count > 0)
+            string sqlFindBox = string.Format("select d.ID from opPackageMain m,opPackageDetail d  where  d.PackMainID=m.ID  and d.BoxBarcode='{0}'", (boxbarcode ?? string.Empty).Replace("'", "''"));
+            DataTable boxTable = dbHelper.ExecuteDataTableQuery(sqlFindBox);
+            if (boxTable != null && boxTable.Rows.Count > 0)
             {
                 // Only the first detail row carrying this box barcode is unpacked. The barcode and
                 // print flag are cleared, so the row can be packed and printed again.
-                string sqlUpdatePackdetail = "update opPackageDetail set BoxBarcode=null,IsHasPrint=0 where ID=" + historytable.Rows[0]["id"];
-                dh.ExcuteNonQuery(sqlUpdatePackdetail);
+                string sqlUpdatePackdetail = "update opPackageDetail set BoxBarcode=null,IsHasPrint=0 where ID=" + boxTable.Rows[0]["id"];
+                dbHelper.ExcuteNonQuery(sqlUpdatePackdetail);
                 // The child rows of the unpacked detail are removed along with the barcode.
-                string sqlInsertError = "delete from opPackageChild where PackDetailID=" + historytable.Rows[0]["id"];
-                dh.ExcuteNonQuery(sqlInsertError);
+                string sqlDeletePackChild = "delete from opPackageChild where PackDetailID=" + boxTable.Rows[0]["id"];
+                dbHelper.ExcuteNonQuery(sqlDeletePackChild);
                 message = "拆箱成功!";
             }
             else
@@ -200,13 +198,11 @@ namespace ralmevik.mes.bll
         //查看组箱
         public System.Data.DataTable GetPackOrder()
         {
-            System.Data.DataTable dtresult = new System.Data.DataTable();
             // Newest packages come first, because rows are sorted by AssemblyPlanDetailID in
             // descending order.
             string sql = @"select pl.WorOrder,pm.AssemblyPlanDetailID,'['+pl.WorOrder+']'+ pm.ProductName as ListName from plAssemblyPlanDetail pl, opPackageMain pm where pm.AssemblyPlanDetailID=pl.ID order by pm.AssemblyPlanDetailID desc";
-            DbOperationHelper dh = new DbOperationHelper();
-            dtresult = dh.ExecuteDataTableQuery(sql);
-            return dtresult;
+            DbOperationHelper dbHelper = new DbOperationHelper();
+            return dbHelper.ExecuteDataTableQuery(sql);
         }
 
 
@@ -223,34 +219,34 @@ namespace ralmevik.mes.bll
         public List<PlAssemblyPlanEx> PlAssemblyPlanEx_LoadAll(Filter filter, string loginid)
         {
             BaAssemblyLineEx line = null;
-            DateTime d;
+            DateTime date;
             string DateStr = "";
             int lineId = 0;
             if (filter == null)
             {
-                d = DateTime.Now;
+                date = DateTime.Now;
             }
             else
             {
                 // The filter must hold a "Date" value that Convert.ToDateTime accepts. Only the
                 // date part, formatted "yyyy-MM-dd", is used for the query.
-                d = Convert.ToDateTime(filter.Get("Date"));
+                date = Convert.ToDateTime(filter.Get("Date"));
             }
-            DateStr = d.ToString("yyyy-MM-dd");
-            object line_ = filter == null ? null : filter.Get("AssembleLine");
-            if (line_ != null)
+            DateStr = date.ToString("yyyy-MM-dd");
+            object lineValue = filter == null ? null : filter.Get("AssembleLine");
+            if (lineValue != null)
             {
-                line = line_ as BaAssemblyLineEx;
+                line = lineValue as BaAssemblyLineEx;
                 // A line that is not a BaAssemblyLineEx, or that has no saved ID, leaves lineId at
                 // 0.
                 if (line != null && line.ID > 0) lineId = line.ID;
             }
 
-            PlAssemblyPlanEx[] arr = new PlAssemblyPlanEx().GetInf(DateStr, lineId, "");
+            PlAssemblyPlanEx[] plans = new PlAssemblyPlanEx().GetInf(DateStr, lineId, "");
 
-            if (arr == null || arr.Length < 1) return null;
+            if (plans == null || plans.Length < 1) return null;
             List<PlAssemblyPlanEx> list = new List<PlAssemblyPlanEx>();
-            foreach (PlAssemblyPlanEx item in arr)
+            foreach (PlAssemblyPlanEx item in plans)
             {
                 list.Add(item);
             }
@@ -258,14 +254,12 @@ namespace ralmevik.mes.bll
         }
         public PlAssemblyPlanDetailEx GetPlanByWorOrder(string orderid)
         {
-            PlAssemblyPlanDetailEx plandetail = new PlAssemblyPlanDetailEx();
-            var result = plandetail.GetPlanByWorOrder(orderid);
-            return result;
+            return new PlAssemblyPlanDetailEx().GetPlanByWorOrder(orderid);
         }
         public List<PlAssemblyPlanDetailEx> GetPlAssemblyPlanDetailEx_LoadAll(Filter filter, string loginid)
         {
             BaAssemblyLineEx line = null;
-            DateTime d;
+            DateTime date;
             string DateStr = "";
             int lineId = 0;
             if (filter == null)
@@ -282,30 +276,29 @@ namespace ralmevik.mes.bll
                 }
                 else
                 {
-                    d = Convert.ToDateTime(filter.Get("Date"));
-                    DateStr = d.ToString("yyyy-MM-dd");
+                    date = Convert.ToDateTime(filter.Get("Date"));
+                    DateStr = date.ToString("yyyy-MM-dd");
                 }
             }
-            object line_ = filter == null ? null : filter.Get("AssembleLine");
-            if (line_ != null)
+            object lineValue = filter == null ? null : filter.Get("AssembleLine");
+            if (lineValue != null)
             {
-                line = line_ as BaAssemblyLineEx;
+                line = lineValue as BaAssemblyLineEx;
                 // This uses the as-cast result directly, so an AssembleLine value of any other
                 // type fails here with a null dereference.
                 lineId = line.ID;
             }
 
-            PlAssemblyPlanDetailEx[] arr = new PlAssemblyPlanDetailEx().GetPlan_All(DateStr, lineId);
+            PlAssemblyPlanDetailEx[] planDetails = new PlAssemblyPlanDetailEx().GetPlan_All(DateStr, lineId);
 
-            if (arr == null || arr.Length < 1) return null;
-            List<PlAssemblyPlanDetailEx> list = arr.ToList<PlAssemblyPlanDetailEx>();
-            return list;
+            if (planDetails == null || planDetails.Length < 1) return null;
+            return planDetails.ToList<PlAssemblyPlanDetailEx>();
         }
 
         public List<PlAssemblyPlanDetailEx> GetPlAssemblyPlanDetailEx_LoadAll1(Filter filter, string loginid)
         {
             BaAssemblyLineEx line = null;
-            DateTime d;
+            DateTime date;
             string DateStr = "";
             int lineId = 0;
             if (filter == null)
@@ -322,28 +315,27 @@ namespace ralmevik.mes.bll
                 }
                 else
                 {
-                    d = Convert.ToDateTime(filter.Get("Date"));
-                    DateStr = d.ToString("yyyy-MM-dd");
+                    date = Convert.ToDateTime(filter.Get("Date"));
+                    DateStr = date.ToString("yyyy-MM-dd");
                 }
             }
-            object line_ = filter == null ? null : filter.Get("AssembleLine");
-            if (line_ != null)
+            object lineValue = filter == null ? null : filter.Get("AssembleLine");
+            if (lineValue != null)
             {
-                line = line_ as BaAssemblyLineEx;
+                line = lineValue as BaAssemblyLineEx;
                 lineId = line.ID;
             }
 
-            PlAssemblyPlanDetailEx[] arr = new PlAssemblyPlanDetailEx().GetPlan_All1(DateStr, lineId);
+            PlAssemblyPlanDetailEx[] planDetails = new PlAssemblyPlanDetailEx().GetPlan_All1(DateStr, lineId);
 
-            if (arr == null || arr.Length < 1) return null;
-            List<PlAssemblyPlanDetailEx> list = arr.ToList<PlAssemblyPlanDetailEx>();
-            return list;
+            if (planDetails == null || planDetails.Length < 1) return null;
+            return planDetails.ToList<PlAssemblyPlanDetailEx>();
         }
 
         public List<PlAssemblyPlanDetailEx> GetPlAssemblyPlanDetailEx_LoadAll2(Filter filter, string loginid)
         {
             BaAssemblyLineEx line = null;
-            DateTime d;
+            DateTime date;
             string DateStr = "";
             int lineId = 0;
             if (filter == null)
@@ -360,33 +352,31 @@ namespace ralmevik.mes.bll
                 }
                 else
                 {
-                    d = Convert.ToDateTime(filter.Get("Date"));
-                    DateStr = d.ToString("yyyy-MM-dd");
+                    date = Convert.ToDateTime(filter.Get("Date"));
+                    DateStr = date.ToString("yyyy-MM-dd");
                 }
             }
-            object line_ = filter == null ? null : filter.Get("AssembleLine");
-            if (line_ != null)
+            object lineValue = filter == null ? null : filter.Get("AssembleLine");
+            if (lineValue != null)
             {
-                line = line_ as BaAssemblyLineEx;
+                line = lineValue as BaAssemblyLineEx;
                 lineId = line.ID;
             }
 
-            PlAssemblyPlanDetailEx[] arr = new PlAssemblyPlanDetailEx().GetPlan_All2(DateStr, lineId);
+            PlAssemblyPlanDetailEx[] planDetails = new PlAssemblyPlanDetailEx().GetPlan_All2(DateStr, lineId);
 
-            if (arr == null || arr.Length < 1) return null;
-            List<PlAssemblyPlanDetailEx> list = arr.ToList<PlAssemblyPlanDetailEx>();
-            return list;
+            if (planDetails == null || planDetails.Length < 1) return null;
+            return planDetails.ToList<PlAssemblyPlanDetailEx>();
         }
 
         //根据日期和生产线来拿计划单
-        public List<PlAssemblyPlanDetailEx> GetPlAssemblyPlanDetailEx_LoadByLineAndDate(string Date, int Line)
+        public List<PlAssemblyPlanDetailEx> GetPlAssemblyPlanDetailEx_LoadByLineAndDate(string date, int lineId)
         {
-            PlAssemblyPlanDetailEx[] arr = new PlAssemblyPlanDetailEx().GetPlan_All(Date, Line);
+            PlAssemblyPlanDetailEx[] planDetails = new PlAssemblyPlanDetailEx().GetPlan_All(date, lineId);
             // Returns null rather than an empty list when nothing matches, so callers must check
             // for null.
-            if (arr == null || arr.Length < 1) return null;
-            List<PlAssemblyPlanDetailEx> list = arr.ToList<PlAssemblyPlanDetailEx>();
-            return list;
+            if (planDetails == null || planDetails.Length < 1) return null;
+            return planDetails.ToList<PlAssemblyPlanDetailEx>();
         }
 
      
@@ -399,17 +389,17 @@ namespace ralmevik.mes.bll
         {
             if (plandetail == null) return;
             PlAssemblyPlanEx plan = null;
-            PlAssemblyPlanEx[] PLAssemblyPlanEx_G = new PlAssemblyPlanEx().GetInf(plandetail.AssemblyDate, plandetail.AssemblyLineID, "");
-            if (PLAssemblyPlanEx_G == null)//没有头才保存     
+            PlAssemblyPlanEx[] existingPlans = new PlAssemblyPlanEx().GetInf(plandetail.AssemblyDate, plandetail.AssemblyLineID, "");
+            if (existingPlans == null)//没有头才保存     
             {
                 plan = new PlAssemblyPlanEx();
                 plan.PlAssemblyPlan_Save(true, plandetail);
                 // The header is queried again because its ID is only known after saving. When
                 // several headers match, the first one is used.
-                PlAssemblyPlanEx[] plan5 = new PlAssemblyPlanEx().GetInf(plandetail.AssemblyDate, plandetail.AssemblyLineID, "");
-                if (plan5 != null)
+                PlAssemblyPlanEx[] savedPlans = new PlAssemblyPlanEx().GetInf(plandetail.AssemblyDate, plandetail.AssemblyLineID, "");
+                if (savedPlans != null)
                 {
-                    plandetail.AssemblyPlanID = plan5[0].ID;
+                    plandetail.AssemblyPlanID = savedPlans[0].ID;
                     plandetail.Save();
                 }
 
@@ -418,11 +408,11 @@ namespace ralmevik.mes.bll
             {
                 plan = new PlAssemblyPlanEx();
                 plan.PlAssemblyPlan_Save(false, plandetail);
-                PlAssemblyPlanEx[] plan6 = new PlAssemblyPlanEx().GetInf(plandetail.AssemblyDate, plandetail.AssemblyLineID, "");
+                PlAssemblyPlanEx[] savedPlans = new PlAssemblyPlanEx().GetInf(plandetail.AssemblyDate, plandetail.AssemblyLineID, "");
                 // If no header is found after saving, the detail itself is not saved.
-                if (plan6 != null)
+                if (savedPlans != null)
                 {
-                    plandetail.AssemblyPlanID = plan6[0].ID;
+                    plandetail.AssemblyPlanID = savedPlans[0].ID;
                     plandetail.Save();
                 }
             }

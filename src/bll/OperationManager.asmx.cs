@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web;
-using System.Web.Services;
 using ralmevik.mes.dal;
 
 namespace ralmevik.mes.bll
@@ -26,8 +24,7 @@ namespace ralmevik.mes.bll
                 if (pd.Exist(PlAssemblyPlanDetailEx._.ID))
                 {
                     pd.Load(PlAssemblyPlanDetailEx._.ID);
-                    int count = pd.Quantity;
-                    return count;
+                    return pd.Quantity;
                 }
             }
             return 0;
@@ -38,8 +35,6 @@ namespace ralmevik.mes.bll
         public int CountFinishQuantity(string internalCode, int loginID)
         {
             OpPlanExecutMainEx pem = new OpPlanExecutMainEx();
-            // This value is never returned: the method returns either the line count or 0.
-            int count = -1;
             pem.InternalCode = internalCode;
             if (pem.Exist(OpPlanExecutMainEx._.InternalCode))
             {
@@ -59,7 +54,7 @@ namespace ralmevik.mes.bll
         /// </summary>
         public List<PlAssemblyPlanDetailEx> PlAssemblyPlanDetailEx_LoadAll(Filter filter, string loginid)
         {
-            BaAssemblyLineEx bl = null;
+            BaAssemblyLineEx assemblyLine = null;
             string date = "";
             int lineid = 0;
 
@@ -81,18 +76,18 @@ namespace ralmevik.mes.bll
                 {
                     // The date is normalised to "yyyy-MM-dd" (for example 2015-06-05) before the
                     // query, so any time part is dropped.
-                    DateTime d = Convert.ToDateTime(filter.Get("Date"));
-                    date = d.ToString("yyyy-MM-dd");
+                    DateTime planDate = Convert.ToDateTime(filter.Get("Date"));
+                    date = planDate.ToString("yyyy-MM-dd");
                 }
             }
 
-            object o = filter == null ? null : filter.Get("AssembleLine");
-            if (o != null)
+            object lineValue = filter == null ? null : filter.Get("AssembleLine");
+            if (lineValue != null)
             {
-                // If AssembleLine is set but is not a BaAssemblyLineEx, bl is null and reading
-                // bl.ID throws NullReferenceException.
-                bl = o as BaAssemblyLineEx;
-                lineid = bl.ID;
+                // If AssembleLine is set but is not a BaAssemblyLineEx, assemblyLine is null and
+                // reading assemblyLine.ID throws NullReferenceException.
+                assemblyLine = lineValue as BaAssemblyLineEx;
+                lineid = assemblyLine.ID;
             }
             PlAssemblyPlanDetailEx[] PlanDetail = new PlAssemblyPlanDetailEx().GetPlanByDateAndLine(date, lineid);
             // A null array from the query becomes a null list, not an empty one.
@@ -105,7 +100,7 @@ namespace ralmevik.mes.bll
         /// </summary>
         public List<PlAssemblyPlanDetailEx> PlAssemblyPlanDetailEx_LoadAllHH(Filter filter, string loginid)
         {
-            BaAssemblyLineEx bl = null;
+            BaAssemblyLineEx assemblyLine = null;
             string date = "";
             int lineid = 0;
 
@@ -123,16 +118,16 @@ namespace ralmevik.mes.bll
                 }
                 else
                 {
-                    DateTime d = Convert.ToDateTime(filter.Get("Date"));
-                    date = d.ToString("yyyy-MM-dd");
+                    DateTime planDate = Convert.ToDateTime(filter.Get("Date"));
+                    date = planDate.ToString("yyyy-MM-dd");
                 }
             }
 
-            object o = filter == null ? null : filter.Get("AssembleLine");
-            if (o != null)
+            object lineValue = filter == null ? null : filter.Get("AssembleLine");
+            if (lineValue != null)
             {
-                bl = o as BaAssemblyLineEx;
-                lineid = bl.ID;
+                assemblyLine = lineValue as BaAssemblyLineEx;
+                lineid = assemblyLine.ID;
 
             }
             PlAssemblyPlanDetailEx[] PlanDetail = new PlAssemblyPlanDetailEx().GetPlanByDateAndLineHH(date, lineid);
@@ -251,7 +246,7 @@ namespace ralmevik.mes.bll
             #region 获得CurrUser
             // Overwritten for every superseded row before it is read, so the initial value never
             // decides anything.
-            bool falg = true;
+            bool beforeCurrent = true;
             int CreateUserID = 0;
             SyUserEx userEx = new SyUserEx();
             userEx.LoginID = loginid;
@@ -266,89 +261,89 @@ namespace ralmevik.mes.bll
             if (execute.Exist(OpPlanExecutMainEx._.InternalCode))
             {
                 execute.Load(OpPlanExecutMainEx._.InternalCode);
-                OpPlanExecutDetailEx opp2 = new OpPlanExecutDetailEx();
-                opp2.PlanExecutMainID = execute.ID;
+                OpPlanExecutDetailEx detailEx = new OpPlanExecutDetailEx();
+                detailEx.PlanExecutMainID = execute.ID;
                 // No row is changed or added when the product has no execution main record or no
                 // detail rows.
-                if (opp2.Exist(OpPlanExecutDetailEx._.PlanExecutMainID))
+                if (detailEx.Exist(OpPlanExecutDetailEx._.PlanExecutMainID))
                 {
-                    OpPlanExecutDetailEx[] op = new OpPlanExecutDetailEx().OpPlanExecutDetailEx_By_pPlanExecutMainID(execute.ID);
-                    if (op != null && op.Length > 0)
+                    OpPlanExecutDetailEx[] details = new OpPlanExecutDetailEx().OpPlanExecutDetailEx_By_pPlanExecutMainID(execute.ID);
+                    if (details != null && details.Length > 0)
                     {
-                        for (int i = 0; i < op.Length; i++)
+                        for (int i = 0; i < details.Length; i++)
                         {
                             // DropNullAndEmpty is applied before the comparison, so a null or
                             // empty ExtendOne counts as not "0" and that row is left untouched.
-                            if (op[i].ExtendOne.DropNullAndEmpty() == "0")
+                            if (details[i].ExtendOne.DropNullAndEmpty() == "0")
                             {
-                                op[i].ExtendOne = "1";
-                                op[i].Edited = true;
-                                op[i].Save();
+                                details[i].ExtendOne = "1";
+                                details[i].Edited = true;
+                                details[i].Save();
 
                                 // Only rows whose ExtendOne was "0" get here; the row is first set
                                 // to "1" and saved, so each one is superseded exactly once per
                                 // call, and a copy is then added in its place with ExtendOne "0".
-                                if (op[i].OrderNum < currRoutingProcedure.OrderNum)
+                                if (details[i].OrderNum < currRoutingProcedure.OrderNum)
                                 {
-                                    falg = true;
+                                    beforeCurrent = true;
                                 }
                                 else
                                 {
-                                    falg = false;
+                                    beforeCurrent = false;
                                 }
                                 // Steps ordered before the current procedure are carried forward
                                 // as passed, keeping the old OperatorDate and PassTime; the
                                 // current step and every later one are re-created as not passed,
                                 // with the current time and a null PassTime, so they must be
                                 // executed again.
-                                if (falg)
+                                if (beforeCurrent)
                                 {
                                     #region 保存Detail
-                                    OpPlanExecutDetailEx newExecutDetail1 = new OpPlanExecutDetailEx();
-                                    newExecutDetail1.TS = op[i].TS;
-                                    newExecutDetail1.PlanExecutMainID = op[i].PlanExecutMainID;
-                                    newExecutDetail1.ProcedureID = op[i].ProcedureID;
-                                    newExecutDetail1.ProcedureCode = op[i].ProcedureCode;
-                                    newExecutDetail1.ProcedureName = op[i].ProcedureName;
-                                    newExecutDetail1.OrderNum = op[i].OrderNum;
-                                    newExecutDetail1.WorkPartID = op[i].WorkPartID;
-                                    newExecutDetail1.WorkPartCode = op[i].WorkPartCode;
-                                    newExecutDetail1.WorkPartName = op[i].WorkPartName;
-                                    newExecutDetail1.LowerFPY = op[i].LowerFPY;
-                                    newExecutDetail1.IsDataCollect = op[i].IsDataCollect;
-                                    newExecutDetail1.IsAutoReadLocalFile = op[i].IsAutoReadLocalFile;
+                                    OpPlanExecutDetailEx newExecutDetail = new OpPlanExecutDetailEx();
+                                    newExecutDetail.TS = details[i].TS;
+                                    newExecutDetail.PlanExecutMainID = details[i].PlanExecutMainID;
+                                    newExecutDetail.ProcedureID = details[i].ProcedureID;
+                                    newExecutDetail.ProcedureCode = details[i].ProcedureCode;
+                                    newExecutDetail.ProcedureName = details[i].ProcedureName;
+                                    newExecutDetail.OrderNum = details[i].OrderNum;
+                                    newExecutDetail.WorkPartID = details[i].WorkPartID;
+                                    newExecutDetail.WorkPartCode = details[i].WorkPartCode;
+                                    newExecutDetail.WorkPartName = details[i].WorkPartName;
+                                    newExecutDetail.LowerFPY = details[i].LowerFPY;
+                                    newExecutDetail.IsDataCollect = details[i].IsDataCollect;
+                                    newExecutDetail.IsAutoReadLocalFile = details[i].IsAutoReadLocalFile;
                                     // The operator on a new row is always the caller, not the
                                     // operator of the superseded row; CreateUserID stays 0 when
                                     // loginid matches no user.
-                                    newExecutDetail1.OperatorID = CreateUserID;
-                                    newExecutDetail1.RepairMarket = "";
-                                    newExecutDetail1.ExtendOne = "0";
-                                    newExecutDetail1.ExtendTwo = "0";
-                                    newExecutDetail1.IsPass = true;
-                                    newExecutDetail1.CheckResult = true;
-                                    newExecutDetail1.IsRepair = false;
-                                    newExecutDetail1.OperatorDate = op[i].OperatorDate;
-                                    newExecutDetail1.PassTime = op[i].PassTime;
-                                    newExecutDetail1.Added = true;
-                                    newExecutDetail1.Save();
+                                    newExecutDetail.OperatorID = CreateUserID;
+                                    newExecutDetail.RepairMarket = "";
+                                    newExecutDetail.ExtendOne = "0";
+                                    newExecutDetail.ExtendTwo = "0";
+                                    newExecutDetail.IsPass = true;
+                                    newExecutDetail.CheckResult = true;
+                                    newExecutDetail.IsRepair = false;
+                                    newExecutDetail.OperatorDate = details[i].OperatorDate;
+                                    newExecutDetail.PassTime = details[i].PassTime;
+                                    newExecutDetail.Added = true;
+                                    newExecutDetail.Save();
                                     #endregion
                                 }
                                 else
                                 {
                                     #region 保存Detail
                                     OpPlanExecutDetailEx newExecutDetail = new OpPlanExecutDetailEx();
-                                    newExecutDetail.TS = op[i].TS;
-                                    newExecutDetail.PlanExecutMainID = op[i].PlanExecutMainID;
-                                    newExecutDetail.ProcedureID = op[i].ProcedureID;
-                                    newExecutDetail.ProcedureCode = op[i].ProcedureCode;
-                                    newExecutDetail.ProcedureName = op[i].ProcedureName;
-                                    newExecutDetail.OrderNum = op[i].OrderNum;
-                                    newExecutDetail.WorkPartID = op[i].WorkPartID;
-                                    newExecutDetail.WorkPartCode = op[i].WorkPartCode;
-                                    newExecutDetail.WorkPartName = op[i].WorkPartName;
-                                    newExecutDetail.LowerFPY = op[i].LowerFPY;
-                                    newExecutDetail.IsDataCollect = op[i].IsDataCollect;
-                                    newExecutDetail.IsAutoReadLocalFile = op[i].IsAutoReadLocalFile;
+                                    newExecutDetail.TS = details[i].TS;
+                                    newExecutDetail.PlanExecutMainID = details[i].PlanExecutMainID;
+                                    newExecutDetail.ProcedureID = details[i].ProcedureID;
+                                    newExecutDetail.ProcedureCode = details[i].ProcedureCode;
+                                    newExecutDetail.ProcedureName = details[i].ProcedureName;
+                                    newExecutDetail.OrderNum = details[i].OrderNum;
+                                    newExecutDetail.WorkPartID = details[i].WorkPartID;
+                                    newExecutDetail.WorkPartCode = details[i].WorkPartCode;
+                                    newExecutDetail.WorkPartName = details[i].WorkPartName;
+                                    newExecutDetail.LowerFPY = details[i].LowerFPY;
+                                    newExecutDetail.IsDataCollect = details[i].IsDataCollect;
+                                    newExecutDetail.IsAutoReadLocalFile = details[i].IsAutoReadLocalFile;
                                     newExecutDetail.OperatorID = CreateUserID;
                                     newExecutDetail.OperatorDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                     newExecutDetail.RepairMarket = "";

@@ -1,6 +1,5 @@
 using System;
 using ga.dal;
-using System.Net.NetworkInformation;
 using ralmevik.mes.dal;
 
 namespace ralmevik.mes.bll
@@ -197,29 +196,27 @@ namespace ralmevik.mes.bll
                 BoRoutingProcedureEx[] procedures = new BoRoutingProcedureEx().LoadAllByRoutingID(currRouting.ID);
                 if (procedures != null && procedures.Length > 0)
                 {
-                    BoRoutingProcedureEx p;
                     OpPlanExecutDetailEx detail;
                     foreach (BoRoutingProcedureEx procedure in procedures)
                     {
-                        p = procedure;
                         detail = new OpPlanExecutDetailEx();
                         detail.PlanExecutMainID = mainid;
 
-                        detail.ProcedureID = p.boProcedureID;
-                        detail.ProcedureCode = p.ProcedureCode;
-                        detail.ProcedureName = p.ProcedureName;
-                        detail.OrderNum = p.OrderNum;
+                        detail.ProcedureID = procedure.boProcedureID;
+                        detail.ProcedureCode = procedure.ProcedureCode;
+                        detail.ProcedureName = procedure.ProcedureName;
+                        detail.OrderNum = procedure.OrderNum;
 
-                        detail.WorkPartID = p.WorkPartID;
-                        detail.WorkPartCode = p.WorkPartCode;
-                        detail.WorkPartName = p.WorkPartName;
-                        detail.LowerFPY = p.LowerFPY;
-                        detail.IsDataCollect = p.IsDataCollect;
-                        detail.IsAutoReadLocalFile = p.IsAutoReadLocalFile;
+                        detail.WorkPartID = procedure.WorkPartID;
+                        detail.WorkPartCode = procedure.WorkPartCode;
+                        detail.WorkPartName = procedure.WorkPartName;
+                        detail.LowerFPY = procedure.LowerFPY;
+                        detail.IsDataCollect = procedure.IsDataCollect;
+                        detail.IsAutoReadLocalFile = procedure.IsAutoReadLocalFile;
 
                         // Matching is by station: every step at the current station is passed, so
                         // a routing with two steps at one station marks both.
-                        if (p.WorkPartID == currWorkPart.ID)
+                        if (procedure.WorkPartID == currWorkPart.ID)
                         {
                             detail.IsPass = true;
                             detail.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -260,28 +257,26 @@ namespace ralmevik.mes.bll
                 if (procedures != null && procedures.Length > 0)
                 {
                     int j = 0;
-                    BoRoutingProcedureEx p;
                     OpPlanExecutDetailEx detail;
                     foreach (BoRoutingProcedureEx procedure in procedures)
                     {
                         j++;
-                        p = procedure;
                         detail = new OpPlanExecutDetailEx();
                         detail.PlanExecutMainID = mainid;
 
-                        detail.ProcedureID = p.boProcedureID;
-                        detail.ProcedureCode = p.ProcedureCode;
-                        detail.ProcedureName = p.ProcedureName;
-                        detail.OrderNum = p.OrderNum;
+                        detail.ProcedureID = procedure.boProcedureID;
+                        detail.ProcedureCode = procedure.ProcedureCode;
+                        detail.ProcedureName = procedure.ProcedureName;
+                        detail.OrderNum = procedure.OrderNum;
 
-                        detail.WorkPartID = p.WorkPartID;
-                        detail.WorkPartCode = p.WorkPartCode;
-                        detail.WorkPartName = p.WorkPartName;
-                        detail.LowerFPY = p.LowerFPY;
-                        detail.IsDataCollect = p.IsDataCollect;
-                        detail.IsAutoReadLocalFile = p.IsAutoReadLocalFile;
+                        detail.WorkPartID = procedure.WorkPartID;
+                        detail.WorkPartCode = procedure.WorkPartCode;
+                        detail.WorkPartName = procedure.WorkPartName;
+                        detail.LowerFPY = procedure.LowerFPY;
+                        detail.IsDataCollect = procedure.IsDataCollect;
+                        detail.IsAutoReadLocalFile = procedure.IsAutoReadLocalFile;
 
-                        if (p.WorkPartID == currWorkPart.ID)
+                        if (procedure.WorkPartID == currWorkPart.ID)
                         {
                             detail.IsPass = true;
                             detail.PassTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -328,25 +323,23 @@ namespace ralmevik.mes.bll
                 BoRoutingProcedureEx[] procedures = new BoRoutingProcedureEx().LoadAllByRoutingID(currRouting.ID);
                 if (procedures != null && procedures.Length > 0)
                 {
-                    BoRoutingProcedureEx p;
                     OpPlanExecutDetailEx detail;
                     foreach (BoRoutingProcedureEx procedure in procedures)
                     {
-                        p = procedure;
                         detail = new OpPlanExecutDetailEx();
                         detail.PlanExecutMainID = mainid;
 
-                        detail.ProcedureID = p.boProcedureID;
-                        detail.ProcedureCode = p.ProcedureCode;
-                        detail.ProcedureName = p.ProcedureName;
-                        detail.OrderNum = p.OrderNum;
+                        detail.ProcedureID = procedure.boProcedureID;
+                        detail.ProcedureCode = procedure.ProcedureCode;
+                        detail.ProcedureName = procedure.ProcedureName;
+                        detail.OrderNum = procedure.OrderNum;
 
-                        detail.WorkPartID = p.WorkPartID;
-                        detail.WorkPartCode = p.WorkPartCode;
-                        detail.WorkPartName = p.WorkPartName;
-                        detail.LowerFPY = p.LowerFPY;
-                        detail.IsDataCollect = p.IsDataCollect;
-                        detail.IsAutoReadLocalFile = p.IsAutoReadLocalFile;
+                        detail.WorkPartID = procedure.WorkPartID;
+                        detail.WorkPartCode = procedure.WorkPartCode;
+                        detail.WorkPartName = procedure.WorkPartName;
+                        detail.LowerFPY = procedure.LowerFPY;
+                        detail.IsDataCollect = procedure.IsDataCollect;
+                        detail.IsAutoReadLocalFile = procedure.IsAutoReadLocalFile;
 
                         // Here no step is passed; IsPass is false for all and PassTime is still
                         // set on every record, unlike SaveDetail_ToDB.
@@ -357,7 +350,7 @@ namespace ralmevik.mes.bll
 
                         // The current station's step is marked for repair in place of being
                         // passed.
-                        if (p.WorkPartID == currWorkPart.ID)
+                        if (procedure.WorkPartID == currWorkPart.ID)
                         {
                             detail.IsRepair = true;
                         }

@@ -16,10 +16,10 @@ namespace ralmevik.mes.bll
         /// </summary>
         public ralmevik.mes.dal.plAssemblyExpectEx[] GetPlAssemblyExpectEx_LoadAll(Filter filter, string loginid)
         {
-            ralmevik.mes.dal.BaAssemblyLineEx objAssembleLine = null;
+            ralmevik.mes.dal.BaAssemblyLineEx assemblyLine = null;
             string strDate = "";
-            object objlineObj = null;
-            int intlineID = 0;
+            object lineValue = null;
+            int lineID = 0;
             if (filter == null)
             {
                 strDate = System.DateTime.Now.ToString("yyyy-MM-dd");
@@ -32,20 +32,18 @@ namespace ralmevik.mes.bll
                 }
                 else
                 {
-                    System.DateTime dtm = System.Convert.ToDateTime(filter.Get("Date"));
-                    strDate = dtm.ToString("yyyy-MM-dd");
+                    System.DateTime date = System.Convert.ToDateTime(filter.Get("Date"));
+                    strDate = date.ToString("yyyy-MM-dd");
                 }
-                objlineObj = filter.Get("AssembleLine");
+                lineValue = filter.Get("AssembleLine");
             }
-            if (objlineObj != null)
+            if (lineValue != null)
             {
-                objAssembleLine = objlineObj as ralmevik.mes.dal.BaAssemblyLineEx;
-                intlineID = objAssembleLine.ID;
+                assemblyLine = lineValue as ralmevik.mes.dal.BaAssemblyLineEx;
+                lineID = assemblyLine.ID;
             }
             ralmevik.mes.dal.plAssemblyExpectEx dalAssemblyExpect = new ralmevik.mes.dal.plAssemblyExpectEx();
-            ralmevik.mes.dal.plAssemblyExpectEx[] plAssemblyExpectEx = null;
-            plAssemblyExpectEx = dalAssemblyExpect.LoadAllData1(strDate, intlineID);
-            return plAssemblyExpectEx;
+            return dalAssemblyExpect.LoadAllData1(strDate, lineID);
         }
 
         /// <summary>
@@ -55,7 +53,7 @@ namespace ralmevik.mes.bll
         public ralmevik.mes.dal.plAssemblyExpectEx[] AutoCalculateExpectWorkerTime()
         {
             ralmevik.mes.dal.plAssemblyPlanCopyEx dalPlAssemblyPlanEx = new ralmevik.mes.dal.plAssemblyPlanCopyEx();
-            ralmevik.mes.dal.plAssemblyPlanCopyEx[] plLineLastFinishTime = dalPlAssemblyPlanEx.LoadLineLastFinishTime();
+            ralmevik.mes.dal.plAssemblyPlanCopyEx[] lineLastFinishTimes = dalPlAssemblyPlanEx.LoadLineLastFinishTime();
             ralmevik.mes.dal.plAssemblyPlanCopyEx[] plAssemblyPlanAll = dalPlAssemblyPlanEx.LoadLineNoFinishWorkeOrder();
             if (plAssemblyPlanAll == null || plAssemblyPlanAll.Length <= 0)
             {
@@ -63,32 +61,32 @@ namespace ralmevik.mes.bll
             }
             else
             {
-                System.Collections.Generic.List<string> lineList = new System.Collections.Generic.List<string>();
+                System.Collections.Generic.List<string> handledLines = new System.Collections.Generic.List<string>();
                 foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx plan in plAssemblyPlanAll)
                 {
                     // The ID is kept as a string so that each line is handled only once, even
                     // though its orders appear many times.
-                    if (lineList.Contains(plan.AssemblyLineID.DropNullAndEmpty()) == false)
+                    if (handledLines.Contains(plan.AssemblyLineID.DropNullAndEmpty()) == false)
                     {
                         string lineLastFinishTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
-                        if (plLineLastFinishTime != null && plLineLastFinishTime.Length > 0)
+                        if (lineLastFinishTimes != null && lineLastFinishTimes.Length > 0)
                         {
-                            ralmevik.mes.dal.plAssemblyPlanCopyEx[] arrEx = plLineLastFinishTime.Where(item => item.AssemblyLineID == plan.AssemblyLineID).ToArrayEx();
-                            if (arrEx != null && arrEx.Length > 0)
+                            ralmevik.mes.dal.plAssemblyPlanCopyEx[] lineLastFinish = lineLastFinishTimes.Where(item => item.AssemblyLineID == plan.AssemblyLineID).ToArrayEx();
+                            if (lineLastFinish != null && lineLastFinish.Length > 0)
                             {
-                                lineLastFinishTime = arrEx[0].LastWorkTime;
+                                lineLastFinishTime = lineLastFinish[0].LastWorkTime;
                             }
                         }
-                        ralmevik.mes.dal.plAssemblyPlanCopyEx[] lineOrder = plAssemblyPlanAll.Where(item => item.AssemblyLineID == plan.AssemblyLineID).ToArrayEx();
+                        ralmevik.mes.dal.plAssemblyPlanCopyEx[] lineOrders = plAssemblyPlanAll.Where(item => item.AssemblyLineID == plan.AssemblyLineID).ToArrayEx();
                         try
                         {
-                            handleLineOrder(lineOrder, lineLastFinishTime);
+                            handleLineOrder(lineOrders, lineLastFinishTime);
                         }
                         catch (System.Exception ex)
                         {
                             throw ex;
                         }
-                        lineList.Add(plan.AssemblyLineID.DropNullAndEmpty());
+                        handledLines.Add(plan.AssemblyLineID.DropNullAndEmpty());
                     }
                 }
                 return assemblyExpectList.ToArrayEx();
@@ -108,7 +106,7 @@ namespace ralmevik.mes.bll
             if (boShiftsEx == null || boShiftsEx.Length <= 0)
             {
                 // A line with no shifts of its own uses three built-in shifts.
-                boShiftsEx = defaultShiftArg(assemblyPlan[0].AssemblyLineID);
+                boShiftsEx = defaultShifts(assemblyPlan[0].AssemblyLineID);
             }
             int spanNewShiftID = 0; int spanOrderNum = 0; int spanOldShiftID = 0;
             boShiftsEx = handleShiftSpanDay(boShiftsEx, out spanNewShiftID, out spanOrderNum, out spanOldShiftID);
@@ -124,79 +122,79 @@ namespace ralmevik.mes.bll
             // splits these on '-' and treats index 0 as the day's first start and the last entry
             // as the day's last end.
             System.Collections.Generic.List<string> worktime = new System.Collections.Generic.List<string>();
-            foreach (ralmevik.mes.dal.BoShiftsEx s in boShiftsEx)
+            foreach (ralmevik.mes.dal.BoShiftsEx shift in boShiftsEx)
             {
                 string temp_endTime = "";
-                ralmevik.mes.dal.BoShiftsRestTimeEx[] sRest = null;
+                ralmevik.mes.dal.BoShiftsRestTimeEx[] shiftRests = null;
                 if (boShiftsRestTime != null && boShiftsRestTime.Length > 0)
                 {
                     // A rest belongs to this shift when it lies fully inside the shift's start and
                     // end times.
-                    ralmevik.mes.dal.BoShiftsRestTimeEx[] arrEx1 = boShiftsRestTime.Where(item => System.DateTime.ParseExact(item.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) >= System.DateTime.ParseExact(s.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
-                    sRest = arrEx1.Where(item => System.DateTime.ParseExact(item.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) <= System.DateTime.ParseExact(s.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
+                    ralmevik.mes.dal.BoShiftsRestTimeEx[] restsFromShiftStart = boShiftsRestTime.Where(item => System.DateTime.ParseExact(item.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) >= System.DateTime.ParseExact(shift.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
+                    shiftRests = restsFromShiftStart.Where(item => System.DateTime.ParseExact(item.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) <= System.DateTime.ParseExact(shift.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
                 }
-                if (sRest != null && sRest.Length > 0)
+                if (shiftRests != null && shiftRests.Length > 0)
                 {
-                    for (int i = 0; i < sRest.Length; i++)
+                    for (int i = 0; i < shiftRests.Length; i++)
                     {
                         if (temp_endTime == "")
-                            temp_endTime = s.StartTime;
+                            temp_endTime = shift.StartTime;
                         // This adds the stretch from the shift start up to the first rest. If the
                         // rest begins exactly at the shift start, no empty segment is added.
-                        if (System.DateTime.ParseExact(temp_endTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) < System.DateTime.ParseExact(sRest[i].StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture))
+                        if (System.DateTime.ParseExact(temp_endTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) < System.DateTime.ParseExact(shiftRests[i].StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture))
                         {
-                            worktime.Add(temp_endTime + "-" + sRest[i].StartTime);
-                            temp_endTime = sRest[i].StartTime;
+                            worktime.Add(temp_endTime + "-" + shiftRests[i].StartTime);
+                            temp_endTime = shiftRests[i].StartTime;
                         }
-                        if (i + 1 < sRest.Length)
+                        if (i + 1 < shiftRests.Length)
                         {
-                            worktime.Add(sRest[i].EndTime + "-" + sRest[i + 1].StartTime);
-                            temp_endTime = sRest[i + 1].StartTime;
+                            worktime.Add(shiftRests[i].EndTime + "-" + shiftRests[i + 1].StartTime);
+                            temp_endTime = shiftRests[i + 1].StartTime;
                         }
                         else
                         {
-                            worktime.Add(sRest[i].EndTime + "-" + s.EndTime);
-                            temp_endTime = s.EndTime;
+                            worktime.Add(shiftRests[i].EndTime + "-" + shift.EndTime);
+                            temp_endTime = shift.EndTime;
                         }
                     }
                 }
                 else
-                    worktime.Add(s.StartTime + "-" + s.EndTime);
+                    worktime.Add(shift.StartTime + "-" + shift.EndTime);
             }
 
-            foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx ap in assemblyPlan)
+            foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx order in assemblyPlan)
             {
                 // Without a standard time per unit the duration would be zero or negative, so
                 // scheduling stops for all lines.
-                if (ap.ManHours <= 0)
+                if (order.ManHours <= 0)
                 {
-                    throw new System.Exception("未维护产线[" + ap.AssemblyLineName + "]的产品[" + ap.MaterialName + "]的标准工时！");
+                    throw new System.Exception("未维护产线[" + order.AssemblyLineName + "]的产品[" + order.MaterialName + "]的标准工时！");
                 }
                 ralmevik.mes.dal.plAssemblyExpectEx dalPlAssemblyExpect = new ralmevik.mes.dal.plAssemblyExpectEx();
-                dalPlAssemblyExpect.AssemblyLineID = ap.AssemblyLineID;
-                dalPlAssemblyExpect.AssemblyLineCode = ap.AssemblyLineCode;
-                dalPlAssemblyExpect.AssemblyLineName = ap.AssemblyLineName;
-                dalPlAssemblyExpect.ListNo = ap.ListNo;
-                dalPlAssemblyExpect.WorOrder = ap.WorOrder;
-                dalPlAssemblyExpect.MaterialID = ap.MaterialID;
-                dalPlAssemblyExpect.MaterialCode = ap.MaterialCode;
-                dalPlAssemblyExpect.MaterialName = ap.MaterialName;
-                dalPlAssemblyExpect.Quantity = ap.Quantity;
-                dalPlAssemblyExpect.OnlineQty = ap.OnlineQty;
-                dalPlAssemblyExpect.FinishQty = ap.FinishQty;
-                dalPlAssemblyExpect.StandardManHours = ap.ManHours;
+                dalPlAssemblyExpect.AssemblyLineID = order.AssemblyLineID;
+                dalPlAssemblyExpect.AssemblyLineCode = order.AssemblyLineCode;
+                dalPlAssemblyExpect.AssemblyLineName = order.AssemblyLineName;
+                dalPlAssemblyExpect.ListNo = order.ListNo;
+                dalPlAssemblyExpect.WorOrder = order.WorOrder;
+                dalPlAssemblyExpect.MaterialID = order.MaterialID;
+                dalPlAssemblyExpect.MaterialCode = order.MaterialCode;
+                dalPlAssemblyExpect.MaterialName = order.MaterialName;
+                dalPlAssemblyExpect.Quantity = order.Quantity;
+                dalPlAssemblyExpect.OnlineQty = order.OnlineQty;
+                dalPlAssemblyExpect.FinishQty = order.FinishQty;
+                dalPlAssemblyExpect.StandardManHours = order.ManHours;
                 dalPlAssemblyExpect.ExpectStartDate = GetExpectStartDateEx(lineLastFinishTime, worktime);
                 // The order's duration is Quantity times ManHours divided by 60. For example, 120
                 // units at 30 gives 60.
-                dalPlAssemblyExpect.ExpectEndDate = GetExpectEndDateEx(dalPlAssemblyExpect.ExpectStartDate, ((decimal)ap.Quantity * ap.ManHours) / 60, worktime);
-                dalPlAssemblyExpect.CustomerOrder = ap.CustomerOrder;
-                dalPlAssemblyExpect.DeliveryDate = ap.DeliveryDate;
-                dalPlAssemblyExpect.CustomerCode = ap.CustomerCode;
-                dalPlAssemblyExpect.CustomerName = ap.CustomerName;
-                dalPlAssemblyExpect.SendPlaceID = ap.SendPlaceID;
-                dalPlAssemblyExpect.SendPlaceCode = ap.SendPlaceCode;
-                dalPlAssemblyExpect.SendPlaceName = ap.SendPlaceName;
-                dalPlAssemblyExpect.AssemblyDate = ap.AssemblyDate;
+                dalPlAssemblyExpect.ExpectEndDate = GetExpectEndDateEx(dalPlAssemblyExpect.ExpectStartDate, (order.Quantity * order.ManHours) / 60, worktime);
+                dalPlAssemblyExpect.CustomerOrder = order.CustomerOrder;
+                dalPlAssemblyExpect.DeliveryDate = order.DeliveryDate;
+                dalPlAssemblyExpect.CustomerCode = order.CustomerCode;
+                dalPlAssemblyExpect.CustomerName = order.CustomerName;
+                dalPlAssemblyExpect.SendPlaceID = order.SendPlaceID;
+                dalPlAssemblyExpect.SendPlaceCode = order.SendPlaceCode;
+                dalPlAssemblyExpect.SendPlaceName = order.SendPlaceName;
+                dalPlAssemblyExpect.AssemblyDate = order.AssemblyDate;
                 assemblyExpectList.Add(dalPlAssemblyExpect);
                 // Chains the next order of this line to this order's expected end.
                 lineLastFinishTime = dalPlAssemblyExpect.ExpectEndDate;
@@ -212,10 +210,10 @@ namespace ralmevik.mes.bll
         /// only stops once the duration reaches zero, so it needs at least one segment of positive
         /// length.
         /// </summary>
-        private string GetExpectEndDateEx(string expectStartDate, decimal workHour, System.Collections.Generic.List<string> worktime)
+        private string GetExpectEndDateEx(string expectStartDate, decimal workMinutes, System.Collections.Generic.List<string> worktime)
         {
             System.DateTime sdt = System.DateTime.Parse(expectStartDate); System.DateTime edt = System.DateTime.Parse(expectStartDate);
-            while (workHour > 0)
+            while (workMinutes > 0)
             {
                 for (int i = 0; i < worktime.Count; i++)
                 {
@@ -226,49 +224,49 @@ namespace ralmevik.mes.bll
                     if (sdt <= start)
                     {
                         System.TimeSpan ts = end - start;
-                        if (decimal.Parse(ts.TotalMinutes.ToString()) > workHour)
+                        if (decimal.Parse(ts.TotalMinutes.ToString()) > workMinutes)
                         {
-                            edt = start.AddMinutes(double.Parse(workHour.ToString()));
-                            workHour = 0;
+                            edt = start.AddMinutes(double.Parse(workMinutes.ToString()));
+                            workMinutes = 0;
                             break;
                         }
-                        else if (decimal.Parse(ts.TotalMinutes.ToString()) < workHour)
+                        else if (decimal.Parse(ts.TotalMinutes.ToString()) < workMinutes)
                         {
                             edt = end;
-                            workHour -= decimal.Parse(ts.TotalMinutes.ToString());
+                            workMinutes -= decimal.Parse(ts.TotalMinutes.ToString());
                         }
-                        else if (decimal.Parse(ts.TotalMinutes.ToString()) == workHour)
+                        else if (decimal.Parse(ts.TotalMinutes.ToString()) == workMinutes)
                         {
                             edt = end;
-                            workHour = 0;
+                            workMinutes = 0;
                             break;
                         }
                     }
                     else if (sdt < end)
                     {
                         System.TimeSpan ts = end - edt;
-                        if (decimal.Parse(ts.TotalMinutes.ToString()) > workHour)
+                        if (decimal.Parse(ts.TotalMinutes.ToString()) > workMinutes)
                         {
-                            edt = edt.AddMinutes(double.Parse(workHour.ToString()));
-                            workHour = 0;
+                            edt = edt.AddMinutes(double.Parse(workMinutes.ToString()));
+                            workMinutes = 0;
                             break;
                         }
-                        else if (decimal.Parse(ts.TotalMinutes.ToString()) < workHour)
+                        else if (decimal.Parse(ts.TotalMinutes.ToString()) < workMinutes)
                         {
                             edt = end;
-                            workHour -= decimal.Parse(ts.TotalMinutes.ToString());
+                            workMinutes -= decimal.Parse(ts.TotalMinutes.ToString());
                         }
-                        else if (decimal.Parse(ts.TotalMinutes.ToString()) == workHour)
+                        else if (decimal.Parse(ts.TotalMinutes.ToString()) == workMinutes)
                         {
                             edt = end;
-                            workHour = 0;
+                            workMinutes = 0;
                             break;
                         }
                     }
                 }
                 // The day's segments are used up. The next attempt starts at the first segment of
                 // the following day, skipping days that isWorkDay rejects.
-                if (workHour > 0)
+                if (workMinutes > 0)
                 {
                     // The segment's date comes from edt, so edt has to land on the new day before
                     // the for loop runs again.
@@ -288,20 +286,20 @@ namespace ralmevik.mes.bll
         /// </summary>
         private bool isWorkDay(System.DateTime time)
         {
-            bool b = true;
-            int i = (int)time.DayOfWeek;
+            bool workDay = true;
+            int dayOfWeek = (int)time.DayOfWeek;
             string[] weekDict = new string[] { "星期天", "星期一", "星期二", "星期三", "星期四", "星期五", "星期六" };
-            if (weekDict[i] == "星期天" || weekDict[i] == "星期六")
+            if (weekDict[dayOfWeek] == "星期天" || weekDict[dayOfWeek] == "星期六")
             {
-                b = false;
+                workDay = false;
             }
             ralmevik.mes.dal.baWorkDayPlanCopyEx dalWorkDayCopy = new ralmevik.mes.dal.baWorkDayPlanCopyEx();
-            ralmevik.mes.dal.baWorkDayPlanCopyEx[] baWorkDayPlanCopyEx = dalWorkDayCopy.LoadBySql("select *  from baWorkDayPlan where Date='" + time.ToString("yyyy-MM-dd") + "'");
-            if (baWorkDayPlanCopyEx != null && baWorkDayPlanCopyEx.Length > 0)
+            ralmevik.mes.dal.baWorkDayPlanCopyEx[] dayPlans = dalWorkDayCopy.LoadBySql("select *  from baWorkDayPlan where Date='" + time.ToString("yyyy-MM-dd") + "'");
+            if (dayPlans != null && dayPlans.Length > 0)
             {
-                b = baWorkDayPlanCopyEx[0].IsWork;
+                workDay = dayPlans[0].IsWork;
             }
-            return b;
+            return workDay;
         }
 
 
@@ -334,33 +332,32 @@ namespace ralmevik.mes.bll
                 spanOrderNum += 1; iSpanOrderNum += 1;
             }
             System.Collections.Generic.List<ralmevik.mes.dal.BoShiftsEx> boShiftsList = boShiftsEx.ToList();
-            foreach (ralmevik.mes.dal.BoShiftsEx s in boShiftsList)
+            foreach (ralmevik.mes.dal.BoShiftsEx shift in boShiftsList)
             {
-                System.DateTime time1 = System.DateTime.ParseExact(s.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-                System.DateTime time2 = System.DateTime.ParseExact(s.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-                if (time1 > time2)
+                System.DateTime startTime = System.DateTime.ParseExact(shift.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                System.DateTime endTime = System.DateTime.ParseExact(shift.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                if (startTime > endTime)
                 {
                     //跨天班次
-                    spanOldShiftID = s.ID;
-                    ralmevik.mes.dal.BoShiftsEx NewS = new ralmevik.mes.dal.BoShiftsEx();
-                    NewS.ID = spanNewShiftID;
-                    NewS.TS = System.DateTime.Now;
-                    NewS.LineID = s.LineID;
-                    NewS.OrderNum = spanOrderNum;
-                    NewS.Name = s.Name;
-                    NewS.StartTime = "00:00:00";
-                    NewS.EndTime = s.EndTime;
-                    NewS.IsForbidden = false;
-                    boShiftsList.Add(NewS);
-                    // Changing s here also changes the shift object that the caller's array holds.
-                    s.EndTime = "23:59:59";
+                    spanOldShiftID = shift.ID;
+                    ralmevik.mes.dal.BoShiftsEx newShift = new ralmevik.mes.dal.BoShiftsEx();
+                    newShift.ID = spanNewShiftID;
+                    newShift.TS = System.DateTime.Now;
+                    newShift.LineID = shift.LineID;
+                    newShift.OrderNum = spanOrderNum;
+                    newShift.Name = shift.Name;
+                    newShift.StartTime = "00:00:00";
+                    newShift.EndTime = shift.EndTime;
+                    newShift.IsForbidden = false;
+                    boShiftsList.Add(newShift);
+                    // Changing shift here also changes the shift object that the caller's array holds.
+                    shift.EndTime = "23:59:59";
                     break;
                 }
             }
             // The times are zero-padded "HH:mm:ss", so ordering them as strings gives
             // chronological order. The worktime segments rely on this ascending order.
-            boShiftsEx = boShiftsList.ToArray().OrderByEx(item => item.StartTime).ToArrayEx();
-            return boShiftsEx;
+            return boShiftsList.ToArray().OrderByEx(item => item.StartTime).ToArrayEx();
         }
 
         /// <summary>
@@ -380,40 +377,39 @@ namespace ralmevik.mes.bll
             }
             System.Collections.Generic.List<ralmevik.mes.dal.BoShiftsRestTimeEx> boShiftsRestTimeList = boShiftsRestTime.ToList();
             bool isSpan = false;
-            ralmevik.mes.dal.BoShiftsRestTimeEx NewRest = null;
-            foreach (ralmevik.mes.dal.BoShiftsRestTimeEx b in boShiftsRestTimeList)
+            ralmevik.mes.dal.BoShiftsRestTimeEx newRest = null;
+            foreach (ralmevik.mes.dal.BoShiftsRestTimeEx rest in boShiftsRestTimeList)
             {
-                if (b.ShiftsID == shiftID)
+                if (rest.ShiftsID == shiftID)
                 {
                     if (isSpan)
-                        b.ShiftsID = spanNewRestID;
-                    System.DateTime time1 = System.DateTime.ParseExact(b.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-                    System.DateTime time2 = System.DateTime.ParseExact(b.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-                    if (time1 > time2)
+                        rest.ShiftsID = spanNewRestID;
+                    System.DateTime startTime = System.DateTime.ParseExact(rest.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    System.DateTime endTime = System.DateTime.ParseExact(rest.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    if (startTime > endTime)
                     {
                         isSpan = true;
-                        NewRest = new ralmevik.mes.dal.BoShiftsRestTimeEx();
-                        NewRest.ID = spanNewRestID;
-                        NewRest.TS = System.DateTime.Now;
-                        NewRest.ShiftsID = spanNewRestID;
-                        NewRest.StartTime = "00:00:00";
-                        NewRest.EndTime = b.EndTime;
-                        b.EndTime = "23:59:59";
+                        newRest = new ralmevik.mes.dal.BoShiftsRestTimeEx();
+                        newRest.ID = spanNewRestID;
+                        newRest.TS = System.DateTime.Now;
+                        newRest.ShiftsID = spanNewRestID;
+                        newRest.StartTime = "00:00:00";
+                        newRest.EndTime = rest.EndTime;
+                        rest.EndTime = "23:59:59";
                     }
                 }
             }
-            if (NewRest != null)
-                boShiftsRestTimeList.Add(NewRest);
+            if (newRest != null)
+                boShiftsRestTimeList.Add(newRest);
             // These are sorted by StartTime only, not by shift. Rests are matched to shifts later
             // by time window.
-            boShiftsRestTime = boShiftsRestTimeList.ToArray().OrderByEx(item => item.StartTime).ToArrayEx();
-            return boShiftsRestTime;
+            return boShiftsRestTimeList.ToArray().OrderByEx(item => item.StartTime).ToArrayEx();
         }
 
         /// <summary>
         /// Fallback shifts for a line: 08:30-12:30, 13:30-17:30 and 18:30-21:30, with no rests.
         /// </summary>
-        private ralmevik.mes.dal.BoShiftsEx[] defaultShiftArg(int LineID)
+        private ralmevik.mes.dal.BoShiftsEx[] defaultShifts(int LineID)
         {
             System.Collections.Generic.List<ralmevik.mes.dal.BoShiftsEx> shiftList = new System.Collections.Generic.List<ralmevik.mes.dal.BoShiftsEx>();
             ralmevik.mes.dal.BoShiftsEx s1 = new ralmevik.mes.dal.BoShiftsEx();
@@ -459,11 +455,11 @@ namespace ralmevik.mes.bll
         /// </summary>
         public ralmevik.mes.dal.plAssemblyManHoursEx[] GetPlAssemblyManHours_LoadAll(Filter filter, string loginid)
         {
-            ralmevik.mes.dal.BaAssemblyLineEx objAssembleLine = null;
+            ralmevik.mes.dal.BaAssemblyLineEx assemblyLine = null;
             string strDateSql = "";
             string strWorOrder = "";
-            object objlineObj = null;
-            int intlineID = 0;
+            object lineValue = null;
+            int lineID = 0;
 
             if (filter == null)
             {
@@ -479,46 +475,44 @@ namespace ralmevik.mes.bll
                 {
                     strDateSql = " RealStartDate>='" + System.Convert.ToDateTime(filter.Get("RealStartDate")).ToString("yyyy-MM-dd HH:mm:ss") + "' and RealEndDate<='" + System.Convert.ToDateTime(filter.Get("RealEndDate")).ToString("yyyy-MM-dd HH:mm:ss") + "'";
                 }
-                objlineObj = filter.Get("AssembleLine");
+                lineValue = filter.Get("AssembleLine");
                 strWorOrder = filter.Get("WorOrder").DropNullAndEmpty();
             }
-            if (objlineObj != null)
+            if (lineValue != null)
             {
-                objAssembleLine = objlineObj as ralmevik.mes.dal.BaAssemblyLineEx;
-                intlineID = objAssembleLine.ID;
+                assemblyLine = lineValue as ralmevik.mes.dal.BaAssemblyLineEx;
+                lineID = assemblyLine.ID;
             }
             ralmevik.mes.dal.plAssemblyManHoursEx dalAssemblyManHour = new ralmevik.mes.dal.plAssemblyManHoursEx();
-            ralmevik.mes.dal.plAssemblyManHoursEx[] plAssemblyManHoursEx = null;
-            plAssemblyManHoursEx = dalAssemblyManHour.LoadAllData(strWorOrder, strDateSql, intlineID);
-            return plAssemblyManHoursEx;
+            return dalAssemblyManHour.LoadAllData(strWorOrder, strDateSql, lineID);
         }
 
 
         public ralmevik.mes.dal.plAssemblyManHoursEx[] AutoCalculateAssemblyManHours()
         {
             ralmevik.mes.dal.plAssemblyPlanCopyEx dalPlAssemblyPlanEx = new ralmevik.mes.dal.plAssemblyPlanCopyEx();
-            ralmevik.mes.dal.plAssemblyPlanCopyEx[] plIsFinishWorkOrder = dalPlAssemblyPlanEx.LoadLineIsFinishWorkeOrder();
-            if (plIsFinishWorkOrder == null || plIsFinishWorkOrder.Length < 0)
+            ralmevik.mes.dal.plAssemblyPlanCopyEx[] finishedOrders = dalPlAssemblyPlanEx.LoadLineIsFinishWorkeOrder();
+            if (finishedOrders == null || finishedOrders.Length < 0)
             {
                 return new ralmevik.mes.dal.plAssemblyManHoursEx[0];
             }
             else
             {
-                System.Collections.Generic.List<string> lineList = new System.Collections.Generic.List<string>();
-                foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx oPlan in plIsFinishWorkOrder)
+                System.Collections.Generic.List<string> handledLines = new System.Collections.Generic.List<string>();
+                foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx plan in finishedOrders)
                 {
-                    if (lineList.Contains(oPlan.AssemblyLineID.DropNullAndEmpty()) == false)
+                    if (handledLines.Contains(plan.AssemblyLineID.DropNullAndEmpty()) == false)
                     {
-                        ralmevik.mes.dal.plAssemblyPlanCopyEx[] linePlan = plIsFinishWorkOrder.Where(item => item.AssemblyLineID == oPlan.AssemblyLineID).ToArrayEx();
+                        ralmevik.mes.dal.plAssemblyPlanCopyEx[] lineOrders = finishedOrders.Where(item => item.AssemblyLineID == plan.AssemblyLineID).ToArrayEx();
                         try
                         {
-                            handleLineFinishPlan(linePlan);
+                            handleLineFinishPlan(lineOrders);
                         }
                         catch (System.Exception ex)
                         {
                             throw ex;
                         }
-                        lineList.Add(oPlan.AssemblyLineID.DropNullAndEmpty());
+                        handledLines.Add(plan.AssemblyLineID.DropNullAndEmpty());
                     }
                 }
                 return plAssemblyManHoursList.ToArrayEx();
@@ -534,7 +528,7 @@ namespace ralmevik.mes.bll
             ralmevik.mes.dal.BoShiftsEx[] boShiftsEx = new ralmevik.mes.dal.BoShiftsEx().LoadBySql("select *  from boShifts where LineID=" + plAssemblyPlan[0].AssemblyLineID);
             if (boShiftsEx == null || boShiftsEx.Length <= 0)
             {
-                boShiftsEx = defaultShiftArg(plAssemblyPlan[0].AssemblyLineID);
+                boShiftsEx = defaultShifts(plAssemblyPlan[0].AssemblyLineID);
             }
 
             int spanNewShiftID = 0; int spanOrderNum = 0; int spanOldShiftID = 0;
@@ -546,71 +540,71 @@ namespace ralmevik.mes.bll
                 boShiftsRestTime = handleShiftsRestSpanTime(boShiftsRestTime, spanOldShiftID, out int spanNewRestID);
             }
             System.Collections.Generic.List<string> worktime = new System.Collections.Generic.List<string>();
-            foreach (ralmevik.mes.dal.BoShiftsEx s in boShiftsEx)
+            foreach (ralmevik.mes.dal.BoShiftsEx shift in boShiftsEx)
             {
                 string temp_endTime = "";
-                ralmevik.mes.dal.BoShiftsRestTimeEx[] sRest = null;
+                ralmevik.mes.dal.BoShiftsRestTimeEx[] shiftRests = null;
                 if (boShiftsRestTime != null && boShiftsRestTime.Length > 0)
                 {
-                    ralmevik.mes.dal.BoShiftsRestTimeEx[] arrEx2 = boShiftsRestTime.Where(item => System.DateTime.ParseExact(item.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) >= System.DateTime.ParseExact(s.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
-                    sRest = arrEx2.Where(item => System.DateTime.ParseExact(item.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) <= System.DateTime.ParseExact(s.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
+                    ralmevik.mes.dal.BoShiftsRestTimeEx[] restsFromShiftStart = boShiftsRestTime.Where(item => System.DateTime.ParseExact(item.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) >= System.DateTime.ParseExact(shift.StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
+                    shiftRests = restsFromShiftStart.Where(item => System.DateTime.ParseExact(item.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) <= System.DateTime.ParseExact(shift.EndTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)).ToArrayEx();
                 }
-                if (sRest != null && sRest.Length > 0)
+                if (shiftRests != null && shiftRests.Length > 0)
                 {
-                    for (int i = 0; i < sRest.Length; i++)
+                    for (int i = 0; i < shiftRests.Length; i++)
                     {
                         if (temp_endTime == "")
-                            temp_endTime = s.StartTime;
-                        if (System.DateTime.ParseExact(temp_endTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) < System.DateTime.ParseExact(sRest[i].StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture))
+                            temp_endTime = shift.StartTime;
+                        if (System.DateTime.ParseExact(temp_endTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) < System.DateTime.ParseExact(shiftRests[i].StartTime, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture))
                         {
-                            worktime.Add(temp_endTime + "-" + sRest[i].StartTime);
-                            temp_endTime = sRest[i].StartTime;
+                            worktime.Add(temp_endTime + "-" + shiftRests[i].StartTime);
+                            temp_endTime = shiftRests[i].StartTime;
                         }
-                        if (i + 1 < sRest.Length)
+                        if (i + 1 < shiftRests.Length)
                         {
-                            worktime.Add(sRest[i].EndTime + "-" + sRest[i + 1].StartTime);
-                            temp_endTime = sRest[i + 1].StartTime;
+                            worktime.Add(shiftRests[i].EndTime + "-" + shiftRests[i + 1].StartTime);
+                            temp_endTime = shiftRests[i + 1].StartTime;
                         }
                         else
                         {
-                            worktime.Add(sRest[i].EndTime + "-" + s.EndTime);
-                            temp_endTime = s.EndTime;
+                            worktime.Add(shiftRests[i].EndTime + "-" + shift.EndTime);
+                            temp_endTime = shift.EndTime;
                         }
                     }
                 }
                 else
-                    worktime.Add(s.StartTime + "-" + s.EndTime);
+                    worktime.Add(shift.StartTime + "-" + shift.EndTime);
             }
 
-            foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx p in plAssemblyPlan)
+            foreach (ralmevik.mes.dal.plAssemblyPlanCopyEx order in plAssemblyPlan)
             {
                 ralmevik.mes.dal.plAssemblyManHoursEx dalPlAssemblyManHours = new ralmevik.mes.dal.plAssemblyManHoursEx();
-                dalPlAssemblyManHours.AssemblyLineID = p.AssemblyLineID;
-                dalPlAssemblyManHours.AssemblyLineCode = p.AssemblyLineCode;
-                dalPlAssemblyManHours.AssemblyLineName = p.AssemblyLineName;
-                dalPlAssemblyManHours.ListNo = p.ListNo;
-                dalPlAssemblyManHours.WorOrder = p.WorOrder;
-                dalPlAssemblyManHours.MaterialID = p.MaterialID;
-                dalPlAssemblyManHours.MaterialCode = p.MaterialCode;
-                dalPlAssemblyManHours.MaterialName = p.MaterialName;
-                dalPlAssemblyManHours.Quantity = p.Quantity;
-                dalPlAssemblyManHours.OnlineQty = p.OnlineQty;
-                dalPlAssemblyManHours.FinishQty = p.FinishQty;
-                dalPlAssemblyManHours.StandardManHours = p.StandardManHours;
-                dalPlAssemblyManHours.RealStartDate = p.RealStartDate;
-                dalPlAssemblyManHours.RealEndDate = p.RealEndDate;
-                dalPlAssemblyManHours.RealWorkHours = getRealWorkHours(dalPlAssemblyManHours.RealStartDate, dalPlAssemblyManHours.RealEndDate, worktime);
+                dalPlAssemblyManHours.AssemblyLineID = order.AssemblyLineID;
+                dalPlAssemblyManHours.AssemblyLineCode = order.AssemblyLineCode;
+                dalPlAssemblyManHours.AssemblyLineName = order.AssemblyLineName;
+                dalPlAssemblyManHours.ListNo = order.ListNo;
+                dalPlAssemblyManHours.WorOrder = order.WorOrder;
+                dalPlAssemblyManHours.MaterialID = order.MaterialID;
+                dalPlAssemblyManHours.MaterialCode = order.MaterialCode;
+                dalPlAssemblyManHours.MaterialName = order.MaterialName;
+                dalPlAssemblyManHours.Quantity = order.Quantity;
+                dalPlAssemblyManHours.OnlineQty = order.OnlineQty;
+                dalPlAssemblyManHours.FinishQty = order.FinishQty;
+                dalPlAssemblyManHours.StandardManHours = order.StandardManHours;
+                dalPlAssemblyManHours.RealStartDate = order.RealStartDate;
+                dalPlAssemblyManHours.RealEndDate = order.RealEndDate;
+                dalPlAssemblyManHours.RealWorkHours = getRealWorkMinutes(dalPlAssemblyManHours.RealStartDate, dalPlAssemblyManHours.RealEndDate, worktime);
                 // The time per unit divides by FinishQty when some units are finished, and by the
                 // planned Quantity otherwise.
                 dalPlAssemblyManHours.RealManHours = dalPlAssemblyManHours.FinishQty <= 0 ? ((dalPlAssemblyManHours.RealWorkHours * 60) / dalPlAssemblyManHours.Quantity) : ((dalPlAssemblyManHours.RealWorkHours * 60) / dalPlAssemblyManHours.FinishQty);
-                dalPlAssemblyManHours.CustomerOrder = p.CustomerOrder;
-                dalPlAssemblyManHours.DeliveryDate = p.DeliveryDate;
-                dalPlAssemblyManHours.CustomerCode = p.CustomerCode;
-                dalPlAssemblyManHours.CustomerName = p.CustomerName;
-                dalPlAssemblyManHours.SendPlaceID = p.SendPlaceID;
-                dalPlAssemblyManHours.SendPlaceCode = p.SendPlaceCode;
-                dalPlAssemblyManHours.SendPlaceName = p.SendPlaceName;
-                dalPlAssemblyManHours.AssemblyDate = p.AssemblyDate;
+                dalPlAssemblyManHours.CustomerOrder = order.CustomerOrder;
+                dalPlAssemblyManHours.DeliveryDate = order.DeliveryDate;
+                dalPlAssemblyManHours.CustomerCode = order.CustomerCode;
+                dalPlAssemblyManHours.CustomerName = order.CustomerName;
+                dalPlAssemblyManHours.SendPlaceID = order.SendPlaceID;
+                dalPlAssemblyManHours.SendPlaceCode = order.SendPlaceCode;
+                dalPlAssemblyManHours.SendPlaceName = order.SendPlaceName;
+                dalPlAssemblyManHours.AssemblyDate = order.AssemblyDate;
                 plAssemblyManHoursList.Add(dalPlAssemblyManHours);
             }
         }
@@ -621,10 +615,10 @@ namespace ralmevik.mes.bll
         /// start at 09:00 and an end at 14:00 with the default shifts gives 210 plus 30, which is
         /// 240.
         /// </summary>
-        private decimal getRealWorkHours(string startDate, string endDate, System.Collections.Generic.List<string> worktime)
+        private decimal getRealWorkMinutes(string startDate, string endDate, System.Collections.Generic.List<string> worktime)
         {
             System.DateTime sdt = System.DateTime.Parse(startDate); System.DateTime edt = System.DateTime.Parse(endDate);
-            decimal decMinute = 0;//分钟数
+            decimal minutes = 0;//分钟数
             bool isend = false;
             while (!isend)
             {
@@ -650,14 +644,14 @@ namespace ralmevik.mes.bll
                             if (end >= edt)
                             {
                                 System.TimeSpan minuteSpan = edt - sdt;
-                                decMinute += decimal.Parse(minuteSpan.TotalMinutes.ToString());
+                                minutes += decimal.Parse(minuteSpan.TotalMinutes.ToString());
                                 isend = true;
                                 break;
                             }
                             else if (end < edt)
                             {
                                 System.TimeSpan minuteSpan = end - sdt;
-                                decMinute += decimal.Parse(minuteSpan.TotalMinutes.ToString());
+                                minutes += decimal.Parse(minuteSpan.TotalMinutes.ToString());
                                 // Moves the cursor to the start of the next working segment,
                                 // skipping non-work days, and looks at that day's segments from
                                 // the first.
@@ -668,7 +662,7 @@ namespace ralmevik.mes.bll
                     }
                 }
             }
-            return decMinute;
+            return minutes;
         }
 
         /// <summary>
@@ -679,42 +673,42 @@ namespace ralmevik.mes.bll
         /// </summary>
         private string GetExpectStartDateEx(string expectStartDate, System.Collections.Generic.List<string> worktime)
         {
-            System.DateTime Date = System.DateTime.Parse(expectStartDate);
-            System.DateTime temp_Date = Date;
-            if (temp_Date < System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]))
+            System.DateTime date = System.DateTime.Parse(expectStartDate);
+            System.DateTime requested = date;
+            if (requested < System.DateTime.Parse(date.ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]))
             {
-                Date = System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]);
+                date = System.DateTime.Parse(date.ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]);
             }
-            else if (temp_Date > System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[worktime.Count - 1].Split('-')[1]))
+            else if (requested > System.DateTime.Parse(date.ToString("yyyy-MM-dd") + " " + worktime[worktime.Count - 1].Split('-')[1]))
             {
-                Date = System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[worktime.Count - 1].Split('-')[1]);
+                date = System.DateTime.Parse(date.ToString("yyyy-MM-dd") + " " + worktime[worktime.Count - 1].Split('-')[1]);
             }
-            while (!isWorkDay(Date))
+            while (!isWorkDay(date))
             {
                 // Resets to the first segment start each time, so the new day's start is not
                 // carried over from the clamped time.
-                Date = System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]).AddDays(1);
+                date = System.DateTime.Parse(date.ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]).AddDays(1);
             }
             for (int i = 0; i < worktime.Count; i++)
             {
-                if (Date == System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[i].Split('-')[1]))
+                if (date == System.DateTime.Parse(date.ToString("yyyy-MM-dd") + " " + worktime[i].Split('-')[1]))
                 {
                     if (i + 1 < worktime.Count)
                     {
-                        Date = System.DateTime.Parse(Date.ToString("yyyy-MM-dd") + " " + worktime[i + 1].Split('-')[0]);
+                        date = System.DateTime.Parse(date.ToString("yyyy-MM-dd") + " " + worktime[i + 1].Split('-')[0]);
                     }
                     else
                     {
-                        Date = System.DateTime.Parse(Date.AddDays(1).ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]);
+                        date = System.DateTime.Parse(date.AddDays(1).ToString("yyyy-MM-dd") + " " + worktime[0].Split('-')[0]);
                     }
-                    while (!isWorkDay(Date))
+                    while (!isWorkDay(date))
                     {
-                        Date = Date.AddDays(1);
+                        date = date.AddDays(1);
                     }
                 }
             }
 
-            return Date.ToString("yyyy-MM-dd HH:mm:ss");
+            return date.ToString("yyyy-MM-dd HH:mm:ss");
         }
 
     }

@@ -32,8 +32,7 @@ namespace ralmevik.mes.bll
                     date = Convert.ToDateTime(filter.Get("Date"));
                 }
             }
-            QlCheckMainEx data = new QlCheckMainEx();
-            return data.GetByDate(date);
+            return new QlCheckMainEx().GetByDate(date);
         }
 
         /// <summary>
@@ -80,14 +79,14 @@ namespace ralmevik.mes.bll
                 //如果检验没通过，标识批次
                 if (!pars[i].IsCheckOk)
                 {
-                    OpPlanExecutDetailEx[] oped = new OpPlanExecutDetailEx().LoadByInternalCode_OQC(pars[i].InternalCode);
-                    if (oped != null && oped.Length > 0)
+                    OpPlanExecutDetailEx[] execDetails = new OpPlanExecutDetailEx().LoadByInternalCode_OQC(pars[i].InternalCode);
+                    if (execDetails != null && execDetails.Length > 0)
                     {
-                        for (int j = 0; j < oped.Length; j++)
+                        for (int j = 0; j < execDetails.Length; j++)
                         {
-                            oped[j].ExtendTwo = "1";
-                            oped[j].Edited = true;
-                            oped[j].Save();
+                            execDetails[j].ExtendTwo = "1";
+                            execDetails[j].Edited = true;
+                            execDetails[j].Save();
                         }
                     }
 
@@ -122,23 +121,23 @@ namespace ralmevik.mes.bll
             new ga.dal.DbOperationHelper().ExcuteNonQuery(strSql);
         }
 
-        public string CreateCompleteRpt(QlCheckMainEx chekmain, string workorder, int quantity)
+        public string CreateCompleteRpt(QlCheckMainEx checkMain, string workorder, int quantity)
         {
             U9Interface u9api = new U9Interface();
             // The report is posted to the ERP before the local header is touched. If posting
             // throws, IsComit is never set. If the header save fails afterwards, the ERP report
             // already exists and a retry would post it again.
-            string str= u9api.CreateCompleteRpt(workorder, quantity);
-            if (chekmain != null)
+            string erpReply = u9api.CreateCompleteRpt(workorder, quantity);
+            if (checkMain != null)
             {
-                chekmain.IsComit = true;
+                checkMain.IsComit = true;
                 // Item1 keeps the ERP's returned text, so the header records what the ERP
                 // answered. The header comes as the client loaded it, with no flag set.
-                chekmain.Item1 = str;
-                chekmain.Edited = true;
-                chekmain.Save();
+                checkMain.Item1 = erpReply;
+                checkMain.Edited = true;
+                checkMain.Save();
             }
-            return str;
+            return erpReply;
         }
    
     }
@@ -176,9 +175,9 @@ namespace ralmevik.mes.bll
             LotNumber = filter == null ? "" : filter.Get("LotNumber").DropNullAndEmpty();
 
             //也包含了json列表   
-            QlBadRegisterEx[] arr = new QlBadRegisterEx().QlBadRegisterEx_LoadUnion(sStartDate, sEndDate, MaterialCode, LotNumber);
-            if (arr == null) return null;
-            return arr.ToList();
+            QlBadRegisterEx[] badRegisters = new QlBadRegisterEx().QlBadRegisterEx_LoadUnion(sStartDate, sEndDate, MaterialCode, LotNumber);
+            if (badRegisters == null) return null;
+            return badRegisters.ToList();
         }
 
         public System.Collections.Generic.List<ralmevik.mes.dal.QlFullBoardMainEx> QlFullBoardMainEx_Query(Filter filter, string loginid)
@@ -215,40 +214,40 @@ namespace ralmevik.mes.bll
             }
 
             //也包含了json列表   
-            QlFullBoardMainEx[] arr = new QlFullBoardMainEx().QlFullBoardMainEx_LoadUnion(sStartDate, sEndDate, CardNo, CustomNumber, OrderNo, Yield);
-            if (arr == null) return null;
-            return arr.ToList();
+            QlFullBoardMainEx[] fullBoardMains = new QlFullBoardMainEx().QlFullBoardMainEx_LoadUnion(sStartDate, sEndDate, CardNo, CustomNumber, OrderNo, Yield);
+            if (fullBoardMains == null) return null;
+            return fullBoardMains.ToList();
         }
 
-        public QlFullBoardDetailEx[] QlFullBoardDetail_LoadAll(QlFullBoardMainEx planDetailData, string loginid)
+        public QlFullBoardDetailEx[] QlFullBoardDetail_LoadAll(QlFullBoardMainEx fullBoardMain, string loginid)
         {
-            if (planDetailData == null) return null;
+            if (fullBoardMain == null) return null;
 
-            return new QlFullBoardDetailEx().QlFullBoardDetailEx_LoadUnion(planDetailData.ID);
+            return new QlFullBoardDetailEx().QlFullBoardDetailEx_LoadUnion(fullBoardMain.ID);
         }
 
-        public void QlFullBoardDetailEx_SaveMoreToDB(QlFullBoardMainEx iqcdetail, System.Collections.Generic.List<QlFullBoardDetailEx> iqcdetails)
+        public void QlFullBoardDetailEx_SaveMoreToDB(QlFullBoardMainEx fullBoardMain, System.Collections.Generic.List<QlFullBoardDetailEx> fullBoardDetails)
         {
             // The header is saved first. It is then re-read by its natural key (RecordDate,
             // FacNumber, LevelCode, CardNo) to get its ID, which is why those four fields are
             // copied into a probe object here.
-            iqcdetail.Save();
+            fullBoardMain.Save();
             //检测是否已经存在，如果存在，根据表头信息查出ID，插入表身信息
             QlFullBoardMainEx main = new QlFullBoardMainEx();
-            main.RecordDate = iqcdetail.RecordDate.DropNull();
-            main.FacNumber = iqcdetail.FacNumber.DropNullAndEmpty();
-            main.LevelCode = iqcdetail.LevelCode.DropNullAndEmpty();
-            main.CardNo = iqcdetail.CardNo.DropNullAndEmpty();
+            main.RecordDate = fullBoardMain.RecordDate.DropNull();
+            main.FacNumber = fullBoardMain.FacNumber.DropNullAndEmpty();
+            main.LevelCode = fullBoardMain.LevelCode.DropNullAndEmpty();
+            main.CardNo = fullBoardMain.CardNo.DropNullAndEmpty();
             // If no header matches the key, for example because a field was normalized differently
             // from what was saved, the detail rows are silently not saved.
             if (main.Exist("RecordDate", "FacNumber", "LevelCode", "CardNo"))
             {
                 main.Load("RecordDate", "FacNumber", "LevelCode", "CardNo");
-                foreach (var bomitem in iqcdetails)
+                foreach (var detail in fullBoardDetails)
                 {
-                    bomitem.MainID = main.ID;
-                    bomitem.Added = true;
-                    bomitem.Save();
+                    detail.MainID = main.ID;
+                    detail.Added = true;
+                    detail.Save();
                 }
             }
         }
@@ -277,17 +276,16 @@ namespace ralmevik.mes.bll
             return data.ToList();
         }
 
-        public BillMaterialInSotreDetailEx[] BillMaterialInSotreDetailEx_LoadAll(BillMaterialInSotreEx routingProcedure, string loginid)
+        public BillMaterialInSotreDetailEx[] BillMaterialInSotreDetailEx_LoadAll(BillMaterialInSotreEx billMain, string loginid)
         {
             BillMaterialInSotreDetailEx item = new BillMaterialInSotreDetailEx();
-            item.BillMainID = routingProcedure.ID;
+            item.BillMainID = billMain.ID;
             return item.LoadAll("BillMainID");
         }
 
         public BillMaterialOutSotreDetialEx[] BillMaterialOutSotreDetialEx_LoadUnion(string billno, Boolean isOnlyOpen)
         {
-            var d = new BillMaterialOutSotreDetialEx();
-            return d.BillMaterialOutSotreDetialEx_LoadUnion(billno, isOnlyOpen);
+            return new BillMaterialOutSotreDetialEx().BillMaterialOutSotreDetialEx_LoadUnion(billno, isOnlyOpen);
         }
 
 
@@ -335,30 +333,30 @@ namespace ralmevik.mes.bll
             }
             result.Columns.Add("sitename");
 
-            GetSiteData_1(barcode, "WL002", result, "浮动量", "sdFuDongLiang","F3");
+            AppendSiteRows(barcode, "WL002", result, "浮动量", "sdFuDongLiang","F3");
 
-            GetSiteData_1(barcode, "WL003", result, "自动锁螺丝", "sdZiDongSuoNuoSi","F1");
+            AppendSiteRows(barcode, "WL003", result, "自动锁螺丝", "sdZiDongSuoNuoSi","F1");
 
-            GetSiteData_1(barcode, "WL004", result, "电性能测试", "sdDianXingNengCeShi","F2");
+            AppendSiteRows(barcode, "WL004", result, "电性能测试", "sdDianXingNengCeShi","F2");
            
-            GetSiteData_1(barcode, "WL005", result, "气密测试", "sdQiMiCeShi","F1");
+            AppendSiteRows(barcode, "WL005", result, "气密测试", "sdQiMiCeShi","F1");
 
-            GetSiteData_1(barcode, "WL006", result, "插拔力测试", "sdCaBaLiCeShi","F1");
+            AppendSiteRows(barcode, "WL006", result, "插拔力测试", "sdCaBaLiCeShi","F1");
 
-            GetSiteData_1(barcode, "WL011", result, "电池端气密测试", "sdQiMiCeShiDCD","F1");
+            AppendSiteRows(barcode, "WL011", result, "电池端气密测试", "sdQiMiCeShiDCD","F1");
 
-            GetSiteData_1(barcode, "WL009", result, "绝缘耐压测试", "sdJueYuanNaiYaCeShi","F1");
+            AppendSiteRows(barcode, "WL009", result, "绝缘耐压测试", "sdJueYuanNaiYaCeShi","F1");
 
             // The order of these calls sets the order of the station blocks in the result.
-            GetSiteData_1(barcode, "XNYL202", result, "Atlas", "sdAtlas", "F1");
+            AppendSiteRows(barcode, "XNYL202", result, "Atlas", "sdAtlas", "F1");
 
-            GetSiteData_SGZJ(barcode, result, "手工质检", "sdSGZJ",  "F1");
+            AppendSiteRows_SGZJ(barcode, result, "手工质检", "sdSGZJ",  "F1");
 
             return result;
         }
 
 
-        private void GetSiteData_1(string barcode,string procedurecode,System.Data.DataTable dtResult,string sitename,string tablename,string barcodeFild)
+        private void AppendSiteRows(string barcode,string procedurecode,System.Data.DataTable dtResult,string sitename,string tablename,string barcodeField)
         {
             ga.dal.DbOperationHelper dbhelper = new ga.dal.DbOperationHelper();
             string sql = "select ShowField from boProcedureDetail  where Code='"+SqlQuote(procedurecode)+"'";
@@ -366,21 +364,21 @@ namespace ralmevik.mes.bll
             // This assumes a boProcedureDetail row exists for the code. If there is none, Rows[0]
             // throws and stops the whole GetSiteData call.
             string strshowfield = dtShowField.Rows[0]["ShowField"].ToString();
-            string[] temp = strshowfield.Split(',');
+            string[] labels = strshowfield.Split(',');
             // The label row is built from ShowField (for example "A,B" fills F1 = "A" and F2 =
             // "B"). It is added only when the station has data, so that it sits directly before
             // that station's records.
-            System.Data.DataRow dr = dtResult.NewRow();
-            for (int i = 0; i < temp.Length; i++)
+            System.Data.DataRow labelRow = dtResult.NewRow();
+            for (int i = 0; i < labels.Length; i++)
             {
-                dr[i] = temp[i];
+                labelRow[i] = labels[i];
             }
-            dr["sitename"] = sitename;
-            string sql1 = "select * from " + tablename + " where "+barcodeFild+"='" + SqlQuote(barcode) + "'";
-            System.Data.DataTable dt = dbhelper.ExecuteDataTableQuery(sql1);
+            labelRow["sitename"] = sitename;
+            string dataSql = "select * from " + tablename + " where "+barcodeField+"='" + SqlQuote(barcode) + "'";
+            System.Data.DataTable dt = dbhelper.ExecuteDataTableQuery(dataSql);
             if (dt.Rows.Count > 0)
             {
-                dtResult.Rows.Add(dr);
+                dtResult.Rows.Add(labelRow);
                 // The first column is dropped, which assumes it is an ID. The remaining columns
                 // line up by name with F1 and the rest, and Merge matches columns by name.
                 dt.Columns.RemoveAt(0);
@@ -389,10 +387,10 @@ namespace ralmevik.mes.bll
             }
         }
 
-        private void GetSiteData_SGZJ(string barcode, System.Data.DataTable dtResult, string sitename, string tablename, string barcodeFild)
+        private void AppendSiteRows_SGZJ(string barcode, System.Data.DataTable dtResult, string sitename, string tablename, string barcodeField)
         {
             ga.dal.DbOperationHelper dbhelper = new ga.dal.DbOperationHelper();
-            string sql = "select * from " + tablename + " where " + barcodeFild + "='" + SqlQuote(barcode) + "'";
+            string sql = "select * from " + tablename + " where " + barcodeField + "='" + SqlQuote(barcode) + "'";
             System.Data.DataTable dt = dbhelper.ExecuteDataTableQuery(sql);
             if (dt.Rows.Count > 0)
             {
@@ -435,19 +433,19 @@ namespace ralmevik.mes.bll
         // 构造函数
         private U9Config()
         {
-            string s = System.Configuration.ConfigurationManager.AppSettings["U9OrgCode"];
-            if (!s.IsEmptyOrNull()) _U9OrgCode = s.Trim();
-            s = System.Configuration.ConfigurationManager.AppSettings["U9UserName"];
-            if (!s.IsEmptyOrNull()) _U9UserName = s.Trim();
-            s = System.Configuration.ConfigurationManager.AppSettings["U9PassWord"];
-            if (!s.IsEmptyOrNull()) _U9PassWord = s.Trim();
-            s = System.Configuration.ConfigurationManager.AppSettings["U9OrgID"];
+            string setting = System.Configuration.ConfigurationManager.AppSettings["U9OrgCode"];
+            if (!setting.IsEmptyOrNull()) _U9OrgCode = setting.Trim();
+            setting = System.Configuration.ConfigurationManager.AppSettings["U9UserName"];
+            if (!setting.IsEmptyOrNull()) _U9UserName = setting.Trim();
+            setting = System.Configuration.ConfigurationManager.AppSettings["U9PassWord"];
+            if (!setting.IsEmptyOrNull()) _U9PassWord = setting.Trim();
+            setting = System.Configuration.ConfigurationManager.AppSettings["U9OrgID"];
             // Settings that are missing keep their defaults (null or 0), so a missing U9OrgID is
             // sent as org 0.
-            if (!s.IsEmptyOrNull()) _U9OrgID = Convert.ToInt64(s);
+            if (!setting.IsEmptyOrNull()) _U9OrgID = Convert.ToInt64(setting);
 
-            s = System.Configuration.ConfigurationManager.AppSettings["U9CompleteRptType"];
-            if (!s.IsEmptyOrNull()) _U9CompleteRptType = Convert.ToString(s);
+            setting = System.Configuration.ConfigurationManager.AppSettings["U9CompleteRptType"];
+            if (!setting.IsEmptyOrNull()) _U9CompleteRptType = Convert.ToString(setting);
         }
 
         // 获取实例
@@ -490,7 +488,7 @@ namespace ralmevik.mes.bll
 
         #region "U9工单下载-产量上报（完工报告）"//MO
 
-        public string CreateCompleteRpt(string MoDocNo,int quality)
+        public string CreateCompleteRpt(string MoDocNo,int quantity)
         {
             U9Config cfg = U9Config.Instance;
             System.Data.DataTable tableMO_CreateCompRpt = SZJuqent.XJL.U9APIs.MO.MO_CreateCompRptAPI.CreateCompRptTable();
@@ -502,7 +500,7 @@ namespace ralmevik.mes.bll
             // Direction 0 and the configured document type are sent with every report. The
             // quantity is passed through unchecked, so zero or negative values reach the ERP.
             RowMO_CreateCompRpt["Direction"] = 0;
-            RowMO_CreateCompRpt["CompleteQty"] = quality;
+            RowMO_CreateCompRpt["CompleteQty"] = quantity;
             tableMO_CreateCompRpt.Rows.Add(RowMO_CreateCompRpt);
 
             DataSet dataSetAll = new DataSet();

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Web;
-using Newtonsoft.Json;
 using ralmevik.mes.dal;
 
 namespace ralmevik.mes.bll {
@@ -106,9 +104,9 @@ namespace ralmevik.mes.bll {
             if (this.FilterItems == null || this.FilterItems.Count == 0) return null;
             // Find returns the first match, so if two items share a code, the later ones are never
             // returned.
-            FilterItem i = this.FilterItems.Find(item => item.Code == itemCode);
-            if (i == null) return null;
-            return i.Value;
+            FilterItem match = this.FilterItems.Find(item => item.Code == itemCode);
+            if (match == null) return null;
+            return match.Value;
         }
 
         /// <summary>
@@ -117,9 +115,9 @@ namespace ralmevik.mes.bll {
         /// </summary>
         public object Get(int itemID) {
             if (this.FilterItems == null || this.FilterItems.Count == 0) return null;
-            FilterItem i = this.FilterItems.Find(item => item.ID == itemID);
-            if (i == null) return null;
-            return i.Value;
+            FilterItem match = this.FilterItems.Find(item => item.ID == itemID);
+            if (match == null) return null;
+            return match.Value;
         }
     }
 

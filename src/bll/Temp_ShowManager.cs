@@ -86,8 +86,8 @@ namespace ralmevik.mes.bll
         /// <returns></returns>
         public Temp_ShowEx[] Temp_Show_LoadbySN1(string strSN, string strInternal)
         {
-            List<Temp_ShowEx> lstTemp_Show = new List<Temp_ShowEx>();
-            List<Temp_ShowEx> lstPass1 = new List<Temp_ShowEx>();
+            List<Temp_ShowEx> lstPackage = new List<Temp_ShowEx>();
+            List<Temp_ShowEx> lstProcedure = new List<Temp_ShowEx>();
             List<Temp_ShowEx> lstCustomer = new List<Temp_ShowEx>();
             List<Temp_ShowEx> lstAssembly = new List<Temp_ShowEx>();
             Temp_ShowEx bo = null;
@@ -104,7 +104,7 @@ namespace ralmevik.mes.bll
                 bo.SNCode = strSN;
                 bo.InfoName = "装箱时间";
                 bo.InfoValue = PackageChildEx.CreateDate;
-                lstTemp_Show.Add(bo);
+                lstPackage.Add(bo);
 
                 OpPackageDetailEx PackageDetailEx = new OpPackageDetailEx();
                 PackageDetailEx.ID = PackageChildEx.PackDetailID;
@@ -116,13 +116,13 @@ namespace ralmevik.mes.bll
                     bo.SNCode = strSN;
                     bo.InfoName = "栈板号";
                     bo.InfoValue = PackageDetailEx.PalletCode;
-                    lstTemp_Show.Add(bo);
+                    lstPackage.Add(bo);
                     bo = new Temp_ShowEx();
                     bo.InternalCode = strInternal;
                     bo.SNCode = strSN;
                     bo.InfoName = "箱号";
                     bo.InfoValue = PackageDetailEx.BoxNumber.ToString();
-                    lstTemp_Show.Add(bo);
+                    lstPackage.Add(bo);
                     OpPackageMainEx PackageMainEx = new OpPackageMainEx();
                     PackageMainEx.ID = PackageDetailEx.PackMainID;
                     if (PackageMainEx.Exist("ID"))
@@ -205,13 +205,13 @@ namespace ralmevik.mes.bll
                         bo.SNCode = strSN;
                         bo.InfoName = "工序名称";
                         bo.InfoValue = DetailEx[i].ProcedureName;
-                        lstPass1.Add(bo);
+                        lstProcedure.Add(bo);
                         bo = new Temp_ShowEx();
                         bo.InternalCode = strInternal;
                         bo.SNCode = strSN;
                         bo.InfoName = "工位名称";
                         bo.InfoValue = DetailEx[i].WorkPartName;
-                        lstPass1.Add(bo);
+                        lstProcedure.Add(bo);
 
                         bo = new Temp_ShowEx();
                         bo.InternalCode = strInternal;
@@ -219,7 +219,7 @@ namespace ralmevik.mes.bll
                         bo.InfoName = DetailEx[i].ProcedureName + "-测试结果";
                         // Any value other than true shows NG.
                         bo.InfoValue = DetailEx[i].IsPass == true ? "PASS" : "NG";
-                        lstPass1.Add(bo);
+                        lstProcedure.Add(bo);
 
                         SyUserEx OperatorIDEx = new SyUserEx();
                         OperatorIDEx.ID = DetailEx[i].OperatorID.GetValueOrDefault();
@@ -231,7 +231,7 @@ namespace ralmevik.mes.bll
                             bo.SNCode = strSN;
                             bo.InfoName = DetailEx[i].ProcedureName + "-操作员";
                             bo.InfoValue = OperatorIDEx.UserName;
-                            lstPass1.Add(bo);
+                            lstProcedure.Add(bo);
                         }
 
                         bo = new Temp_ShowEx();
@@ -240,13 +240,13 @@ namespace ralmevik.mes.bll
                         bo.InfoName = DetailEx[i].ProcedureName + "-是否返修";
                         // Any value other than true shows 否.
                         bo.InfoValue = DetailEx[i].IsRepair == true ? "是" : "否";
-                        lstPass1.Add(bo);
+                        lstProcedure.Add(bo);
                         bo = new Temp_ShowEx();
                         bo.InternalCode = strInternal;
                         bo.SNCode = strSN;
                         bo.InfoName = DetailEx[i].ProcedureName + "-操作时间";
                         bo.InfoValue = DetailEx[i].OperatorDate;
-                        lstPass1.Add(bo);
+                        lstProcedure.Add(bo);
                     }
                 }
             }
@@ -254,8 +254,8 @@ namespace ralmevik.mes.bll
             // work order and line, then product and customer. This differs from the order in which
             // the rows are collected, so the separate lists keep the display grouping.
             List<Temp_ShowEx> lstAll = new List<Temp_ShowEx>();
-            lstAll.AddRange(lstPass1);
-            lstAll.AddRange(lstTemp_Show);
+            lstAll.AddRange(lstProcedure);
+            lstAll.AddRange(lstPackage);
             lstAll.AddRange(lstAssembly);
             lstAll.AddRange(lstCustomer);
             return lstAll.ToArray();
@@ -263,21 +263,21 @@ namespace ralmevik.mes.bll
         #endregion
 
         //测试信息
-        private bool IsExist(List<Temp_ShowEx> Barr, string pTime)
+        private bool IsExist(List<Temp_ShowEx> rows, string pTime)
         {
-            if (Barr == null)
+            if (rows == null)
             {
                 return false;
             }
-            bool flag = false;
-            for (int i = 0; i < Barr.Count; i++)
+            bool found = false;
+            for (int i = 0; i < rows.Count; i++)
             {
-                if (Barr[i].Time == pTime)
+                if (rows[i].Time == pTime)
                 {
-                    flag = true;
+                    found = true;
                 }
             }
-            return flag;
+            return found;
         }
 
         public Temp_ShowEx[] OpPlanExecutDetail_LoadBy(string strInternal, string strSN)
@@ -334,17 +334,17 @@ namespace ralmevik.mes.bll
             Temp_ShowEx bBBad = null;
             // LoadByInternal1 feeds the defect list, while the repair list uses LoadByInternal, so
             // the two can return different record sets for the same internal code.
-            QlBadAcquisitionEx[] dic = new QlBadAcquisitionEx().LoadByInternal1(strInternal);
+            QlBadAcquisitionEx[] badRecords = new QlBadAcquisitionEx().LoadByInternal1(strInternal);
             // A null result from the loader gives an empty array, not null.
-            if (dic != null)
+            if (badRecords != null)
             {
-                for (int i = 0; i < dic.Length; i++)
+                for (int i = 0; i < badRecords.Length; i++)
                 {
                     // Repaired defect records are skipped, so only open defects are returned.
-                    if (dic[i].IsRepair) continue;
+                    if (badRecords[i].IsRepair) continue;
                     bBBad = new Temp_ShowEx();
                     SyQPoorEx bSyQPoorEx = new SyQPoorEx();
-                    bSyQPoorEx.ID = dic[i].FirstPoor;
+                    bSyQPoorEx.ID = badRecords[i].FirstPoor;
                     if (bSyQPoorEx.Exist("ID"))
                     {
                         bSyQPoorEx.Load("ID");
@@ -353,7 +353,7 @@ namespace ralmevik.mes.bll
                     // The same lookup object is reused for the second-level defect. If that ID is
                     // not found, Load is not called and _Bad_YY stays unset while _Bad_Type may
                     // already be filled.
-                    bSyQPoorEx.ID = dic[i].SecondPoor;
+                    bSyQPoorEx.ID = badRecords[i].SecondPoor;
                     if (bSyQPoorEx.Exist("ID"))
                     {
                         bSyQPoorEx.Load("ID");
@@ -361,19 +361,19 @@ namespace ralmevik.mes.bll
                     }
 
 
-                    bBBad._Bad_GX = dic[i].ProcedureName;
-                    bBBad._Bad_GW = dic[i].WorkPartName;
+                    bBBad._Bad_GX = badRecords[i].ProcedureName;
+                    bBBad._Bad_GW = badRecords[i].WorkPartName;
 
                     SyUserEx bSyUserEx = new SyUserEx();
-                    bSyUserEx.ID = dic[i].CreateUserID;
+                    bSyUserEx.ID = badRecords[i].CreateUserID;
                     if (bSyUserEx.Exist("ID"))
                     {
                         bSyUserEx.Load("ID");
                         bBBad._Bad_Opt = bSyUserEx.UserName;
                     }
 
-                    bBBad._Bad_Time = dic[i].CreateDate;
-                    bBBad._Bad_Memo = dic[i].PoorReason;
+                    bBBad._Bad_Time = badRecords[i].CreateDate;
+                    bBBad._Bad_Memo = badRecords[i].PoorReason;
 
                     ltBBad.Add(bBBad);
                 }
@@ -387,30 +387,30 @@ namespace ralmevik.mes.bll
             List<Temp_ShowEx> ltBRepair = new List<Temp_ShowEx>();
             Temp_ShowEx bBRepair = null;
 
-            QlBadAcquisitionEx[] dic = new QlBadAcquisitionEx().LoadByInternal(strInternal);
-            if (dic != null)
+            QlBadAcquisitionEx[] badRecords = new QlBadAcquisitionEx().LoadByInternal(strInternal);
+            if (badRecords != null)
             {
-                for (int i = 0; i < dic.Length; i++)
+                for (int i = 0; i < badRecords.Length; i++)
                 {
                     bBRepair = new Temp_ShowEx();
 
                     // One row is produced per record, each from its own record.
-                    bBRepair._Rep_Result = dic[i].IsRepair == true ? "OK" : "FAIL";
+                    bBRepair._Rep_Result = badRecords[i].IsRepair == true ? "OK" : "FAIL";
                     // The repair count is the number of records loaded. For example, three records
                     // give "3" on each of the three rows.
-                    bBRepair._Rep_RepTimes = dic.Length.ToString();
-                    bBRepair._Rep_Procedure = dic[i].ProcedureName;
-                    bBRepair._Rep_Procedure1 = dic[i].WorkPartName;
-                    bBRepair._Rep_UnRepair = dic[i].PoorReason;
+                    bBRepair._Rep_RepTimes = badRecords.Length.ToString();
+                    bBRepair._Rep_Procedure = badRecords[i].ProcedureName;
+                    bBRepair._Rep_Procedure1 = badRecords[i].WorkPartName;
+                    bBRepair._Rep_UnRepair = badRecords[i].PoorReason;
                     SyUserEx bSyUserEx = new SyUserEx();
-                    bSyUserEx.ID = dic[i].CreateUserID;
+                    bSyUserEx.ID = badRecords[i].CreateUserID;
                     if (bSyUserEx.Exist("ID"))
                     {
                         bSyUserEx.Load("ID");
                         bBRepair._Rep_Optr = bSyUserEx.UserName;
                     }
 
-                    bBRepair._Rep_Time = dic[i].RepairTime;
+                    bBRepair._Rep_Time = badRecords[i].RepairTime;
 
                     ltBRepair.Add(bBRepair);
                 }

@@ -145,38 +145,38 @@ namespace ralmevik.mes.bll
             shiftDetailArr = shiftDetailArr.OrderBy(v => v.StartDate).ThenBy(v => v.OrderNum).ToArray();
             foreach (dal.BaShiftDetailEx item in shiftDetailArr)
             {
-                UPPHReport unit = new UPPHReport();
-                unit.ProcedureID = Convert.ToInt32(item.ProcedureID.DropNullAndEmpty());
-                unit.ProcedureCode = item.ProcedureCode;
-                unit.ProcedureName = item.ProcedureName;
-                unit.LineID = lineID;
-                unit.LineCode = item.LineCode;
-                unit.LineName = item.LineName;
-                unit.MaterialCode = item.MaterialCode;
-                unit.MaterialName = item.MaterialName;
-                unit.StandardCapacity = item.StandardCapacity;
-                unit.Unit = item.Unit;
-                unit.PeopleNUm = item.PeopleNUm;
+                UPPHReport row = new UPPHReport();
+                row.ProcedureID = Convert.ToInt32(item.ProcedureID.DropNullAndEmpty());
+                row.ProcedureCode = item.ProcedureCode;
+                row.ProcedureName = item.ProcedureName;
+                row.LineID = lineID;
+                row.LineCode = item.LineCode;
+                row.LineName = item.LineName;
+                row.MaterialCode = item.MaterialCode;
+                row.MaterialName = item.MaterialName;
+                row.StandardCapacity = item.StandardCapacity;
+                row.Unit = item.Unit;
+                row.PeopleNUm = item.PeopleNUm;
 
                 double standUPPH = 0;
                 if(item.PeopleNUm > 0)
                 standUPPH = (Convert.ToDouble(Convert.ToDouble((float)item.StandardCapacity / item.PeopleNUm).ToString("0.00")));
-                unit.StandUPPH = standUPPH;
+                row.StandUPPH = standUPPH;
 
-                unit.StartDate = item.StartDate;
-                unit.EndDate = item.EndDate;
+                row.StartDate = item.StartDate;
+                row.EndDate = item.EndDate;
 
-                int totalSecond=CalCrestTimeWork(Convert.ToDateTime(item.StartDate), Convert.ToDateTime(item.EndDate), lineID);
+                int totalSecond=CalcWorkSeconds(Convert.ToDateTime(item.StartDate), Convert.ToDateTime(item.EndDate), lineID);
                 // Seconds are converted to hours at 2 decimals. For example, 27000 s gives 7.50 h,
                 // and 100 s gives 0.03 h.
                 double hours = Convert.ToDouble(Convert.ToDouble(totalSecond / 3600f).ToString("0.00"));
 
 
-                unit.WorkHours = hours;
+                row.WorkHours = hours;
                 // The passed quantity is counted for this procedure and product only, within the
                 // row's clipped window.
-                int proucedureCount = new dal.OpPlanExecutDetailEx().GetProceducePassQty(lineID, Convert.ToInt32(item.ProcedureID.DropNullAndEmpty()), productid, item.StartDate, item.EndDate);
-                unit.InputQty = proucedureCount;
+                int passQty = new dal.OpPlanExecutDetailEx().GetProceducePassQty(lineID, Convert.ToInt32(item.ProcedureID.DropNullAndEmpty()), productid, item.StartDate, item.EndDate);
+                row.InputQty = passQty;
 
                 double realUPPH = 0;
                 // A zero-hour window leaves actual UPPH at 0 instead of dividing by zero.
@@ -185,12 +185,12 @@ namespace ralmevik.mes.bll
                     // Actual UPPH is passed quantity per hour, then divided by people, with
                     // rounding at each step. For example, 300 / 7.5 = 40.00, and with 4 people
                     // 40.00 / 4 = 10.00.
-                    realUPPH =Convert.ToDouble(Convert.ToDouble(proucedureCount / (float)hours).ToString("0.00"));
+                    realUPPH =Convert.ToDouble(Convert.ToDouble(passQty / (float)hours).ToString("0.00"));
                     realUPPH = Convert.ToDouble(((float)realUPPH / item.PeopleNUm).ToString("0.00"));
                 }
-                unit.RealUPPH = realUPPH;
+                row.RealUPPH = realUPPH;
 
-                arrUPPH.Add(unit);
+                arrUPPH.Add(row);
             }
 
             return arrUPPH.ToArray();
@@ -203,13 +203,13 @@ namespace ralmevik.mes.bll
         /// </summary>
         public dal.BaShiftDetailEx[] GetAllShiftDetail(int lineID, string startdate, string enddate,int productid)
         {
-            List<dal.BaShiftDetailEx> lst = new List<dal.BaShiftDetailEx>();
-            List<dal.BaShiftDetailEx> lstTemp = new List<dal.BaShiftDetailEx>();
+            List<dal.BaShiftDetailEx> lstClipped = new List<dal.BaShiftDetailEx>();
+            List<dal.BaShiftDetailEx> lstDistinct = new List<dal.BaShiftDetailEx>();
             dal.BaShiftDetailEx[] shiftDetailArr = new dal.BaShiftDetailEx().BaShiftDetail_LoadByCondition(lineID, startdate, enddate, productid);
             if (shiftDetailArr == null || shiftDetailArr.Length < 1)
                 return null;
 
-            dal.BoRoutingProcedureEx[] unitPsList = new dal.BoRoutingProcedureEx().BoRoutingProcedureEx_LoadByProduct(productid);
+            dal.BoRoutingProcedureEx[] routingProcedures = new dal.BoRoutingProcedureEx().BoRoutingProcedureEx_LoadByProduct(productid);
             dal.BaMaterialEx oMaterial = new dal.BaMaterialEx();
             oMaterial.ID = productid;
             // If the product does not exist, the material code and name stay at the defaults of a
@@ -224,27 +224,27 @@ namespace ralmevik.mes.bll
 
                 // Only the first row for each GroupID/ProcedureID pair is kept, and later
                 // duplicates are dropped.
-                if (!IsExit(lstTemp, shiftDetailArr[i]))
+                if (!IsExit(lstDistinct, shiftDetailArr[i]))
                 {
                     // The people count is the number of loaded rows for this procedure across all
                     // groups, counted before de-duplication. So four staff rows for one procedure
                     // give PeopleNUm 4.
-                    var items = shiftDetailArr.Where(t => t.ProcedureID == shiftDetailArr[i].ProcedureID);
-                    if (items.Count() > 0)
+                    var procedureRows = shiftDetailArr.Where(t => t.ProcedureID == shiftDetailArr[i].ProcedureID);
+                    if (procedureRows.Count() > 0)
                     {
-                        shiftDetailArr[i].PeopleNUm = items.Count();
+                        shiftDetailArr[i].PeopleNUm = procedureRows.Count();
                         // If the product has no routing, the material, capacity, unit and order
                         // fields keep whatever the loaded row already had.
-                        if (unitPsList != null && unitPsList.Length > 0)
+                        if (routingProcedures != null && routingProcedures.Length > 0)
                         {
-                            var itemsps = unitPsList.Where(ub => ub.boProcedureID == shiftDetailArr[i].ProcedureID);
-                            if (itemsps.Count() > 0)
+                            var routingMatches = routingProcedures.Where(ub => ub.boProcedureID == shiftDetailArr[i].ProcedureID);
+                            if (routingMatches.Count() > 0)
                             {
                                 shiftDetailArr[i].MaterialCode = oMaterial.MaterialCode;
                                 shiftDetailArr[i].MaterialName = oMaterial.MaterialName;
-                                shiftDetailArr[i].StandardCapacity = itemsps.First().StandardCapacity;
-                                shiftDetailArr[i].Unit = itemsps.First().Unit;
-                                shiftDetailArr[i].OrderNum = itemsps.First().OrderNum;
+                                shiftDetailArr[i].StandardCapacity = routingMatches.First().StandardCapacity;
+                                shiftDetailArr[i].Unit = routingMatches.First().Unit;
+                                shiftDetailArr[i].OrderNum = routingMatches.First().OrderNum;
                             }
                             else
                             {
@@ -255,12 +255,12 @@ namespace ralmevik.mes.bll
                                 shiftDetailArr[i].OrderNum = 9999;
                             }
                         }
-                        lstTemp.Add(shiftDetailArr[i]);
+                        lstDistinct.Add(shiftDetailArr[i]);
                     }
                 }
             }
 
-            shiftDetailArr = lstTemp.ToArray();
+            shiftDetailArr = lstDistinct.ToArray();
             // Each kept row's expected span is clipped to the requested startdate..enddate window.
             // Rows that start after enddate, or that end before startdate, are dropped. For
             // example, with a window of 1st..10th, a span of 5th..20th becomes 5th..10th.
@@ -273,14 +273,14 @@ namespace ralmevik.mes.bll
                     {
                         item.StartDate = startdate;
                         item.EndDate = item.ExpEndDate;
-                        lst.Add(item);
+                        lstClipped.Add(item);
                     }
                     else if (Convert.ToDateTime(item.ExpEndDate) >= Convert.ToDateTime(enddate))
                     {
 
                         item.StartDate = startdate;
                         item.EndDate = enddate;
-                        lst.Add(item);
+                        lstClipped.Add(item);
                     }
 
                 }
@@ -290,22 +290,22 @@ namespace ralmevik.mes.bll
                     {
                         item.StartDate = item.ExpStartDate;
                         item.EndDate = item.ExpEndDate;
-                        lst.Add(item);
+                        lstClipped.Add(item);
                     }
                     else if (Convert.ToDateTime(item.ExpEndDate) >= Convert.ToDateTime(enddate))
                     {
                         item.StartDate = item.ExpStartDate;
                         item.EndDate = enddate;
-                        lst.Add(item);
+                        lstClipped.Add(item);
                     }
 
                 }
             }
             // Null, not an empty array, signals that no row overlaps the window.
-            if (lst == null || lst.Count() < 1)
+            if (lstClipped == null || lstClipped.Count() < 1)
                 return null;
 
-            return lst.ToArray();
+            return lstClipped.ToArray();
         }
 
         /// <summary>
@@ -328,114 +328,114 @@ namespace ralmevik.mes.bll
 
         /// <summary>
         /// Returns the working seconds between dtStart and dtEnd, using the line's interval list
-        /// and the work-day calendar. Each bArr entry is treated as a working span (EndTime minus
+        /// and the work-day calendar. Each shiftTimes entry is treated as a working span (EndTime minus
         /// StartTime). Each span is built on a single date, so a span that crosses midnight would
         /// yield a negative duration.
         /// </summary>
-        private int CalCrestTimeWork(DateTime dtStart, DateTime dtEnd,  int iLine)
+        private int CalcWorkSeconds(DateTime dtStart, DateTime dtEnd,  int iLine)
         {
 
-            dal.BaWorkDayPlanEx[] wArr = (new dal.BaWorkDayPlanEx()).BaWorkDayPlanEx_LoadAll();
+            dal.BaWorkDayPlanEx[] workDayPlans = (new dal.BaWorkDayPlanEx()).BaWorkDayPlanEx_LoadAll();
 
             // Only the date parts are compared, so the times of day do not affect the day count.
             TimeSpan ts = (new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day)) - (new DateTime(dtStart.Year, dtStart.Month, dtStart.Day));
-            dal.BoShiftsRestTimeEx[] bArr = (new dal.BoShiftsRestTimeEx()).BoShiftsRestTimeEx_LoadByLineId(iLine);
+            dal.BoShiftsRestTimeEx[] shiftTimes = (new dal.BoShiftsRestTimeEx()).BoShiftsRestTimeEx_LoadByLineId(iLine);
             // A line with no working intervals has no working seconds.
-            if (bArr == null) return 0;
+            if (shiftTimes == null) return 0;
 
             
             // This is the number of whole days strictly between the start day and the end day. For
-            // example, the 1st to the 3rd gives a TotalDays of 2, so tempNum is 1, covering only
+            // example, the 1st to the 3rd gives a TotalDays of 2, so daysBetween is 1, covering only
             // the 2nd. Adjacent days give 0.
-            int tempNum = (int)(ts.TotalDays - 1);
-            if (tempNum <= 0) { tempNum = 0; }
-            // This branch covers a start and end on the same calendar day. Each interval from bArr
+            int daysBetween = (int)(ts.TotalDays - 1);
+            if (daysBetween <= 0) { daysBetween = 0; }
+            // This branch covers a start and end on the same calendar day. Each interval from shiftTimes
             // is placed on that day, then ClsWorkTime clips them to the dtStart..dtEnd window.
-            if (tempNum == 0 && dtStart.Day==dtEnd.Day)//在1天之类，其实没有第一天，和最后一天
+            if (daysBetween == 0 && dtStart.Day==dtEnd.Day)//在1天之类，其实没有第一天，和最后一天
             {
-                ClsWorkTime clsWork = new ClsWorkTime();
-                for (int i = 0; i < bArr.Length; i++)
+                ClsWorkTime workTime = new ClsWorkTime();
+                for (int i = 0; i < shiftTimes.Length; i++)
                 {
                     // StartTime and EndTime are parsed at fixed positions as "HH:mm:ss". Any other
                     // layout throws or misreads.
-                    DateTime dt1 = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
-                    DateTime dt2 = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
-                    clsWork.AddWorkTimePart(dt1, dt2);
+                    DateTime spanStart = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(shiftTimes[i].StartTime.Substring(0, 2)), int.Parse(shiftTimes[i].StartTime.Substring(3, 2)), int.Parse(shiftTimes[i].StartTime.Substring(6, 2)));
+                    DateTime spanEnd = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(shiftTimes[i].EndTime.Substring(0, 2)), int.Parse(shiftTimes[i].EndTime.Substring(3, 2)), int.Parse(shiftTimes[i].EndTime.Substring(6, 2)));
+                    workTime.AddWorkTimePart(spanStart, spanEnd);
                 }
-                clsWork.AddStartAndEndTime(dtStart, dtEnd);
-                return clsWork.CalcWorkTime();
+                workTime.AddStartAndEndTime(dtStart, dtEnd);
+                return workTime.CalcWorkTime();
             }
             else
             {
 
                 DateTime dtFir = dtStart;
-                int result = StartCalcWork(bArr, dtStart);
+                int result = StartCalcWork(shiftTimes, dtStart);
                 // Only the days in between are checked against the work-day calendar. The first
                 // day and the last day are always counted through StartCalcWork and EndCalcWork,
                 // whatever the calendar says.
-                for (int i = 0; i < tempNum; i++)
+                for (int i = 0; i < daysBetween; i++)
                 {
                     DateTime dtNext = dtFir.AddDays(i + 1);
-                    if (IsWork(wArr, dtNext))
+                    if (IsWork(workDayPlans, dtNext))
                     {
-                        result += DayRestWork(bArr, dtStart);
+                        result += DayRestWork(shiftTimes, dtStart);
                     }
                 }
-                result += EndCalcWork(bArr, dtEnd);
+                result += EndCalcWork(shiftTimes, dtEnd);
 
                 return result;
             }
         }
 
         /// <summary>
-        /// Working seconds on the last day up to dt1. Earlier intervals count in full, and the
-        /// interval containing dt1 counts up to dt1. The loop stops at the first interval that
-        /// starts at or after dt1. This also relies on chronological order and on a non-empty bArr.
+        /// Working seconds on the last day up to dtEnd. Earlier intervals count in full, and the
+        /// interval containing dtEnd counts up to dtEnd. The loop stops at the first interval that
+        /// starts at or after dtEnd. This also relies on chronological order and on a non-empty shiftTimes.
         /// </summary>
-        private int EndCalcWork(dal.BoShiftsRestTimeEx[] bArr, DateTime dt1)
+        private int EndCalcWork(dal.BoShiftsRestTimeEx[] shiftTimes, DateTime dtEnd)
         {
             int result = 0;
-            DateTime WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[0].StartTime.Substring(0, 2)), int.Parse(bArr[0].StartTime.Substring(3, 2)), int.Parse(bArr[0].StartTime.Substring(6, 2)));
-            DateTime WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[0].EndTime.Substring(0, 2)), int.Parse(bArr[0].EndTime.Substring(3, 2)), int.Parse(bArr[0].EndTime.Substring(6, 2)));
-            for (int i = 0; i < bArr.Length; i++)
+            DateTime WorkStartTime = new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day, int.Parse(shiftTimes[0].StartTime.Substring(0, 2)), int.Parse(shiftTimes[0].StartTime.Substring(3, 2)), int.Parse(shiftTimes[0].StartTime.Substring(6, 2)));
+            DateTime WorkEndTime = new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day, int.Parse(shiftTimes[0].EndTime.Substring(0, 2)), int.Parse(shiftTimes[0].EndTime.Substring(3, 2)), int.Parse(shiftTimes[0].EndTime.Substring(6, 2)));
+            for (int i = 0; i < shiftTimes.Length; i++)
             {
-                WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
-                WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+                WorkStartTime = new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day, int.Parse(shiftTimes[i].StartTime.Substring(0, 2)), int.Parse(shiftTimes[i].StartTime.Substring(3, 2)), int.Parse(shiftTimes[i].StartTime.Substring(6, 2)));
+                WorkEndTime = new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day, int.Parse(shiftTimes[i].EndTime.Substring(0, 2)), int.Parse(shiftTimes[i].EndTime.Substring(3, 2)), int.Parse(shiftTimes[i].EndTime.Substring(6, 2)));
 
-                if (DateTime.Compare(dt1, WorkStartTime) <= 0) { break; }
-                if (DateTime.Compare(dt1, WorkEndTime) <= 0)//5点45小于8点30
+                if (DateTime.Compare(dtEnd, WorkStartTime) <= 0) { break; }
+                if (DateTime.Compare(dtEnd, WorkEndTime) <= 0)//5点45小于8点30
                 {
-                    WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
-                    TimeSpan ts3 = dt1.Subtract(WorkStartTime);
-                    result += (int)ts3.TotalSeconds;
+                    WorkEndTime = new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day, int.Parse(shiftTimes[i].EndTime.Substring(0, 2)), int.Parse(shiftTimes[i].EndTime.Substring(3, 2)), int.Parse(shiftTimes[i].EndTime.Substring(6, 2)));
+                    TimeSpan span = dtEnd.Subtract(WorkStartTime);
+                    result += (int)span.TotalSeconds;
                 }
                 else
                 {
-                    TimeSpan ts3 = WorkEndTime.Subtract(WorkStartTime);
-                    result += (int)ts3.TotalSeconds;
+                    TimeSpan span = WorkEndTime.Subtract(WorkStartTime);
+                    result += (int)span.TotalSeconds;
                 }
             }
             return result;
         }
 
         /// <summary>
-        /// Sums the full length of every interval for one day, ignoring dt1's time of day.
+        /// Sums the full length of every interval for one day, ignoring date's time of day.
         /// </summary>
-        private int DayRestWork(dal.BoShiftsRestTimeEx[] bArr, DateTime dt1)
+        private int DayRestWork(dal.BoShiftsRestTimeEx[] shiftTimes, DateTime date)
         {
-            if (bArr == null)
+            if (shiftTimes == null)
             {
                 return 0;
             }
 
             int result = 0;
-            for (int i = 0; i < bArr.Length; i++)
+            for (int i = 0; i < shiftTimes.Length; i++)
             {
-                DateTime dt2 = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
-                DateTime dt3 = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+                DateTime spanStart = new DateTime(date.Year, date.Month, date.Day, int.Parse(shiftTimes[i].StartTime.Substring(0, 2)), int.Parse(shiftTimes[i].StartTime.Substring(3, 2)), int.Parse(shiftTimes[i].StartTime.Substring(6, 2)));
+                DateTime spanEnd = new DateTime(date.Year, date.Month, date.Day, int.Parse(shiftTimes[i].EndTime.Substring(0, 2)), int.Parse(shiftTimes[i].EndTime.Substring(3, 2)), int.Parse(shiftTimes[i].EndTime.Substring(6, 2)));
 
-                TimeSpan ts3 = dt3.Subtract(dt2);
-                result += (int)ts3.TotalSeconds;
+                TimeSpan span = spanEnd.Subtract(spanStart);
+                result += (int)span.TotalSeconds;
             }
 
             return result;
@@ -445,21 +445,21 @@ namespace ralmevik.mes.bll
         /// Non-working seconds in a day, equal to 24 h minus the summed spans. For example, 8 h of
         /// spans gives 86400 - 28800 = 57600.
         /// </summary>
-        private int DayRest(dal.BoShiftsRestTimeEx[] bArr, DateTime dt1)
+        private int DayRest(dal.BoShiftsRestTimeEx[] shiftTimes, DateTime date)
         {
-            if (bArr == null)
+            if (shiftTimes == null)
             {
                 return 0;
             }
 
             int result = 0;
-            for (int i = 0; i < bArr.Length; i++)
+            for (int i = 0; i < shiftTimes.Length; i++)
             {
-                DateTime dt2 = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
-                DateTime dt3 = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+                DateTime spanStart = new DateTime(date.Year, date.Month, date.Day, int.Parse(shiftTimes[i].StartTime.Substring(0, 2)), int.Parse(shiftTimes[i].StartTime.Substring(3, 2)), int.Parse(shiftTimes[i].StartTime.Substring(6, 2)));
+                DateTime spanEnd = new DateTime(date.Year, date.Month, date.Day, int.Parse(shiftTimes[i].EndTime.Substring(0, 2)), int.Parse(shiftTimes[i].EndTime.Substring(3, 2)), int.Parse(shiftTimes[i].EndTime.Substring(6, 2)));
 
-                TimeSpan ts3 = dt3.Subtract(dt2);
-                result += (int)ts3.TotalSeconds;
+                TimeSpan span = spanEnd.Subtract(spanStart);
+                result += (int)span.TotalSeconds;
             }
 
             result = 24 * 3600 - result;
@@ -471,17 +471,17 @@ namespace ralmevik.mes.bll
         /// priority. Without one, or without any calendar at all, Saturday and Sunday are off and
         /// every other day is on.
         /// </summary>
-        private bool IsWork(dal.BaWorkDayPlanEx[] pArr, DateTime pdt)
+        private bool IsWork(dal.BaWorkDayPlanEx[] workDayPlans, DateTime date)
         {
-            string selectDate = pdt.ToString("yyyy-MM-dd");
+            string selectDate = date.ToString("yyyy-MM-dd");
             dal.BaWorkDayPlanEx oWorkDayPlanSelect = null;
-            if (pArr != null)
+            if (workDayPlans != null)
             {
-                for (int i = 0; i < pArr.Length; i++)
+                for (int i = 0; i < workDayPlans.Length; i++)
                 {
-                    if (pArr[i].Date == selectDate)
+                    if (workDayPlans[i].Date == selectDate)
                     {
-                        oWorkDayPlanSelect = pArr[i];
+                        oWorkDayPlanSelect = workDayPlans[i];
                         break;
                     }
                 }
@@ -493,8 +493,8 @@ namespace ralmevik.mes.bll
                 else
                 {
 
-                    int nWeek = (int)pdt.DayOfWeek;
-                    if (nWeek == 0 || nWeek == 6)
+                    DayOfWeek dayOfWeek = date.DayOfWeek;
+                    if (dayOfWeek == DayOfWeek.Sunday || dayOfWeek == DayOfWeek.Saturday)
                     {
                         return false;
                     }
@@ -506,8 +506,8 @@ namespace ralmevik.mes.bll
             }
             else
             {
-                int nWeek = (int)pdt.DayOfWeek;
-                if (nWeek == 0 || nWeek == 6)
+                DayOfWeek dayOfWeek = date.DayOfWeek;
+                if (dayOfWeek == DayOfWeek.Sunday || dayOfWeek == DayOfWeek.Saturday)
                 {
                     return false;
                 }
@@ -519,42 +519,42 @@ namespace ralmevik.mes.bll
         }
 
         /// <summary>
-        /// Working seconds on the first day from dt1 onward. Intervals that end before dt1 are
-        /// skipped, and the interval containing dt1 counts only its remainder. Every later interval
-        /// counts in full. This assumes bArr is in chronological order and is not empty, since
-        /// bArr[0] is read before the loop.
+        /// Working seconds on the first day from dtStart onward. Intervals that end before dtStart are
+        /// skipped, and the interval containing dtStart counts only its remainder. Every later interval
+        /// counts in full. This assumes shiftTimes is in chronological order and is not empty, since
+        /// shiftTimes[0] is read before the loop.
         /// </summary>
-        private int StartCalcWork(dal.BoShiftsRestTimeEx[] bArr, DateTime dt1)
+        private int StartCalcWork(dal.BoShiftsRestTimeEx[] shiftTimes, DateTime dtStart)
         {
-            if (bArr == null)
+            if (shiftTimes == null)
             {
                 return 0;
             }
 
-            DateTime WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[0].StartTime.Substring(0, 2)), int.Parse(bArr[0].StartTime.Substring(3, 2)), int.Parse(bArr[0].StartTime.Substring(6, 2)));
-            DateTime WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[0].EndTime.Substring(0, 2)), int.Parse(bArr[0].EndTime.Substring(3, 2)), int.Parse(bArr[0].EndTime.Substring(6, 2)));
+            DateTime WorkStartTime = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(shiftTimes[0].StartTime.Substring(0, 2)), int.Parse(shiftTimes[0].StartTime.Substring(3, 2)), int.Parse(shiftTimes[0].StartTime.Substring(6, 2)));
+            DateTime WorkEndTime = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(shiftTimes[0].EndTime.Substring(0, 2)), int.Parse(shiftTimes[0].EndTime.Substring(3, 2)), int.Parse(shiftTimes[0].EndTime.Substring(6, 2)));
 
             int i = 0;
-            bool bStat = false; int result = 0;
-            for (i = 0; i < bArr.Length; i++)
+            bool started = false; int result = 0;
+            for (i = 0; i < shiftTimes.Length; i++)
             {
-                if (!bStat)
+                if (!started)
                 {
-                    WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
-                    WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+                    WorkStartTime = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(shiftTimes[i].StartTime.Substring(0, 2)), int.Parse(shiftTimes[i].StartTime.Substring(3, 2)), int.Parse(shiftTimes[i].StartTime.Substring(6, 2)));
+                    WorkEndTime = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(shiftTimes[i].EndTime.Substring(0, 2)), int.Parse(shiftTimes[i].EndTime.Substring(3, 2)), int.Parse(shiftTimes[i].EndTime.Substring(6, 2)));
 
-                    if (DateTime.Compare(dt1, WorkStartTime) <= 0)
+                    if (DateTime.Compare(dtStart, WorkStartTime) <= 0)
                     {
-                        bStat = true;
+                        started = true;
                         // Plain assignment is equivalent to += here, because result is still 0
                         // until the first interval is taken.
                         result = (int)(WorkEndTime - WorkStartTime).TotalSeconds;
                     }
-                    else if (DateTime.Compare(dt1, WorkEndTime) <= 0)
+                    else if (DateTime.Compare(dtStart, WorkEndTime) <= 0)
                     {
-                        bStat = true;
-                        TimeSpan ts3 = WorkEndTime.Subtract(dt1);
-                        result += (int)ts3.TotalSeconds;
+                        started = true;
+                        TimeSpan span = WorkEndTime.Subtract(dtStart);
+                        result += (int)span.TotalSeconds;
                     }
                     else
                     {
@@ -564,12 +564,12 @@ namespace ralmevik.mes.bll
                 }
                 else//计算后面小时
                 {
-                    WorkStartTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].StartTime.Substring(0, 2)), int.Parse(bArr[i].StartTime.Substring(3, 2)), int.Parse(bArr[i].StartTime.Substring(6, 2)));
-                    WorkEndTime = new DateTime(dt1.Year, dt1.Month, dt1.Day, int.Parse(bArr[i].EndTime.Substring(0, 2)), int.Parse(bArr[i].EndTime.Substring(3, 2)), int.Parse(bArr[i].EndTime.Substring(6, 2)));
+                    WorkStartTime = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(shiftTimes[i].StartTime.Substring(0, 2)), int.Parse(shiftTimes[i].StartTime.Substring(3, 2)), int.Parse(shiftTimes[i].StartTime.Substring(6, 2)));
+                    WorkEndTime = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, int.Parse(shiftTimes[i].EndTime.Substring(0, 2)), int.Parse(shiftTimes[i].EndTime.Substring(3, 2)), int.Parse(shiftTimes[i].EndTime.Substring(6, 2)));
 
 
-                    TimeSpan ts3 = WorkEndTime.Subtract(WorkStartTime);
-                    result += (int)ts3.TotalSeconds;
+                    TimeSpan span = WorkEndTime.Subtract(WorkStartTime);
+                    result += (int)span.TotalSeconds;
                 }
             }
 

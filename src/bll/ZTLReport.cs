@@ -3,8 +3,6 @@ namespace ralmevik.mes.bll
     using System;
     using System.Collections.Generic;
     using ralmevik.mes.dal;
-    using ralmevik.mes.bll;
-    using System.Collections.Concurrent;
 
     public class ZTLReport {
         protected int _ShowID;
@@ -70,7 +68,7 @@ namespace ralmevik.mes.bll
         /// </summary>
         public ZTLReport[] ZTLReport_LoadByCondition(string startdate, string enddate, int productid, int customID, int stationid, string market)
         {
-            List<ZTLReport> retrunList = new List<ZTLReport>();
+            List<ZTLReport> reportList = new List<ZTLReport>();
             //缺陷类别
             if (StringExtend.DropNullAndEmpty(market).Equals("0"))
             {
@@ -78,27 +76,24 @@ namespace ralmevik.mes.bll
                 QlBadAcquisitionEx[] bads = new QlBadAcquisitionEx().GetBadProduct_By_ZTL(startdate, enddate);
                 //不良资料集合为空
                 if (bads == null || bads.Length < 1) return null;
-                // Not read in this branch; the yield comes from GetZTL.
-                float percentgeSum = 0f;
                 //初始化集合对象
                 for (int i = 0; i < bads.Length; i++)
                 {
-                    percentgeSum = 0f;
                     ZTLReport clsReport = new ZTLReport();
                     clsReport.ShowID = bads[i].MaterialID;
                     clsReport.ShowCode = StringExtend.DropNullAndEmpty(bads[i].Materialcode);
                     clsReport.ShowName = StringExtend.DropNullAndEmpty(bads[i].MaterialName);
                     // Input is counted per material with customer 0, while the date range is the
                     // same one used for the bad counts.
-                    int workQuality = new OpPlanExecutMainEx().GetInputCount_ZTL(bads[i].MaterialID, 0, startdate, enddate);
-                    clsReport.InputQty = workQuality;
+                    int inputQty = new OpPlanExecutMainEx().GetInputCount_ZTL(bads[i].MaterialID, 0, startdate, enddate);
+                    clsReport.InputQty = inputQty;
                     clsReport.BadQty = bads[i].BadQuantity;
                     // OutQty goes negative when more bad pieces are recorded than input.
-                    clsReport.OutQty = workQuality - bads[i].BadQuantity;
+                    clsReport.OutQty = inputQty - bads[i].BadQuantity;
                     // GetZTL is called with the material as productid and customer 0, so each
                     // product's yield is the product of its per-station yields.
                     clsReport.GL = GetZTL(startdate, enddate, bads[i].MaterialID, 0, stationid, market);
-                    retrunList.Add(clsReport);
+                    reportList.Add(clsReport);
                 }
             }
             else
@@ -113,10 +108,10 @@ namespace ralmevik.mes.bll
 
                     QlBadAcquisitionEx[] bads =
                         new QlBadAcquisitionEx().GetBadProduct_By_ZTL(productid, customID, startdate, enddate, stationid);
-                    float percentgeSum = 0f;
+                    float percentage = 0f;
                     for (int i = 0; i < execDetails.Length; i++)
                     {
-                        percentgeSum = 0f;
+                        percentage = 0f;
                         ZTLReport clsReport = new ZTLReport();
                         clsReport.ShowName = StringExtend.DropNullAndEmpty(execDetails[i].ProcedureName);
                         clsReport.InputQty = execDetails[i].WorkQuantity;
@@ -130,14 +125,14 @@ namespace ralmevik.mes.bll
                         if (execDetails[i].WorkQuantity > 0)
                         {
                             // Yield is good over input, e.g. 95 good out of 100 input gives "95".
-                            percentgeSum = (float)outQty / (float)execDetails[i].WorkQuantity * 100;
-                            clsReport.GL = Math.Round(percentgeSum,2).ToString();
+                            percentage = (float)outQty / (float)execDetails[i].WorkQuantity * 100;
+                            clsReport.GL = Math.Round(percentage,2).ToString();
 
                         }
                         // The text check only affects a rendering of positive infinity, which
                         // cannot occur here because input is positive.
                         if (clsReport.GL == "正无穷大") clsReport.GL = "100";
-                        retrunList.Add(clsReport);
+                        reportList.Add(clsReport);
                     }
                 }
                 //不良工序
@@ -152,7 +147,7 @@ namespace ralmevik.mes.bll
                     //产品总数量
                     int productQty = new OpPlanExecutMainEx().GetInputCount_ZTL(productid, customID, startdate, enddate);
 
-                    float percentgeSum = 0f;
+                    float percentage = 0f;
                     for (int i = 0; i < bads.Length; i++)
                     {
                         ZTLReport clsReport = new ZTLReport();
@@ -165,12 +160,12 @@ namespace ralmevik.mes.bll
 
                         if (productQty > 0)
                         {
-                            percentgeSum = (float)outQty / (float)productQty * 100;
-                            clsReport.GL = Math.Round(percentgeSum, 2).ToString();
+                            percentage = (float)outQty / (float)productQty * 100;
+                            clsReport.GL = Math.Round(percentage, 2).ToString();
                             if (clsReport.GL == "正无穷大") clsReport.GL = "100";
                         }
 
-                        retrunList.Add(clsReport);
+                        reportList.Add(clsReport);
                     }
                 }
                 //不良站点
@@ -183,19 +178,19 @@ namespace ralmevik.mes.bll
 
                     int workQuantity = 0;
                     //良率
-                    float percentgeSum = 0f;
+                    float percentage = 0f;
                     for (int i = 0; i < bads.Length; i++)
                     {
                         ZTLReport clsReport = new ZTLReport();
                         clsReport.ShowID = bads[i].ProcedureID == null ? 0 : Convert.ToInt32(bads[i].ProcedureID);
                         clsReport.ShowCode = StringExtend.DropNullAndEmpty(bads[i].ProcedureCode);
                         clsReport.ShowName = StringExtend.DropNullAndEmpty(bads[i].ProcedureName);
-                        int inputQty;
+                        int procedureID;
                         // The procedure ID is passed as the station argument, so each row loads
                         // the input for its own station.
-                        inputQty = ObjectExtend.DropNullAndEmpty(bads[i].ProcedureID) == "0" ? 0 : Convert.ToInt32(ObjectExtend.DropNullAndEmpty(bads[i].ProcedureID));
+                        procedureID = ObjectExtend.DropNullAndEmpty(bads[i].ProcedureID) == "0" ? 0 : Convert.ToInt32(ObjectExtend.DropNullAndEmpty(bads[i].ProcedureID));
                         OpPlanExecutDetailEx[] execDetails =
-                            new OpPlanExecutDetailEx().OpPlanExecutMainEx_LoadForZTL(productid, customID, startdate, enddate, inputQty);
+                            new OpPlanExecutDetailEx().OpPlanExecutMainEx_LoadForZTL(productid, customID, startdate, enddate, procedureID);
                         workQuantity = execDetails != null && execDetails.Length > 0 ? execDetails[0].WorkQuantity : 0;
                         int badQty = bads[i].BadQuantity;
                         int outQty = workQuantity - badQty;
@@ -206,17 +201,17 @@ namespace ralmevik.mes.bll
                         {
                             // This branch puts the bad percentage in GL, e.g. 5 bad out of 100
                             // input gives "5", not the good rate used in the other branches.
-                            percentgeSum = (float)bads[i].BadQuantity / (float)workQuantity * 100;
-                            clsReport.GL = Math.Round(percentgeSum, 2).ToString();
+                            percentage = (float)bads[i].BadQuantity / (float)workQuantity * 100;
+                            clsReport.GL = Math.Round(percentage, 2).ToString();
                             if (clsReport.GL == "正无穷大") clsReport.GL = "100";
                         }
 
-                        retrunList.Add(clsReport);
+                        reportList.Add(clsReport);
                     }
                 }
             }
 
-            return retrunList.ToArray();
+            return reportList.ToArray();
         }
 
         /// <summary>
@@ -237,10 +232,10 @@ namespace ralmevik.mes.bll
                 new OpPlanExecutDetailEx().OpPlanExecutMainEx_LoadForZTL(productid, customID, startdate, enddate, stationid);
             if (execDetails != null && execDetails.Length > 0)
                 workQuantity = execDetails[0].WorkQuantity;
-            QlBadAcquisitionEx[] badsss =new QlBadAcquisitionEx().GetBadProduct_By_ZTL(productid, customID, startdate, enddate, stationid);
+            QlBadAcquisitionEx[] badProducts =new QlBadAcquisitionEx().GetBadProduct_By_ZTL(productid, customID, startdate, enddate, stationid);
 
             string procedureName = (execDetails != null && execDetails.Length > 0) ? execDetails[0].ProcedureName : null;
-            int badQty = GetBadQtyByProcedure(StringExtend.DropNullAndEmpty(procedureName), badsss);
+            int badQty = GetBadQtyByProcedure(StringExtend.DropNullAndEmpty(procedureName), badProducts);
             int outQty = workQuantity - badQty;
 
             
@@ -248,7 +243,7 @@ namespace ralmevik.mes.bll
             float rejects = 0f;
             float yield = 1f;
             // Starts at 1 so that with zero input the result is "100".
-            float percentgeSum = 1f;
+            float overallYield = 1f;
             for (int i = 0; i < bads.Length; i++)
             {
                 ZTLReport clsReport = new ZTLReport();
@@ -262,13 +257,13 @@ namespace ralmevik.mes.bll
                 {
                     rejects = (float)bads[i].BadQuantity / (float)workQuantity;
                     yield = 1f - rejects;
-                    percentgeSum *=yield;
+                    overallYield *=yield;
                 }
 
             }
 
-            percentgeSum *= 100;
-            result = Math.Round(percentgeSum,2).ToString();
+            overallYield *= 100;
+            result = Math.Round(overallYield,2).ToString();
             if (result == "正无穷大") result = "100";
 
             return result;
