@@ -420,8 +420,8 @@ namespace ralmevik.mes.bll
             string str_month = assembldate.Substring(5, 2);//月
             string str_day = assembldate.Substring(8, 2);//日
 
-            int foldedYear = Process1(Convert.ToInt32(str_years));
-            string yearLetter = GetFistNumByYears(foldedYear.ToString());
+            int foldedYear = FoldYear(Convert.ToInt32(str_years));
+            string yearLetter = GetFirstNumByYears(foldedYear.ToString());
             string halfMonthLetter = GetSecondNumByMonth(str_month, str_day);
             string serialNo = "";
 
@@ -456,24 +456,24 @@ namespace ralmevik.mes.bll
         /// to 1976, giving "A". The recursion always ends because each step moves the year 24
         /// closer to that range.
         /// </summary>
-        public int Process1(int year)
+        public int FoldYear(int year)
         {
             if (year < 1976)
             {
                 year += 24;
-                return Process1(year);
+                return FoldYear(year);
             }
             else if (year > 1999)
             {
                 year -= 24;
-                return Process1(year);
+                return FoldYear(year);
             }
             else
                 return year;
         }
 
 
-        public string GetFistNumByYears(string years)
+        public string GetFirstNumByYears(string years)
         {
             string letter = "";
             switch (years)

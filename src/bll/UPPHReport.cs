@@ -224,7 +224,7 @@ namespace ralmevik.mes.bll
 
                 // Only the first row for each GroupID/ProcedureID pair is kept, and later
                 // duplicates are dropped.
-                if (!IsExit(lstDistinct, shiftDetailArr[i]))
+                if (!IsExist(lstDistinct, shiftDetailArr[i]))
                 {
                     // The people count is the number of loaded rows for this procedure across all
                     // groups, counted before de-duplication. So four staff rows for one procedure
@@ -312,7 +312,7 @@ namespace ralmevik.mes.bll
         /// Two rows match when both GroupID and ProcedureID are equal. An empty or null list never
         /// matches.
         /// </summary>
-        public bool IsExit(List<dal.BaShiftDetailEx> lstShiftDetailTemp, dal.BaShiftDetailEx itemTemp)
+        public bool IsExist(List<dal.BaShiftDetailEx> lstShiftDetailTemp, dal.BaShiftDetailEx itemTemp)
         {
             if (lstShiftDetailTemp == null || lstShiftDetailTemp.Count < 1)
                 return false;

@@ -68,7 +68,7 @@ namespace ralmevik.mes.dal
             DateTime d;
             if (!DateTime.TryParse((publishDate ?? "").Trim(), out d)) throw new Exception("下发日期格式不正确！");
             if (d.Year < 2012 || d.Year > 2035) throw new Exception("下发日期超出内码日期码的范围（2012-2035）！");
-            // 日期码与 OperationManager.LoadByChart 的解码一致：年 A=2012（跳过 I、O），月 A-M（跳过 I），日 1-9、0=10、A-W（跳过 I、O）
+            // 日期码与 OperationManager.DecodeDateCode 的解码一致：年 A=2012（跳过 I、O），月 A-M（跳过 I），日 1-9、0=10、A-W（跳过 I、O）
             string provider = (providerCode ?? "").Trim();
             string prefix = "ABCDEFGHJKLMNPQRSTUVWXYZ"[d.Year - 2012].ToString() + "ABCDEFGHJKLM"[d.Month - 1]
                 + "1234567890ABCDEFGHJKLMNPQRSTUVW"[d.Day - 1] + provider;
